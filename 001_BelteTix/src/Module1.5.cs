@@ -1,0 +1,33 @@
+using System;
+using System.Windows;
+using BelteTix;
+
+internal partial class Module1
+{
+    /// <summary>Checks if the object is an AllplanTabControl.</summary>
+    internal static Boolean IsAllplanTabControl(object u)
+    {
+        // Derived types also pass, and null gives false rather than throwing.
+        return (u as AllplanTabControl) != null;
+    }
+
+    /// <summary>Checks if the object is a FrameworkElement.</summary>
+    internal static Boolean IsFrameworkElement(object u)
+    {
+        return (u as FrameworkElement) != null;
+    }
+
+    /// <summary>Checks if the dependency object is a mask window.</summary>
+    internal static Boolean IsMaskWindow(DependencyObject u)
+    {
+        // The cast to object lets the as-test reach CNemMaskeWpfWindow from the DependencyObject
+        // parameter; a null argument yields false.
+        return ((object)u as CNemMaskeWpfWindow) != null;
+    }
+
+    /// <summary>Checks if the object is an AllplanStandardDialogBar.</summary>
+    internal static Boolean IsStandardDialogBar(object u)
+    {
+        return (u as AllplanStandardDialogBar) != null;
+    }
+}

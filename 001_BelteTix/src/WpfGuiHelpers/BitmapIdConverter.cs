@@ -1,0 +1,20 @@
+using System;
+using System.Globalization;
+using System.Windows.Data;
+
+namespace WpfGuiHelpers
+{
+	[ValueConversion(typeof(Int32), typeof(String))]
+	public sealed partial class BitmapIdConverter : IValueConverter
+	{
+		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+		{
+            // Throws on a null value; any other value gives its ToString text.
+            String s = value.ToString();
+
+            GC.KeepAlive(this);
+
+			return s;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace NativeDataMarshallers
+{
+	/// <summary>
+	/// Marshaller for WpfImportAttrValCtrlListDataNativeManaged
+	/// </summary>
+	public class WpfImportAttrValCtrlListMarshaller : IElsatraNativeDataMarshaller
+	{
+	}
+}
