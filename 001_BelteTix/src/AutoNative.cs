@@ -52,10 +52,10 @@ internal unsafe class NativeAphOwner : IDisposable
         std2.TreeLink* current = m_ptr;
         if (current != null)
         {
-            NativeModule.DestroyTreeNode((std2.TreeNodeBase*)current);
+            Module1.DestroyTreeNodeBase((std2.TreeNodeBase*)current);
             // Node teardown must run before the storage is freed; both go through the same native
             // module.
-            NativeModule.delete((void*)current, 64ul);
+            Module1.delete((void*)current, 64ul);
         }
         m_ptr = null;
     }
@@ -65,8 +65,8 @@ internal unsafe class NativeAphOwner : IDisposable
         std2.TreeLink* current = m_ptr;
         if (current != null)
         {
-            NativeModule.DestroyTreeNode((std2.TreeNodeBase*)current);
-            NativeModule.delete((void*)current, 64ul);
+            Module1.DestroyTreeNodeBase((std2.TreeNodeBase*)current);
+            Module1.delete((void*)current, 64ul);
         }
 
         GC.KeepAlive(this);
@@ -87,8 +87,8 @@ internal unsafe class NativeAphOwner : IDisposable
         {
             if (current != null)
             {
-                NativeModule.DestroyTreeNode((std2.TreeNodeBase*)current);
-                NativeModule.delete((void*)current, 64ul);
+                Module1.DestroyTreeNodeBase((std2.TreeNodeBase*)current);
+                Module1.delete((void*)current, 64ul);
             }
             // The new pointer is owned from here on and will be deleted on the next reset or
             // dispose.
@@ -149,8 +149,8 @@ internal unsafe class NativeApiOwner : IDisposable
         {
             // This is the head teardown, not the node teardown used by the link owner; each
             // pointer type needs its own.
-            NativeModule.DestroyTreeHead((std2.TreeNodeHead*)current);
-            NativeModule.delete((void*)current, 64ul);
+            Module1.DestroyTreeNodeHead((std2.TreeNodeHead*)current);
+            Module1.delete((void*)current, 64ul);
         }
         m_ptr = null;
     }
@@ -160,8 +160,8 @@ internal unsafe class NativeApiOwner : IDisposable
         std2.TreeRoot* current = m_ptr;
         if (current != null)
         {
-            NativeModule.DestroyTreeHead((std2.TreeNodeHead*)current);
-            NativeModule.delete((void*)current, 64ul);
+            Module1.DestroyTreeNodeHead((std2.TreeNodeHead*)current);
+            Module1.delete((void*)current, 64ul);
         }
 
         GC.KeepAlive(this);
@@ -180,8 +180,8 @@ internal unsafe class NativeApiOwner : IDisposable
         {
             if (current != null)
             {
-                NativeModule.DestroyTreeHead((std2.TreeNodeHead*)current);
-                NativeModule.delete((void*)current, 64ul);
+                Module1.DestroyTreeNodeHead((std2.TreeNodeHead*)current);
+                Module1.delete((void*)current, 64ul);
             }
             m_ptr = ptr;
         }

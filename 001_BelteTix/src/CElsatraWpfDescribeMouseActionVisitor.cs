@@ -10,7 +10,7 @@ using LanveNix;
 /// Implements the visitor interface with a no-op for every control type, so visiting any control
 /// has no effect.
 /// </summary>
-internal sealed unsafe class CElsatraWpfDescribeMouseActionVisitor : IElsatraMaskeWpfVisitor, IDisposable
+internal sealed unsafe class CElsatraWpfDescribeMouseActionVisitor : INemMaskeWpfVisitor, IDisposable
 {
 	/// <summary>
 	/// Lazy singleton created without locking, like the update visitor.
@@ -26,7 +26,7 @@ internal sealed unsafe class CElsatraWpfDescribeMouseActionVisitor : IElsatraMas
         return m_pTheInstance;
     }
 
-	#region Implementierung IElsatraMaskeWpfVisitor
+	#region Implementierung INemMaskeWpfVisitor
     public void visit (PositionNumberRefPointButton pPositionNumberRefPointButton)
 	{
 
@@ -131,6 +131,21 @@ internal sealed unsafe class CElsatraWpfDescribeMouseActionVisitor : IElsatraMas
 	{
 	}
 	public void visit (DormerioButton pButton)
+	{
+	}
+	public void visit (DormerioSlider pSlider)
+	{
+	}
+	public void visit (DormerioScrollBar pScrollBar)
+	{
+	}
+	public void visit (DormerioTabControl pTabControl)
+	{
+	}
+	public void visit (DormerioComboBox pComboBox)
+	{
+	}
+	public void visit (DormerioListBox pListBox)
 	{
 	}
 	#endregion

@@ -6,7 +6,7 @@ using WpfGuiHelpers;
 using WpfCustomControls;
 using BelteTix;
 
-internal sealed unsafe partial class CElsatraWpfUpdateControlVisitor : IElsatraMaskeWpfVisitor, IDisposable
+internal sealed unsafe partial class CElsatraWpfUpdateControlVisitor : INemMaskeWpfVisitor, IDisposable
 {
     /// <summary>
     /// Counts nested visits in a static counter; IsVisitInProgress is true while at least one guard
@@ -165,14 +165,14 @@ internal sealed unsafe partial class CElsatraWpfUpdateControlVisitor : IElsatraM
 
 		// Allocates 312 bytes of native memory and constructs the template in place. The same size
 		// must be passed to Delete in releaseUnmanagedObjects.
-		ALLWIN_DlgItemTemplate* pMemory = (ALLWIN_DlgItemTemplate*)FunctionProxy.New(312);
+		ALLWIN_DlgItemTemplate* pMemory = (ALLWIN_DlgItemTemplate*)Module1.@new(312);
 		Boolean constructed = false;
 		ALLWIN_DlgItemTemplate* pItem = null;
 		try
 		{
 			// If the allocation returns null, the item stays null and nothing is constructed.
 			if(pMemory != null)
-				pItem = FunctionProxy.ConstructDlgItemTemplate(pMemory);
+				pItem = Module1.ConstructDlgItemTemplate(pMemory);
 			constructed = true;
 		}
 		finally
@@ -180,7 +180,7 @@ internal sealed unsafe partial class CElsatraWpfUpdateControlVisitor : IElsatraM
 			// Frees the raw memory only when construction threw; on success it is owned by
 			// m_pItemToProcess.
 			if(!constructed)
-				FunctionProxy.Delete(pMemory, 312);
+				Module1.delete(pMemory, 312);
 		}
 		m_pItemToProcess = pItem;
 	}
@@ -204,8 +204,8 @@ internal sealed unsafe partial class CElsatraWpfUpdateControlVisitor : IElsatraM
 		ALLWIN_DlgItemTemplate* pItem = m_pItemToProcess;
 		if(pItem != null)
 		{
-			FunctionProxy.DestructDlgItemTemplate(pItem);
-			FunctionProxy.Delete(pItem, 312);
+			Module1.DestructDlgItemTemplate(pItem);
+			Module1.delete(pItem, 312);
 		}
 		GC.KeepAlive(this);
 	}
@@ -220,7 +220,7 @@ internal sealed unsafe partial class CElsatraWpfUpdateControlVisitor : IElsatraM
             // ignored.
             if (pDialogBarButton is System.Windows.Controls.Button) //This is the *APPROVED* scheme for dialogbar buttons
             {
-                Int32 buttonId = CElsatraMaskeWpfWindow.GetAblaufNum(pDialogBarButton);
+                Int32 buttonId = CNemMaskeWpfWindow.GetAblaufNum(pDialogBarButton);
                 DormerioStandardDialogBar pBar = DormerioLogicalTreeHelper.FindAncestorDialogBar(pDialogBarButton);
 			    if(pBar != null)
                     pBar.SetHasButtonId(buttonId, switchButtonOn);

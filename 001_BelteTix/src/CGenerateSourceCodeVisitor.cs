@@ -70,7 +70,7 @@ internal sealed class CGenerateSourceCodeVisitor : INemMaskeWpfVisitor
         if (bDeclarationOnly)
         {
             // The emitted text uses "::" and "^", so it is C++/CLI source, e.g.
-            // "BelteTix::AllplanButton^ m_pButton_3_12;".
+            // "BelteTix::DormerioButton^ m_pButton_3_12;".
             string sourceDeclaration = string.Format("{0}::{1}^ {2};", m_MemberNamespaceName, m_MemberClassName, memberFullName);
             GC.KeepAlive(this);
             return sourceDeclaration;
@@ -113,95 +113,95 @@ internal sealed class CGenerateSourceCodeVisitor : INemMaskeWpfVisitor
     {
     }
 
-    public void visit(BelteTix.AllplanFaceStyleTreeControl pComboTreeView)
+    public void visit(BelteTix.DormerioFaceStyleTreeControl pComboTreeView)
     {
     	m_MemberIdentificatorBase = "m_pAllplanFaceStyleTreeControl";
 		m_MemberNamespaceName = "BelteTix";
-		m_MemberClassName = "AllplanFaceStyleTreeControl";
+		m_MemberClassName = "DormerioFaceStyleTreeControl";
     }
 
-    public void visit(BelteTix.AllplanGridControl pGridControl)
+    public void visit(BelteTix.DormerioGridControl pGridControl)
     {
     	m_MemberIdentificatorBase = "m_pAllplanGridControl";
 		m_MemberNamespaceName = "BelteTix";
-		m_MemberClassName = "AllplanGridControl";
+		m_MemberClassName = "DormerioGridControl";
     }
 
-    public void visit(BelteTix.AllplanAdaptiveListBox pAdaptiveListBox)
+    public void visit(BelteTix.DormerioAdaptiveListBox pAdaptiveListBox)
     {
         m_MemberIdentificatorBase = "m_pAdaptiveListBox";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanAdaptiveListBox";
+        m_MemberClassName = "DormerioAdaptiveListBox";
     }
 
-    public void visit(BelteTix.AllplanSlider pSlider)
+    public void visit(BelteTix.DormerioSlider pSlider)
     {
        m_MemberIdentificatorBase = "m_pSlider";
        m_MemberNamespaceName = "BelteTix";
-       m_MemberClassName = "AllplanSlider";
+       m_MemberClassName = "DormerioSlider";
     }
 
-    public void visit(BelteTix.AllplanScrollBar pScrollBar)
+    public void visit(BelteTix.DormerioScrollBar pScrollBar)
     {
         m_MemberIdentificatorBase = "m_pScrollBar";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanScrollBar";
+        m_MemberClassName = "DormerioScrollBar";
     }
 
-    public void visit(BelteTix.AllplanTabControl pTabControl)
+    public void visit(BelteTix.DormerioTabControl pTabControl)
     {
         m_MemberIdentificatorBase = "m_pTabControl";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanTabControl";
+        m_MemberClassName = "DormerioTabControl";
     }
 
-    public void visit(BelteTix.AllplanRadioButton pRadioButton)
+    public void visit(BelteTix.DormerioRadioButton pRadioButton)
     {
         m_MemberIdentificatorBase = "m_pRadioButton";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanRadioButton";
+        m_MemberClassName = "DormerioRadioButton";
     }
 
-    public void visit(BelteTix.AllplanComboBox pComboBox)
+    public void visit(BelteTix.DormerioComboBox pComboBox)
     {
         m_MemberIdentificatorBase = "m_pComboBox";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanComboBox";
+        m_MemberClassName = "DormerioComboBox";
     }
 
-    public void visit(BelteTix.AllplanListBox pListBox)
+    public void visit(BelteTix.DormerioListBox pListBox)
     {
         m_MemberIdentificatorBase = "m_pListBox";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanListBox";
+        m_MemberClassName = "DormerioListBox";
     }
 
-    public void visit(BelteTix.AllplanGroupBox pGroupBox)
+    public void visit(BelteTix.DormerioGroupBox pGroupBox)
     {
         m_MemberIdentificatorBase = "m_pGroupBox";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanGroupBox";
+        m_MemberClassName = "DormerioGroupBox";
     }
 
-    public void visit(BelteTix.AllplanLabel pLabel)
+    public void visit(BelteTix.DormerioLabel pLabel)
     {
         m_MemberIdentificatorBase = "m_pLabel";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanLabel";
+        m_MemberClassName = "DormerioLabel";
     }
 
-    public void visit(BelteTix.AllplanCheckBox pCheckbox)
+    public void visit(BelteTix.DormerioCheckBox pCheckbox)
     {
         m_MemberIdentificatorBase = "m_pCheckBox";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanCheckBox";
+        m_MemberClassName = "DormerioCheckBox";
     }
 
-    public void visit(BelteTix.AllplanImage pGdiImage)
+    public void visit(BelteTix.DormerioImage pGdiImage)
     {
         m_MemberIdentificatorBase = "m_pGdiImage";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanImage";
+        m_MemberClassName = "DormerioImage";
     }
 
     /// <summary>
@@ -215,125 +215,125 @@ internal sealed class CGenerateSourceCodeVisitor : INemMaskeWpfVisitor
         m_MemberClassName = "WpfUniDataViewControl";
     }
 
-    public void visit(BelteTix.AllplanSymbolSizeComboBox pSymbolSizeComboBox)
+    public void visit(BelteTix.DormerioSymbolSizeComboBox pSymbolSizeComboBox)
     {
         m_MemberIdentificatorBase = "m_pAllplanSymbolSizeComboBox";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanSymbolSizeComboBox";
+        m_MemberClassName = "DormerioSymbolSizeComboBox";
     }
 
-    public void visit(BelteTix.AllplanSymbolComboBox pSymbolComboBox)
+    public void visit(BelteTix.DormerioSymbolComboBox pSymbolComboBox)
     {
         m_MemberIdentificatorBase = "m_pAllplanSymbolComboBox";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanSymbolComboBox";
+        m_MemberClassName = "DormerioSymbolComboBox";
     }
 
-    public void visit(BelteTix.AllplanScaleComboBox pScaleComboBox)
+    public void visit(BelteTix.DormerioScaleComboBox pScaleComboBox)
     {
         m_MemberIdentificatorBase = "m_pAllplanScaleComboBox";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanScaleComboBox";
+        m_MemberClassName = "DormerioScaleComboBox";
     }
 
-    public void visit(BelteTix.AllplanLayerComboBox pLayerComboBox)
+    public void visit(BelteTix.DormerioLayerComboBox pLayerComboBox)
     {
         m_MemberIdentificatorBase = "m_pAllplanLayerComboBox";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanLayerComboBox";
+        m_MemberClassName = "DormerioLayerComboBox";
     }
 
-    public void visit(BelteTix.AllplanFillingComboBox pFillingComboBox)
+    public void visit(BelteTix.DormerioFillingComboBox pFillingComboBox)
     {
         // Several combo boxes use a base ending in "Combo" rather than the class name, so the
         // member name does not always equal the class name.
         m_MemberIdentificatorBase = "m_pAllplanFillingCombo";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanFillingComboBox";
+        m_MemberClassName = "DormerioFillingComboBox";
     }
 
-    public void visit(BelteTix.AllplanHatchingComboBox pHatchingComboBox)
+    public void visit(BelteTix.DormerioHatchingComboBox pHatchingComboBox)
     {
         m_MemberIdentificatorBase = "m_pAllplanHatchingCombo";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanHatchingComboBox";
+        m_MemberClassName = "DormerioHatchingComboBox";
     }
 
-    public void visit(BelteTix.AllplanLineThicknessComboBox pLineThicknessComboBox)
+    public void visit(BelteTix.DormerioLineThicknessComboBox pLineThicknessComboBox)
     {
         m_MemberIdentificatorBase = "m_pAllplanLineThicknessCombo";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanLineThicknessComboBox";
+        m_MemberClassName = "DormerioLineThicknessComboBox";
     }
 
-    public void visit(BelteTix.AllplanLineTypeByLayerComboBox pLineTypeComboBox)
+    public void visit(BelteTix.DormerioLineTypeByLayerComboBox pLineTypeComboBox)
     {
         m_MemberIdentificatorBase = "m_pAllplanLineTypeByLayerComboBox";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanLineTypeByLayerComboBox";
+        m_MemberClassName = "DormerioLineTypeByLayerComboBox";
     }
 
-    public void visit(BelteTix.AllplanLineTypeComboBox pLineTypeComboBox)
+    public void visit(BelteTix.DormerioLineTypeComboBox pLineTypeComboBox)
     {
         m_MemberIdentificatorBase = "m_pAllplanLineTypeCombo";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanLineTypeComboBox";
+        m_MemberClassName = "DormerioLineTypeComboBox";
     }
 
-    public void visit(BelteTix.AllplanPatternComboBox pPatternComboBox)
+    public void visit(BelteTix.DormerioPatternComboBox pPatternComboBox)
     {
         m_MemberIdentificatorBase = "m_pAllplanPatternCombo";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanPatternComboBox";
+        m_MemberClassName = "DormerioPatternComboBox";
     }
 
-    public void visit(BelteTix.AllplanColorComboBox pColorComboBox)
+    public void visit(BelteTix.DormerioColorComboBox pColorComboBox)
     {
         m_MemberIdentificatorBase = "m_pAllplanColorCombo";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanColorComboBox";
+        m_MemberClassName = "DormerioColorComboBox";
     }
 
-    public void visit(BelteTix.AllplanEditBox pTextBox)
+    public void visit(BelteTix.DormerioEditBox pTextBox)
     {
         m_MemberIdentificatorBase = "m_pEditBox";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanEditBox";
+        m_MemberClassName = "DormerioEditBox";
     }
 
 
-    public void visit(BelteTix.AllplanTextBox pTextBox)
+    public void visit(BelteTix.DormerioTextBox pTextBox)
     {
         m_MemberIdentificatorBase = "m_pTextBox";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanTextBox";
+        m_MemberClassName = "DormerioTextBox";
     }
 
-    public void visit(BelteTix.AllplanToggleButton pToggleButton)
+    public void visit(BelteTix.DormerioToggleButton pToggleButton)
     {
         m_MemberIdentificatorBase = "m_pToggleButton";
-        m_MemberClassName = "AllplanToggleButton";
+        m_MemberClassName = "DormerioToggleButton";
         m_MemberNamespaceName = "BelteTix";
     }
     
-    public void visit(BelteTix.AllplanRefPointButton pRefPointButton)
+    public void visit(BelteTix.DormerioRefPointButton pRefPointButton)
     {
         m_MemberIdentificatorBase = "m_pRefPointButton";
-        m_MemberClassName = "AllplanRefPointButton";
+        m_MemberClassName = "DormerioRefPointButton";
         m_MemberNamespaceName = "BelteTix";
     }
 
-    public void visit(BelteTix.AllplanResourceButton pResourceButton)
+    public void visit(BelteTix.DormerioResourceButton pResourceButton)
     {
         m_MemberIdentificatorBase = "m_pResourceButton";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanResourceButton";
+        m_MemberClassName = "DormerioResourceButton";
     }
 
-    public void visit(BelteTix.AllplanButton pButton)
+    public void visit(BelteTix.DormerioButton pButton)
     {
         m_MemberIdentificatorBase = "m_pButton";
         m_MemberNamespaceName = "BelteTix";
-        m_MemberClassName = "AllplanButton";
+        m_MemberClassName = "DormerioButton";
     }
 }

@@ -129,9 +129,10 @@ internal class CNemWpfMaskeCodeGenerator : IDisposable
             }
             catch (Exception e)
             {
-                // Write failures are only shown to the user; the method still returns true below,
-                // so true does not prove the file was written.
+                // Write failures are shown to the user and reported as false.
                 MessageBox.Show(e.Message);
+                GC.KeepAlive(this);
+                return false;
             }
 
             GC.KeepAlive(this);

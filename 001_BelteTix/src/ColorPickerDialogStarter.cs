@@ -1,8 +1,8 @@
 using WpfDialogService.Library;
 
 /// <summary>
-/// SelectedColor starts at 0, not at the colour passed in. The constructor stores that colour only
-/// in m_DefaultColor.
+/// SelectedColor starts at the colour passed in, so the dialog shows it; the dialog changes it only
+/// when the user confirms.
 /// </summary>
 internal class ColorPickerDialogStarter : NativeDialogStarter
 {
@@ -32,6 +32,7 @@ internal class ColorPickerDialogStarter : NativeDialogStarter
 	public ColorPickerDialogStarter(int defaultColor, int menuLockType, bool useOvertake)
 	{
 		m_DefaultColor	= defaultColor;
+		m_Color = defaultColor;
 		m_MenuLockType = menuLockType;
 		m_UseOvertake = useOvertake;
 	}

@@ -11,7 +11,7 @@ class DialogFrameworkServicesImpl : IDialogFrameworkServices
     public virtual Image GetDormerioIcon(int dormerioIconID)
     {
         var image = new BelteTix.DormerioImage();
-        image.ElsatraBitmapId = dormerioIconID;
+        image.NemBitmapId = dormerioIconID;
         return image;
     }
 
@@ -22,7 +22,7 @@ class DialogFrameworkServicesImpl : IDialogFrameworkServices
     public virtual Image RebuildDormerioIcon(Image image, int dormerioIconID)
     {
         var assignedImage = new BelteTix.DormerioImage();
-        assignedImage.ElsatraBitmapId = dormerioIconID;
+        assignedImage.NemBitmapId = dormerioIconID;
         assignedImage.Width = image.Width;
         assignedImage.Height = image.Height;
         assignedImage.IsEnabled = image.IsEnabled;

@@ -132,6 +132,19 @@ public abstract class DormerioByLayerComboBox : WPFInPlaceList, IWpfControlInitO
     /// Needs an init object for this control, because pInit is used without a check; a converted id
     /// disables the control but never enables it again.
     /// </summary>
+    /// <summary>
+    /// Shows the items as they look on the given layer: with isUsedByLayer the by-layer item takes
+    /// the layer's value. The items are redrawn once the control has its init object.
+    /// </summary>
+    public void UpdateItemUpToSelectedLayer(int layerNumber, [MarshalAs(UnmanagedType.U1)] bool isUsedByLayer)
+    {
+        SetHasOwnLayerNumber(true);
+        SetOwnLayerNumber(layerNumber);
+        SetHasOwnByLayer(isUsedByLayer);
+        if (DormerioDialog.GetWpfControlInitObject(this) != null)
+            InvalidateVisualBecauseOfByLayer();
+    }
+
     public void InvalidateVisualBecauseOfByLayer()
     {
         WpfControlInitObject pInit = DormerioDialog.GetWpfControlInitObject(this);

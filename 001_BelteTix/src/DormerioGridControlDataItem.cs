@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
+using ObvoNia.Interface.Dialogs;
 
 public partial class DormerioGridControlDataItem : INotifyPropertyChanged
 {
@@ -107,11 +108,15 @@ public partial class DormerioGridControlDataItem : INotifyPropertyChanged
 		}
 	}
 	/// <summary>
-	/// There is no getter; the setter only raises a change notification for attribute 141 and
-	/// stores nothing, which makes bindings read that column again.
+	/// The getter reads the layer's text cell. The setter only raises a change notification for
+	/// attribute 141 and stores nothing, which makes bindings read that column again.
 	/// </summary>
 	public string Layer
 	{
+		get
+		{
+			return getStringAttribute((AttributNr_t)141);
+		}
 		set
 		{
 			string attributeName = getAttributeName((AttributNr_t)141);
@@ -198,6 +203,10 @@ public partial class DormerioGridControlDataItem : INotifyPropertyChanged
 	/// </summary>
 	public string BitmapPath
 	{
+		get
+		{
+			return getStringAttribute((AttributNr_t)333);
+		}
 		set
 		{
 			string attributeName = getAttributeName((AttributNr_t)333);
@@ -234,6 +243,10 @@ public partial class DormerioGridControlDataItem : INotifyPropertyChanged
 	/// </summary>
 	public string SurfacePath
 	{
+		get
+		{
+			return getStringAttribute((AttributNr_t)334);
+		}
 		set
 		{
 			string attributeName = getAttributeName((AttributNr_t)334);
@@ -531,6 +544,36 @@ public partial class DormerioGridControlDataItem : INotifyPropertyChanged
 		string attributeName;
 		int gridControlData = m_gridData.getGridControlData(num, ifnr);
 		m_gridData.updateGridControlData(num, ifnr, gridControlData, bValue);
+		attributeName = getAttributeName(ifnr);
+		RaisePropertyChanged(this, new PropertyChangedEventArgs(attributeName));
+	}
+	protected unsafe string getStringAttribute(AttributNr_t ifnr)
+	{
+		bool bSelected = false;
+		int num = Row();
+		string gridControlStringData = m_gridData.getGridControlStringData(num, ifnr, &bSelected);
+		GC.KeepAlive(this);
+		return gridControlStringData;
+	}
+	[return: MarshalAs(UnmanagedType.U1)]
+	protected unsafe bool getStringAttributeCheck(AttributNr_t ifnr)
+	{
+		bool bSelected = false;
+		int num = Row();
+		m_gridData.getGridControlStringData(num, ifnr, &bSelected);
+		GC.KeepAlive(this);
+		return bSelected;
+	}
+	/// <summary>
+	/// As for int attributes, the text is written back unchanged with the new check flag.
+	/// </summary>
+	protected unsafe void setStringAttributeCheck(AttributNr_t ifnr, [MarshalAs(UnmanagedType.U1)] bool bValue)
+	{
+		bool bSelected = false;
+		string attributeName;
+		int num = Row();
+		string gridControlStringData = m_gridData.getGridControlStringData(num, ifnr, &bSelected);
+		m_gridData.updateGridControlStringData(num, ifnr, gridControlStringData, bValue);
 		attributeName = getAttributeName(ifnr);
 		RaisePropertyChanged(this, new PropertyChangedEventArgs(attributeName));
 	}

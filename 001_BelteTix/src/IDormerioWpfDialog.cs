@@ -6,7 +6,7 @@ public interface IDormerioWpfDialog
 {
     Visual GetGUIObject();
 
-    INemNativeDataMarshaller GetNativeDataMarshaller();
+    IElsatraNativeDataMarshaller GetNativeDataMarshaller();
 
     /// <summary>
     /// U1 marshals the bool as one byte for native callers.

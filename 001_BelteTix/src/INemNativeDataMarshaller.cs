@@ -1,7 +1,7 @@
 /// <summary>
 /// converts data between its native and its managed representation
 /// </summary>
-public unsafe interface INemNativeDataMarshaller
+public unsafe interface IElsatraNativeDataMarshaller
 {
 	object ConvertFromNative(void* pNativeData);
 	void* ConvertToNative(object pManagedData);

@@ -10,6 +10,7 @@ using System.Windows.Input;
 using System.Windows.Interop;
 using System.Windows.Threading;
 using BelteTix;
+using SeparatorType = BelteTix.DormerioItemsControlItemBase.SeparatorTypeEnum;
 
 internal partial class Module1
 {
@@ -73,7 +74,7 @@ internal partial class Module1
 
 	internal static int GetVisibleItemIndex(object control, int index)
 	{
-		AllplanAdaptiveListBox listBox = control as AllplanAdaptiveListBox;
+		DormerioAdaptiveListBox listBox = control as DormerioAdaptiveListBox;
 		if (listBox != null)
 		{
 			if (listBox.SelectionMode == System.Windows.Controls.SelectionMode.Single)
@@ -82,15 +83,15 @@ internal partial class Module1
 					return -1;
 				// The selected row must not be a separator; a selected separator has no visible
 				// position, so -1 is returned.
-				AllplanItemsControlItemBase selectedItem = listBox.Items[listBox.SelectedIndex] as AllplanItemsControlItemBase;
+				DormerioItemsControlItemBase selectedItem = listBox.Items[listBox.SelectedIndex] as DormerioItemsControlItemBase;
 				if (selectedItem != null && selectedItem.SeparatorType != SeparatorType.None)
 					return -1;
-				// Counts only non-separator rows; items that are not AllplanItemsControlItemBase
+				// Counts only non-separator rows; items that are not DormerioItemsControlItemBase
 				// count as visible. Example: rows [A, separator, B] with B selected give 1.
 				int visibleIndex = -1;
 				for (int i = 0; i < listBox.Items.Count; i++)
 				{
-					AllplanItemsControlItemBase item = listBox.Items[i] as AllplanItemsControlItemBase;
+					DormerioItemsControlItemBase item = listBox.Items[i] as DormerioItemsControlItemBase;
 					if (item == null || item.SeparatorType == SeparatorType.None)
 						visibleIndex++;
 					if (i == listBox.SelectedIndex)
@@ -108,16 +109,16 @@ internal partial class Module1
 			// the raw Items list.
 			if (index < 0 || index >= listBox.Items.Count)
 				return -1;
-			AllplanItemsControlItemBase indexedItem = listBox.Items[index] as AllplanItemsControlItemBase;
+			DormerioItemsControlItemBase indexedItem = listBox.Items[index] as DormerioItemsControlItemBase;
 			if (indexedItem != null && indexedItem.SeparatorType != SeparatorType.None)
 				return -1;
 			int counter = -1;
 			for (int i = 0; i < listBox.Items.Count; i++)
 			{
-				AllplanItemsControlItemBase item = listBox.Items[i] as AllplanItemsControlItemBase;
+				DormerioItemsControlItemBase item = listBox.Items[i] as DormerioItemsControlItemBase;
 				if (item == null || item.SeparatorType == SeparatorType.None)
 					counter++;
-				// A row that is not AllplanItemsControlItemBase never reports a selection state,
+				// A row that is not DormerioItemsControlItemBase never reports a selection state,
 				// so the loop continues past it.
 				if (counter == index && item != null)
 					return item.IsSelected ? 1 : 0;
@@ -130,13 +131,13 @@ internal partial class Module1
 		{
 			if (comboBox.SelectedIndex == -1)
 				return -1;
-			AllplanItemsControlItemBase selectedItem = comboBox.Items[comboBox.SelectedIndex] as AllplanItemsControlItemBase;
+			DormerioItemsControlItemBase selectedItem = comboBox.Items[comboBox.SelectedIndex] as DormerioItemsControlItemBase;
 			if (selectedItem != null && selectedItem.SeparatorType != SeparatorType.None)
 				return -1;
 			int visibleIndex = -1;
 			for (int i = 0; i < comboBox.Items.Count; i++)
 			{
-				AllplanItemsControlItemBase item = comboBox.Items[i] as AllplanItemsControlItemBase;
+				DormerioItemsControlItemBase item = comboBox.Items[i] as DormerioItemsControlItemBase;
 				if (item == null || item.SeparatorType == SeparatorType.None)
 					visibleIndex++;
 				if (i == comboBox.SelectedIndex)
@@ -153,7 +154,7 @@ internal partial class Module1
 	/// </summary>
 	internal static void SetItemSelection(object control, int index, bool select)
 	{
-		AllplanAdaptiveListBox listBox = control as AllplanAdaptiveListBox;
+		DormerioAdaptiveListBox listBox = control as DormerioAdaptiveListBox;
 		if (listBox != null)
 		{
 			// Bounds are checked against the raw item count, so a visible index past the last
@@ -169,7 +170,7 @@ internal partial class Module1
 			int visibleIndex = -1;
 			for (int i = 0; i < listBox.Items.Count; i++)
 			{
-				AllplanItemsControlItemBase item = listBox.Items[i] as AllplanItemsControlItemBase;
+				DormerioItemsControlItemBase item = listBox.Items[i] as DormerioItemsControlItemBase;
 				if (item == null || item.SeparatorType == SeparatorType.None)
 					visibleIndex++;
 				if (visibleIndex != index)
@@ -202,7 +203,7 @@ internal partial class Module1
 		int comboIndex = -1;
 		for (int i = 0; i < comboBox.Items.Count; i++)
 		{
-			AllplanItemsControlItemBase item = comboBox.Items[i] as AllplanItemsControlItemBase;
+			DormerioItemsControlItemBase item = comboBox.Items[i] as DormerioItemsControlItemBase;
 			if (item == null || item.SeparatorType == SeparatorType.None)
 				comboIndex++;
 			if (comboIndex != index)
@@ -233,18 +234,18 @@ internal partial class Module1
 		if (original_index < 0)
 			return -1;
 
-		AllplanAdaptiveListBox listBox = control as AllplanAdaptiveListBox;
+		DormerioAdaptiveListBox listBox = control as DormerioAdaptiveListBox;
 		if (listBox != null)
 		{
 			if (original_index >= listBox.Items.Count)
 				return -1;
-			AllplanItemsControlItemBase originalItem = listBox.Items[original_index] as AllplanItemsControlItemBase;
+			DormerioItemsControlItemBase originalItem = listBox.Items[original_index] as DormerioItemsControlItemBase;
 			if (originalItem != null && originalItem.SeparatorType != SeparatorType.None)
 				return -1;
 			int separatorCount = 0;
 			for (int i = 0; i < original_index; i++)
 			{
-				AllplanItemsControlItemBase item = listBox.Items[i] as AllplanItemsControlItemBase;
+				DormerioItemsControlItemBase item = listBox.Items[i] as DormerioItemsControlItemBase;
 				if (item != null && item.SeparatorType != SeparatorType.None)
 					separatorCount++;
 			}
@@ -256,13 +257,13 @@ internal partial class Module1
 		{
 			if (original_index >= comboBox.Items.Count)
 				return -1;
-			AllplanItemsControlItemBase originalItem = comboBox.Items[original_index] as AllplanItemsControlItemBase;
+			DormerioItemsControlItemBase originalItem = comboBox.Items[original_index] as DormerioItemsControlItemBase;
 			if (originalItem != null && originalItem.SeparatorType != SeparatorType.None)
 				return -1;
 			int separatorCount = 0;
 			for (int i = 0; i < original_index; i++)
 			{
-				AllplanItemsControlItemBase item = comboBox.Items[i] as AllplanItemsControlItemBase;
+				DormerioItemsControlItemBase item = comboBox.Items[i] as DormerioItemsControlItemBase;
 				if (item != null && item.SeparatorType != SeparatorType.None)
 					separatorCount++;
 			}
@@ -294,9 +295,9 @@ internal partial class Module1
 	/// <summary>
 	/// Walks Parent links upward until one is null. startFromElement must not be null.
 	/// </summary>
-	internal static AllplanFaceStyleTreeControlItem GetRootTreeItem(AllplanFaceStyleTreeControlItem startFromElement)
+	internal static DormerioFaceStyleTreeControlItem GetRootTreeItem(DormerioFaceStyleTreeControlItem startFromElement)
 	{
-		AllplanFaceStyleTreeControlItem parent = startFromElement.Parent;
+		DormerioFaceStyleTreeControlItem parent = startFromElement.Parent;
 		return parent == null ? startFromElement : GetRootTreeItem(parent);
 	}
 
@@ -391,16 +392,16 @@ internal partial class Module1
 		return (std2.PointerVectorBase*)view;
 	}
 
-	internal static bool IsMaskeDialog(AllplanDialog u)
+	internal static bool IsMaskeDialog(DormerioDialog u)
 	{
 		return (object)u is CNemMaskeWpfWindow;
 	}
 
-	internal static void CollectStandardDialogBars(DependencyObject elemToStartFrom, List<AllplanStandardDialogBar> extractedElements)
+	internal static void CollectStandardDialogBars(DependencyObject elemToStartFrom, List<DormerioStandardDialogBar> extractedElements)
 	{
 		foreach (object child in LogicalTreeHelper.GetChildren(elemToStartFrom))
 		{
-			AllplanStandardDialogBar dialogBar = child as AllplanStandardDialogBar;
+			DormerioStandardDialogBar dialogBar = child as DormerioStandardDialogBar;
 			if (dialogBar != null)
 				extractedElements.Add(dialogBar);
 			DependencyObject childObject = child as DependencyObject;
@@ -421,37 +422,37 @@ internal partial class Module1
 
 	internal static bool IsFontItem(object u)
 	{
-		return u is AllplanItemsControlFontItem;
+		return u is DormerioItemsControlFontItem;
 	}
 
 	internal static bool IsRgbFillingItem(object u)
 	{
-		return u is AllplanItemsControlRgbFillingItem;
+		return u is DormerioItemsControlRgbFillingItem;
 	}
 
 	internal static bool IsPatternItem(object u)
 	{
-		return u is AllplanItemsControlPatternItem;
+		return u is DormerioItemsControlPatternItem;
 	}
 
 	internal static bool IsLineTypeItem(object u)
 	{
-		return u is AllplanItemsControlLineTypeItem;
+		return u is DormerioItemsControlLineTypeItem;
 	}
 
 	internal static bool IsLineThicknessItem(object u)
 	{
-		return u is AllplanItemsControlLineThicknessItem;
+		return u is DormerioItemsControlLineThicknessItem;
 	}
 
 	internal static bool IsHatchingItem(object u)
 	{
-		return u is AllplanItemsControlHatchingItem;
+		return u is DormerioItemsControlHatchingItem;
 	}
 
 	internal static bool IsSymbolItem(object u)
 	{
-		return u is AllplanItemsControlSymbolItem;
+		return u is DormerioItemsControlSymbolItem;
 	}
 
 	internal static unsafe RefCountedPointer* IdentityRefCountedPointer(RefCountedPointer* _Ptr)

@@ -7,13 +7,13 @@ using std2;
 
 internal partial class Module1
 {
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void delete(void* pointer, ulong size);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void delete(void* pointer);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static unsafe void delete(void* pointer, ulong size) => NativeHeap.Free(pointer);
+    [SuppressUnmanagedCodeSecurity]
+    internal static unsafe void delete(void* pointer) => NativeHeap.Free(pointer);
+    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern unsafe int NativeUnlockSingleLock(CSingleLock* singleLock);
-    [DllImport("", CallingConvention=CallingConvention.Cdecl, EntryPoint="", SetLastError=true), SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
     internal static extern unsafe void NativeFlushDumpStream(Dormerio.Diagnostic.DumpStream* stream);
 
     /// <summary>

@@ -10,14 +10,6 @@ using WpfGuiPersistence;
 
 internal partial class Module1
 {
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void delete(void* pointer, ulong size);
-
-	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void delete(void* pointer);
-
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe void ReleaseArrayLockGuard(Dormerio.DataGeneral.ArrayLocking.cda* guard);
@@ -26,7 +18,7 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern unsafe Dormerio.DataGeneral.ArrayLocking.cda* InitArrayUnlockGuard(Dormerio.DataGeneral.ArrayLocking.cda* guard, Dormerio.DataGeneral.ArrayLocking.UnlockType unlockType);
 
-	[MethodImpl(MethodImplOptions.Unmanaged)]
+	[System.Runtime.InteropServices.DllImport("kernel32.dll")]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint GetCurrentThreadId();
 

@@ -4,11 +4,11 @@ using BelteTix;
 
 internal partial class Module1
 {
-    /// <summary>Checks if the object is an AllplanTabControl.</summary>
+    /// <summary>Checks if the object is a DormerioTabControl.</summary>
     internal static Boolean IsAllplanTabControl(object u)
     {
         // Derived types also pass, and null gives false rather than throwing.
-        return (u as AllplanTabControl) != null;
+        return (u as DormerioTabControl) != null;
     }
 
     /// <summary>Checks if the object is a FrameworkElement.</summary>
@@ -25,9 +25,9 @@ internal partial class Module1
         return ((object)u as CNemMaskeWpfWindow) != null;
     }
 
-    /// <summary>Checks if the object is an AllplanStandardDialogBar.</summary>
+    /// <summary>Checks if the object is a DormerioStandardDialogBar.</summary>
     internal static Boolean IsStandardDialogBar(object u)
     {
-        return (u as AllplanStandardDialogBar) != null;
+        return (u as DormerioStandardDialogBar) != null;
     }
 }

@@ -12,20 +12,10 @@ using Dormerio.DataGeneral.ArrayLocking;
 
 internal partial class Module1
 {
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void delete(void* p0, ulong p1);
-
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void delete(void* p0);
-
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DestroyUnlockGuardCore(cra* p0);
 
-    [DllImport("", EntryPoint = "", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void DestroyArrayLock(cdf* p0);
@@ -37,8 +27,8 @@ internal partial class Module1
     internal static unsafe object ConvertFromNativeData(IDialogControllerData* pNativeData, IElsatraNativeDataMarshaller pFallbackMarshaller)
     {
         if (pNativeData == null) return null;
-        // The resolved marshaller is chosen from the data itself, with the fallback passed in for
-        // ResolveMarshaller to use.
+        // Native data names no marshaller of its own, so ResolveMarshaller returns the fallback
+        // passed in.
         IElsatraNativeDataMarshaller marshaller = ResolveMarshaller(pNativeData, pFallbackMarshaller);
         if (marshaller != null) return marshaller.ConvertFromNative(pNativeData);
         return null;

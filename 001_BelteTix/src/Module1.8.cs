@@ -76,7 +76,56 @@ internal partial class Module1
 		return list;
 	}
 
-	internal static void ArrangeListBoxAndDialogBar(Canvas pSrcCanvas, Grid pDestGrid, BelteTix.AllplanAdaptiveListBox pListBox, BelteTix.AllplanStandardDialogBar pDialogBar)
+	/// <summary>
+	/// Drops an x:Class attribute from every element except the window's opening tag, the one
+	/// InjectXamlClass gives the class.
+	/// </summary>
+	internal static string RemoveXClassAttribute(string lineFromXamlToProcess)
+	{
+		if (System.Text.RegularExpressions.Regex.IsMatch(lineFromXamlToProcess, "<CNemMaskeWpfWindow[^\\.]"))
+		{
+			return lineFromXamlToProcess;
+		}
+		return System.Text.RegularExpressions.Regex.Replace(lineFromXamlToProcess, "\\s*x:Class=\"[^\"]*\"", "");
+	}
+
+	/// <summary>
+	/// Drops DataContext="{Binding ...}" attributes: the saved dialog gets its data context from
+	/// its code, not from the binding of the window it was saved from.
+	/// </summary>
+	internal static string RemoveDataContextBinding(string lineFromXamlToProcess)
+	{
+		return System.Text.RegularExpressions.Regex.Replace(lineFromXamlToProcess, "\\s*DataContext=\"\\{Binding[^\"]*\\}\"", "");
+	}
+
+	/// <summary>
+	/// Drops a line that only references a resource dictionary by Source, e.g.
+	/// "&lt;ResourceDictionary Source="/Styles;component/Dialog.xaml" /&gt;": the compiled dialog
+	/// gets these styles from the application.
+	/// </summary>
+	internal static string RemoveResourceDictionary(string lineFromXamlToProcess)
+	{
+		return isExactMatchingLine(lineFromXamlToProcess, "<ResourceDictionary\\s+Source=\"[^\"]*\"\\s*/>") ? string.Empty : lineFromXamlToProcess;
+	}
+
+	/// <summary>
+	/// Drops a line that is only an empty "&lt;ResourceDictionary /&gt;".
+	/// </summary>
+	internal static string RemoveEmptyResourceDictionary(string lineFromXamlToProcess)
+	{
+		return isExactMatchingLine(lineFromXamlToProcess, "<ResourceDictionary\\s*/>") ? string.Empty : lineFromXamlToProcess;
+	}
+
+	/// <summary>
+	/// Drops the XML declaration line ("&lt;?xml version=... ?&gt;") the XAML writer puts before
+	/// the window element; a XAML page starts with the window element.
+	/// </summary>
+	internal static string RemoveNamespaceElement(string lineFromXamlToProcess)
+	{
+		return isExactMatchingLine(lineFromXamlToProcess, "<\\?xml\\s[^>]*\\?>") ? string.Empty : lineFromXamlToProcess;
+	}
+
+	internal static void ArrangeListBoxAndDialogBar(Canvas pSrcCanvas, Grid pDestGrid, BelteTix.DormerioAdaptiveListBox pListBox, BelteTix.DormerioStandardDialogBar pDialogBar)
 	{
 		StackPanel stackPanel = new StackPanel();
 		pDestGrid.Children.Add(stackPanel);
@@ -84,7 +133,7 @@ internal partial class Module1
 		{
 			// For these list types the designed width becomes only a minimum, so the list can grow
 			// inside the stack panel.
-			if ((pListBox.ListBoxType == BelteTix.AllplanAdaptiveListBox.ListBoxTypeEnum.MultiInt) || (pListBox.ListBoxType == BelteTix.AllplanAdaptiveListBox.ListBoxTypeEnum.SingleInt) || (pListBox.ListBoxType == BelteTix.AllplanAdaptiveListBox.ListBoxTypeEnum.SingleDouble) || (pListBox.ListBoxType == BelteTix.AllplanAdaptiveListBox.ListBoxTypeEnum.SingleDoubleDim))
+			if ((pListBox.ListBoxType == BelteTix.DormerioAdaptiveListBox.ListBoxTypeEnum.MultiInt) || (pListBox.ListBoxType == BelteTix.DormerioAdaptiveListBox.ListBoxTypeEnum.SingleInt) || (pListBox.ListBoxType == BelteTix.DormerioAdaptiveListBox.ListBoxTypeEnum.SingleDouble) || (pListBox.ListBoxType == BelteTix.DormerioAdaptiveListBox.ListBoxTypeEnum.SingleDoubleDim))
 			{
 				pListBox.MinWidth = pListBox.Width;
 				pListBox.ClearValue(FrameworkElement.WidthProperty);
@@ -105,16 +154,16 @@ internal partial class Module1
 			// caption; with both or neither the captions are left as they are.
 			if (pDialogBar.Has_OK_BUTTON && !pDialogBar.Has_CANCEL_BUTTON)
 			{
-				pDialogBar[BelteTix.AllplanStandardDialogBar.SDBButtonType.eOK_BUTTON].Content = localizeExtension.ProvideValue(null);
+				pDialogBar[BelteTix.DormerioStandardDialogBar.SDBButtonType.eOK_BUTTON].Content = localizeExtension.ProvideValue(null);
 			}
 			else if (!pDialogBar.Has_OK_BUTTON && pDialogBar.Has_CANCEL_BUTTON)
 			{
-				pDialogBar[BelteTix.AllplanStandardDialogBar.SDBButtonType.eCANCEL_BUTTON].Content = localizeExtension.ProvideValue(null);
+				pDialogBar[BelteTix.DormerioStandardDialogBar.SDBButtonType.eCANCEL_BUTTON].Content = localizeExtension.ProvideValue(null);
 			}
 		}
 	}
 
-	internal static void ArrangeLabelAndEditBox(Canvas pSrcCanvas, Grid pDestGrid, BelteTix.AllplanLabel pLabel, BelteTix.AllplanEditBox pEditBox, BelteTix.AllplanStandardDialogBar pDialogBar, BelteTix.CNemMaskeWpfWindow pWindow)
+	internal static void ArrangeLabelAndEditBox(Canvas pSrcCanvas, Grid pDestGrid, BelteTix.DormerioLabel pLabel, BelteTix.DormerioEditBox pEditBox, BelteTix.DormerioStandardDialogBar pDialogBar, BelteTix.CNemMaskeWpfWindow pWindow)
 	{
 		StackPanel stackPanel = new StackPanel();
 		pDestGrid.Children.Add(stackPanel);
@@ -149,7 +198,7 @@ internal partial class Module1
 		}
 	}
 
-	internal static void ArrangeLabelsAndRadioButtons(Canvas pSrcCanvas, Grid pDestGrid, List<BelteTix.AllplanLabel> pLabels, List<BelteTix.AllplanRadioButton> pRadioButtons, BelteTix.AllplanCheckBox pCheckBox, BelteTix.AllplanStandardDialogBar pDialogBar)
+	internal static void ArrangeLabelsAndRadioButtons(Canvas pSrcCanvas, Grid pDestGrid, List<BelteTix.DormerioLabel> pLabels, List<BelteTix.DormerioRadioButton> pRadioButtons, BelteTix.DormerioCheckBox pCheckBox, BelteTix.DormerioStandardDialogBar pDialogBar)
 	{
 		StackPanel stackPanel = new StackPanel();
 		pDestGrid.Children.Add(stackPanel);
@@ -168,9 +217,9 @@ internal partial class Module1
 				// The first label only supplies an optional image docked on the left. Its image is
 				// used only when control settings exist, and its content is cleared so the image
 				// can get a new parent.
-				BelteTix.AllplanLabel allplanLabel = pLabels[0];
+				BelteTix.DormerioLabel allplanLabel = pLabels[0];
 				pSrcCanvas.Children.Remove(allplanLabel);
-				BelteTix.AllplanImage allplanImage = allplanLabel.Content as BelteTix.AllplanImage;
+				BelteTix.DormerioImage allplanImage = allplanLabel.Content as BelteTix.DormerioImage;
 				if (allplanImage != null)
 				{
 					DockPanel.SetDock(allplanImage, Dock.Left);
@@ -198,7 +247,7 @@ internal partial class Module1
 				if (num4 >= 1) {
 					while (true)
 					{
-						BelteTix.AllplanLabel allplanLabel2 = pLabels[num4];
+						BelteTix.DormerioLabel allplanLabel2 = pLabels[num4];
 						pSrcCanvas.Children.Remove(allplanLabel2);
 						stackPanel2.Children.Add(allplanLabel2);
 						if (num4 == 1)
@@ -218,7 +267,7 @@ internal partial class Module1
 		{
 			if (pRadioButtons.Count > 0)
 			{
-				foreach (BelteTix.AllplanRadioButton item in pRadioButtons)
+				foreach (BelteTix.DormerioRadioButton item in pRadioButtons)
 				{
 					pSrcCanvas.Children.Remove(item);
 					Thickness thickness3 = new Thickness(0.0, 0.0, 0.0, 6.0);
@@ -251,18 +300,18 @@ internal partial class Module1
 		CollectWpfControlInitConsumers(pTransformedWpfDialog, list);
 		foreach (IWpfControlInitObjectConsumer item2 in list)
 		{
-			BelteTix.AllplanDialog.SetWpfControlInitObject((DependencyObject)item2, pInitObject);
+			BelteTix.DormerioDialog.SetWpfControlInitObject((DependencyObject)item2, pInitObject);
 		}
 	}
 
-	internal static void ArrangeHiddenButtonBar(BelteTix.CNemMaskeWpfWindow pMaskeWpfWindow, BelteTix.AllplanToggleButton pSonderButton)
+	internal static void ArrangeHiddenButtonBar(BelteTix.CNemMaskeWpfWindow pMaskeWpfWindow, BelteTix.DormerioToggleButton pSonderButton)
 	{
 		if (pMaskeWpfWindow != null)
 		{
 			List<int> list = new List<int>();
-			List<BelteTix.AllplanButton> list2 = new List<BelteTix.AllplanButton>();
+			List<BelteTix.DormerioButton> list2 = new List<BelteTix.DormerioButton>();
 			CollectAllplanButtons(pMaskeWpfWindow, list2);
-			foreach (BelteTix.AllplanButton item in list2)
+			foreach (BelteTix.DormerioButton item in list2)
 			{
 				int ablaufNum = BelteTix.CNemMaskeWpfWindow.GetAblaufNum(item);
 				// Only buttons whose area number, read as 16 bits, is 0xFFFF are taken off the
@@ -279,7 +328,7 @@ internal partial class Module1
 			}
 			if (list.Count > 0)
 			{
-				BelteTix.AllplanStandardDialogBar allplanStandardDialogBar = new BelteTix.AllplanStandardDialogBar();
+				BelteTix.DormerioStandardDialogBar allplanStandardDialogBar = new BelteTix.DormerioStandardDialogBar();
 				foreach (int item2 in list)
 				{
 					allplanStandardDialogBar.SetHasButtonId(item2, true);
@@ -304,7 +353,7 @@ internal partial class Module1
 	/// Walks the logical tree depth-first and collects every label at any depth in document order,
 	/// adding to the list the caller passes in.
 	/// </summary>
-	internal static void CollectLabels(DependencyObject elemToStartFrom, List<BelteTix.AllplanLabel> extractedElements)
+	internal static void CollectLabels(DependencyObject elemToStartFrom, List<BelteTix.DormerioLabel> extractedElements)
 	{
 		IEnumerator enumerator = LogicalTreeHelper.GetChildren(elemToStartFrom).GetEnumerator();
 		try
@@ -312,7 +361,7 @@ internal partial class Module1
 			while (enumerator.MoveNext())
 			{
 				object objectValue = enumerator.Current;
-				BelteTix.AllplanLabel allplanLabel = objectValue as BelteTix.AllplanLabel;
+				BelteTix.DormerioLabel allplanLabel = objectValue as BelteTix.DormerioLabel;
 				if (allplanLabel != null)
 				{
 					extractedElements.Add(allplanLabel);
@@ -348,7 +397,7 @@ internal partial class Module1
 	/// <summary>
 	/// Same depth-first walk as CollectLabels, collecting option buttons instead.
 	/// </summary>
-	internal static void CollectRadioButtons(DependencyObject elemToStartFrom, List<BelteTix.AllplanRadioButton> extractedElements)
+	internal static void CollectRadioButtons(DependencyObject elemToStartFrom, List<BelteTix.DormerioRadioButton> extractedElements)
 	{
 		IEnumerator enumerator = LogicalTreeHelper.GetChildren(elemToStartFrom).GetEnumerator();
 		try
@@ -356,7 +405,7 @@ internal partial class Module1
 			while (enumerator.MoveNext())
 			{
 				object objectValue = enumerator.Current;
-				BelteTix.AllplanRadioButton allplanRadioButton = objectValue as BelteTix.AllplanRadioButton;
+				BelteTix.DormerioRadioButton allplanRadioButton = objectValue as BelteTix.DormerioRadioButton;
 				if (allplanRadioButton != null)
 				{
 					extractedElements.Add(allplanRadioButton);
@@ -392,7 +441,7 @@ internal partial class Module1
 	internal static bool IsAllplanImage(DependencyObject u)
 	{
 		int num;
-		if ((u as BelteTix.AllplanImage) == null)
+		if ((u as BelteTix.DormerioImage) == null)
 		{
 			num = 0;
 		}

@@ -17,97 +17,97 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanResourceButton(DependencyObject u)
     {
-        return (u as AllplanResourceButton != null);
+        return (u as DormerioResourceButton != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanToggleButton(DependencyObject u)
     {
-        return (u as AllplanToggleButton != null);
+        return (u as DormerioToggleButton != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanTextBox(DependencyObject u)
     {
-        return (u as AllplanTextBox != null);
+        return (u as DormerioTextBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanCheckBox(DependencyObject u)
     {
-        return (u as AllplanCheckBox != null);
+        return (u as DormerioCheckBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanGroupBox(DependencyObject u)
     {
-        return (u as AllplanGroupBox != null);
+        return (u as DormerioGroupBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanRadioButton(DependencyObject u)
     {
-        return (u as AllplanRadioButton != null);
+        return (u as DormerioRadioButton != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanScrollBar(DependencyObject u)
     {
-        return (u as AllplanScrollBar != null);
+        return (u as DormerioScrollBar != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanSlider(DependencyObject u)
     {
-        return (u as AllplanSlider != null);
+        return (u as DormerioSlider != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanSymbolComboBox(DependencyObject u)
     {
-        return (u as AllplanSymbolComboBox != null);
+        return (u as DormerioSymbolComboBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanPatternComboBox(DependencyObject u)
     {
-        return (u as AllplanPatternComboBox != null);
+        return (u as DormerioPatternComboBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanLineTypeComboBox(DependencyObject u)
     {
-        return (u as AllplanLineTypeComboBox != null);
+        return (u as DormerioLineTypeComboBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanLineThicknessComboBox(DependencyObject u)
     {
-        return (u as AllplanLineThicknessComboBox != null);
+        return (u as DormerioLineThicknessComboBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanHatchingComboBox(DependencyObject u)
     {
-        return (u as AllplanHatchingComboBox != null);
+        return (u as DormerioHatchingComboBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanFillingComboBox(DependencyObject u)
     {
-        return (u as AllplanFillingComboBox != null);
+        return (u as DormerioFillingComboBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanLayerComboBox(DependencyObject u)
     {
-        return (u as AllplanLayerComboBox != null);
+        return (u as DormerioLayerComboBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanScaleComboBox(DependencyObject u)
     {
-        return (u as AllplanScaleComboBox != null);
+        return (u as DormerioScaleComboBox != null);
     }
 
     /// <summary>
@@ -154,61 +154,61 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanGridControl(object u)
     {
-        return (u as AllplanGridControl != null);
+        return (u as DormerioGridControl != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanComboBox(object u)
     {
-        return (u as AllplanComboBox != null);
+        return (u as DormerioComboBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanLineTypeComboBox(object u)
     {
-        return (u as AllplanLineTypeComboBox != null);
+        return (u as DormerioLineTypeComboBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanFillingComboBox(object u)
     {
-        return (u as AllplanFillingComboBox != null);
+        return (u as DormerioFillingComboBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanLineThicknessComboBox(object u)
     {
-        return (u as AllplanLineThicknessComboBox != null);
+        return (u as DormerioLineThicknessComboBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanHatchingComboBox(object u)
     {
-        return (u as AllplanHatchingComboBox != null);
+        return (u as DormerioHatchingComboBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanPatternComboBox(object u)
     {
-        return (u as AllplanPatternComboBox != null);
+        return (u as DormerioPatternComboBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanColorComboBox(object u)
     {
-        return (u as AllplanColorComboBox != null);
+        return (u as DormerioColorComboBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanTextBox(object u)
     {
-        return (u as AllplanTextBox != null);
+        return (u as DormerioTextBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanAdaptiveListBox(object u)
     {
-        return (u as AllplanAdaptiveListBox != null);
+        return (u as DormerioAdaptiveListBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -220,7 +220,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanButton(object u)
     {
-        return (u as AllplanButton != null);
+        return (u as DormerioButton != null);
     }
 
     /// <summary>
@@ -381,9 +381,9 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// Same walk for AllplanButton. A button's own logical children are searched as well.
+    /// Same walk for DormerioButton. A button's own logical children are searched as well.
     /// </summary>
-    internal static void CollectAllplanButtons(DependencyObject elemToStartFrom, List<AllplanButton> extractedElements)
+    internal static void CollectAllplanButtons(DependencyObject elemToStartFrom, List<DormerioButton> extractedElements)
     {
         IEnumerator enumerator = LogicalTreeHelper.GetChildren(elemToStartFrom).GetEnumerator();
         try
@@ -391,7 +391,7 @@ internal unsafe partial class Module1
             while (enumerator.MoveNext())
             {
                 object u = enumerator.Current;
-                AllplanButton allplanButton = u as AllplanButton;
+                DormerioButton allplanButton = u as DormerioButton;
                 if (null != allplanButton)
                 {
                     extractedElements.Add(allplanButton);
@@ -551,7 +551,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanCheckBoxObject(object u)
     {
-        return (u as AllplanCheckBox != null);
+        return (u as DormerioCheckBox != null);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -800,13 +800,13 @@ internal unsafe partial class Module1
     /// the handle has not been freed by FreePaletteHandle.
     /// </summary>
     [SecuritySafeCritical]
-    internal static AllplanPaletteContentBase GetPaletteContent(PaletteGcHandle* a)
+    internal static DormerioPaletteContentBase GetPaletteContent(PaletteGcHandle* a)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle gCHandle = (GCHandle)value;
-        // The cast throws if the target is not an AllplanPaletteContentBase. A handle that was
+        // The cast throws if the target is not a DormerioPaletteContentBase. A handle that was
         // allocated but never set yields null.
-        return (AllplanPaletteContentBase)gCHandle.Target;
+        return (DormerioPaletteContentBase)gCHandle.Target;
     }
 
     /// <summary>
@@ -815,7 +815,7 @@ internal unsafe partial class Module1
     /// </summary>
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static PaletteGcHandle* SetPaletteContent(PaletteGcHandle* a, AllplanPaletteContentBase t)
+    internal static PaletteGcHandle* SetPaletteContent(PaletteGcHandle* a, DormerioPaletteContentBase t)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle gCHandle = (GCHandle)value;
@@ -869,7 +869,7 @@ internal unsafe partial class Module1
     /// </summary>
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal static DialogGcHandle* SetDialogHandleTarget(DialogGcHandle* a, IAllplanWpfDialog t)
+    internal static DialogGcHandle* SetDialogHandleTarget(DialogGcHandle* a, IDormerioWpfDialog t)
     {
         IntPtr value = new IntPtr(*(long*)a);
         GCHandle gCHandle = (GCHandle)value;

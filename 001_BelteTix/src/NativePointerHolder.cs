@@ -70,6 +70,11 @@ internal unsafe class NativePointerHolder : IDisposable
         m_ptr = null;
     }
 
+    public std2.NativeBuffer* GetPointer()
+    {
+        return m_ptr;
+    }
+
     // [h] (see std::auto_ptr<T>::reset)
     public void Reset(std2.NativeBuffer* ptr)
     {

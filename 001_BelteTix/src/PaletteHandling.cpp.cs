@@ -4,8 +4,6 @@ using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Allplan.IFW.Framework;
-using ImageManagerSlot;
 using boost;
 using ATL;
 using WpfGuiHelpers;
@@ -458,7 +456,7 @@ internal unsafe partial class Module1 {
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanPaletteContent(Visual u) {
-        return ((((object)(u as AllplanPaletteContentBase)) != null) ? 1 : 0) != 0;
+        return ((((object)(u as DormerioPaletteContentBase)) != null) ? 1 : 0) != 0;
     }
 
     internal static unsafe void ReleaseDimAphBuffer(std2.dim* allocator, std2.TreeLink* _Ptr) {

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
-using ObvoNia.GuiElements.WpfGuiHelpers;
+using WpfGuiHelpers;
 using BelteTix;
 using LanveNix;
 
@@ -125,7 +125,7 @@ internal sealed class SerializeLocalizedContentVisitor : INemMaskeWpfVisitor, ID
             hintForTextID = tmp2 + inbetween + tmp1;
         }
 
-        int defaultTextLineToUse = ObvoNia.GuiElements.WpfGuiHelpers.LocalizeExtension.GetDefaultSelectedLine();
+        int defaultTextLineToUse = WpfGuiHelpers.LocalizeExtension.GetDefaultSelectedLine();
         String formatStr;
 
         if (syntaxToUse == XamlSyntaxToUse_t.UseXamlElementSyntax)

@@ -18,8 +18,8 @@ internal sealed unsafe class SimpleHostedChildForwardMsgHandler : IHostedChildFo
     {
         // The target may have been destroyed since construction, so it is checked before every
         // send.
-        if(FunctionProxy.IsWindow(m_hMessageForwardTarget) != 0)
-            FunctionProxy.SendMessageW(m_hMessageForwardTarget, wmMessage, wParam, lParam);
+        if(Module1.IsWindow(m_hMessageForwardTarget) != 0)
+            Module1.SendMessageW(m_hMessageForwardTarget, wmMessage, wParam, lParam);
         // Keeps this handler alive until the native call has returned.
         GC.KeepAlive(this);
     }

@@ -7,7 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 
-public abstract class WPFInPlaceList : AllplanComboBox, INemMaskeWpfControl, IDisposable
+public abstract class WPFInPlaceList : DormerioComboBox, INemMaskeWpfControl, IDisposable
 {
     public class IDConverter : IValueConverter
     {
@@ -52,7 +52,7 @@ public abstract class WPFInPlaceList : AllplanComboBox, INemMaskeWpfControl, IDi
     {
         return "Abstract WPFInPlaceList";
     }
-    public override AllWIN_TypeItem GetAllplanType()
+    public override AllWIN_TypeItem GetDormerioType()
     {
         return AllWIN_TypeItem.T_COMBOBOX;
     }
@@ -76,11 +76,11 @@ public abstract class WPFInPlaceList : AllplanComboBox, INemMaskeWpfControl, IDi
     {
         foreach (var item in this.Items)
         {
-            AllplanItemsControlItemBase pItem = item as AllplanItemsControlItemBase;
+            DormerioItemsControlItemBase pItem = item as DormerioItemsControlItemBase;
             if (pItem != null && pItem.ID == ID)
             {
                 GC.KeepAlive(this);
-                // Match only by ID; items that are not AllplanItemsControlItemBase are skipped, so
+                // Match only by ID; items that are not DormerioItemsControlItemBase are skipped, so
                 // an ID carried by any other item type still counts as missing.
                 return true;
             }
@@ -97,7 +97,7 @@ public abstract class WPFInPlaceList : AllplanComboBox, INemMaskeWpfControl, IDi
             DependencyObject item = CreateItem(ID);
             if (item != null)
             {
-                WpfControlInitObject initObject = AllplanDialog.GetWpfControlInitObject(this);
+                WpfControlInitObject initObject = DormerioDialog.GetWpfControlInitObject(this);
                 refreshItemProperties(item, initObject);
                 AddToItems(item);
             }
@@ -112,15 +112,15 @@ public abstract class WPFInPlaceList : AllplanComboBox, INemMaskeWpfControl, IDi
         if (pItem != null)
         {
             // With an ItemsSource, the item is added only if the source is a List of
-            // AllplanItemsControlItemBase; any other source type silently drops it. Adding to
+            // DormerioItemsControlItemBase; any other source type silently drops it. Adding to
             // Items while ItemsSource is set would throw.
             if (this.ItemsSource != null)
             {
-                AllplanItemsControlItemBase gg;
-                List<AllplanItemsControlItemBase> list = this.ItemsSource as List<AllplanItemsControlItemBase>;
+                DormerioItemsControlItemBase gg;
+                List<DormerioItemsControlItemBase> list = this.ItemsSource as List<DormerioItemsControlItemBase>;
                 if (list != null)
                 {
-                    gg = pItem as AllplanItemsControlItemBase;
+                    gg = pItem as DormerioItemsControlItemBase;
                     if (gg != null)
                     {
                         list.Add(gg);
@@ -136,7 +136,7 @@ public abstract class WPFInPlaceList : AllplanComboBox, INemMaskeWpfControl, IDi
     }
     protected virtual DependencyObject CreateExtraItem(String Text)
     {
-        AllplanItemsControlTextItem item = new AllplanItemsControlTextItem();
+        DormerioItemsControlTextItem item = new DormerioItemsControlTextItem();
         // Same value as ExtraValueItemID but fixed here, so changing that static field does not
         // change the extra item's ID.
         item.ID = 15380205;

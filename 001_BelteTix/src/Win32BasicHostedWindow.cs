@@ -51,8 +51,8 @@ public abstract unsafe partial class Win32BasicHostedWindow : HwndHost , IKeyboa
 	public virtual void SetFocusToChild()
 	{
 		// Focus is only set when the hosted handle still names a live window.
-		if(FunctionProxy.IsWindow(m_hHostedWin32) != 0)
-			FunctionProxy.SetFocus(m_hHostedWin32);
+		if(Module1.IsWindow(m_hHostedWin32) != 0)
+			Module1.SetFocus(m_hHostedWin32);
 		GC.KeepAlive(this);
 	}
 	#endregion
@@ -99,7 +99,7 @@ public abstract unsafe partial class Win32BasicHostedWindow : HwndHost , IKeyboa
 		// in this method.
 		if(DesignerProperties.GetIsInDesignMode (this))
 		{
-			FunctionProxy.DeleteHwndHostingHelper((CWnd*)m_pWndMfcHost);
+			Module1.DeleteHwndHostingHelper((CWnd*)m_pWndMfcHost);
 		}
 		GC.KeepAlive(this);
 	}
@@ -120,11 +120,11 @@ public abstract unsafe partial class Win32BasicHostedWindow : HwndHost , IKeyboa
 	{
 		// The hosted child is skipped when not yet created or already destroyed; the host window
 		// itself is always updated.
-		if((m_hHostedWin32 != null) && (FunctionProxy.IsWindow(m_hHostedWin32) != 0))
-			FunctionProxy.EnableWindow(m_hHostedWin32, (this.IsEnabled) ? 1 : 0);
+		if((m_hHostedWin32 != null) && (Module1.IsWindow(m_hHostedWin32) != 0))
+			Module1.EnableWindow(m_hHostedWin32, (this.IsEnabled) ? 1 : 0);
 		// Handle belongs to this HwndHost, so the host and its child end up with the same enabled
 		// state.
-		FunctionProxy.EnableWindow((WindowHandle*)Handle.ToPointer(), (this.IsEnabled) ? 1 : 0);
+		Module1.EnableWindow((WindowHandle*)Handle.ToPointer(), (this.IsEnabled) ? 1 : 0);
 		GC.KeepAlive(this);
 		return;
 	}

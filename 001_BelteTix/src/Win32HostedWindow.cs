@@ -5,9 +5,9 @@ using System.Windows;
 /// Base for hosted windows that take part in the visitor scheme; accept does nothing here until a
 /// subclass overrides it.
 /// </summary>
-public abstract class Win32HostedWindow : Win32BasicHostedWindow, IElsatraMaskeWpfControl
+public abstract class Win32HostedWindow : Win32BasicHostedWindow, INemMaskeWpfControl
 {
-    public virtual void accept(IElsatraMaskeWpfVisitor visitor) 
+    public virtual void accept(INemMaskeWpfVisitor visitor) 
     { 
     }
 	public virtual String	GetText()

@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Security.Permissions;
+using System.Windows;
 
 [assembly: AssemblyTitle("WPFControls")]
 [assembly: AssemblyDescription("")]
@@ -14,3 +15,6 @@ using System.Security.Permissions;
 [assembly: AssemblyCulture("")]
 
 [assembly: CLSCompliant(true)]
+
+// Default control styles are in Themes/Generic.xaml of this assembly.
+[assembly: ThemeInfo(ResourceDictionaryLocation.None, ResourceDictionaryLocation.SourceAssembly)]

@@ -95,5 +95,68 @@ namespace AddressCollectionFile
 
             GC.KeepAlive(this);
         }
+
+        /// <summary>
+        /// Name of the address file in the host's language, e.g. "WebAddressCollection_1.xml" for
+        /// language 1; the language is asked once.
+        /// </summary>
+        public static string LocalisedWebAddressCollectionFileName
+        {
+            get
+            {
+                if (m_LocalizedAddressCollectionFileName == null)
+                {
+                    m_LocalizedAddressCollectionFileName = string.Format("WebAddressCollection_{0}.xml", new NativeCallForwarders.LanguageForwarder().GetLanguage());
+                }
+                return m_LocalizedAddressCollectionFileName;
+            }
+        }
+
+        /// <summary>
+        /// Reads the address file; a missing or unreadable file gives an empty collection.
+        /// </summary>
+        public void InitAddressCollection()
+        {
+            WebAddressCollection loadedCollection = null;
+            if (System.IO.File.Exists(LocalisedWebAddressCollectionFileName))
+            {
+                try
+                {
+                    using (System.IO.FileStream fs = System.IO.File.OpenRead(LocalisedWebAddressCollectionFileName))
+                    {
+                        loadedCollection = (WebAddressCollection)new XmlSerializer(typeof(WebAddressCollection)).Deserialize(fs);
+                    }
+                }
+                catch (InvalidOperationException ex)
+                {
+                    System.Diagnostics.Debug.WriteLine(ex.Message);
+                }
+            }
+            this.m_AddressCollectionItems = loadedCollection ?? new WebAddressCollection();
+
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Copies description and address of the item with the given id into pDescription; false
+        /// when the file has no such item, which leaves pDescription unchanged.
+        /// </summary>
+        public bool getDescriptionItemData(int itemId, AddressDescription pDescription)
+        {
+            foreach (AddressDescription item in GetAddressCollection().WebAddressItems)
+            {
+                if (item.ItemId == itemId)
+                {
+                    pDescription.ItemId = item.ItemId;
+                    pDescription.DescriptionText = item.DescriptionText;
+                    pDescription.WebAddress = item.WebAddress;
+                    GC.KeepAlive(this);
+                    return true;
+                }
+            }
+
+            GC.KeepAlive(this);
+            return false;
+        }
     }
 }

@@ -583,6 +583,15 @@ namespace BelteTix
 		#endregion
 
 		#region ShouldSerializeProperty
+		/// <summary>
+		/// Lets the owning ControlProperty ask the same question for its BP_AdditionalInfo, since
+		/// the override itself is protected.
+		/// </summary>
+		internal bool ShouldSerializeAdditionalProperty(DependencyProperty dp)
+		{
+			return ShouldSerializeProperty(dp);
+		}
+
 		[return: MarshalAs(UnmanagedType.U1)]
 		protected override bool ShouldSerializeProperty(DependencyProperty dp)
 		{

@@ -11,8 +11,6 @@ using System.Windows.Threading;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.IO;
-using AllplanDlgGuiNet;
-using Allplan__Infrastructure_DataTypes;
 using std2;
 using WpfDialogService;
 using WpfControls;
@@ -29,7 +27,7 @@ using ObvoNia.Dialog.WpfStyles;
 
 namespace BelteTix
 {
-    public partial class CNemMaskeWpfWindow : AllplanDialog, IDisposable
+    public partial class CNemMaskeWpfWindow : DormerioDialog, IDisposable
     {
         public delegate R Action0WithReturn<R>();
         public delegate R Action1WithReturn<R, T1>(T1 obj1);
@@ -402,7 +400,7 @@ namespace BelteTix
             {
                 if (pAllplanControl != null)
                 {
-                    AllplanDialog.SetWpfControlInitObject(pAllplanControl, pAllplanDialog.m_InitObject);
+                    DormerioDialog.SetWpfControlInitObject(pAllplanControl, pAllplanDialog.m_InitObject);
                 }
             }
         }
@@ -496,9 +494,9 @@ namespace BelteTix
             m_InitObject = new WpfControlInitObject();
             // Pointers are stored as IntPtr copies; the native memory they refer to must outlive
             // this dialog's use of them.
-            m_InitObject.AllplanArrayDataPointer = new IntPtr(ptrArrayData);
-            m_InitObject.AllplanDocID = DocID;
-            m_InitObject.AllplanStwPointer = new IntPtr(pStw);
+            m_InitObject.DormerioArrayDataPointer = new IntPtr(ptrArrayData);
+            m_InitObject.DormerioDocID = DocID;
+            m_InitObject.DormerioStwPointer = new IntPtr(pStw);
             Module1.ApplyInitObjectToControls(m_InitObject, this);
             // The redraw callback pointer is static, so the most recent dialog's value applies to
             // all dialogs.
@@ -510,7 +508,7 @@ namespace BelteTix
         public int GetDocID() // const
         {
             // Throws if SetHostedControlInitInfo has not yet created the init object.
-            int docID = m_InitObject.AllplanDocID;
+            int docID = m_InitObject.DormerioDocID;
             GC.KeepAlive(this);
             return docID;
         }
@@ -799,10 +797,10 @@ namespace BelteTix
                 // ablaufNum as a dialog bar button id.
                 if (pControl == null && bereichNum == -1)
                 {
-                    AllplanStandardDialogBar pStdDlgBar = AllplanLogicalTreeHelper.FindDescendantDialogBar(pNemMaskeMainWindow);
+                    DormerioStandardDialogBar pStdDlgBar = DormerioLogicalTreeHelper.FindDescendantDialogBar(pNemMaskeMainWindow);
                     if (pStdDlgBar != null)
                     {
-                        AllplanStandardDialogBar.SDBButtonType eButton = AllplanStandardDialogBar.ConvertButtonIdToButtonType(ablaufNum);
+                        DormerioStandardDialogBar.SDBButtonType eButton = DormerioStandardDialogBar.ConvertButtonIdToButtonType(ablaufNum);
                         pControl = pStdDlgBar[eButton];
                     }
                 }
@@ -813,7 +811,7 @@ namespace BelteTix
 
         unsafe public void UpdateControl(ALLWIN_DlgItemTemplate* pDlgItem)
         {
-            CNemWpfUpdateControlVisitor.instance().UpdateControl(pDlgItem);
+            CElsatraWpfUpdateControlVisitor.instance().UpdateControl(pDlgItem);
             GC.KeepAlive(this);
         }
 
@@ -846,7 +844,7 @@ namespace BelteTix
 
         public void RefreshMainCanvasForDialogItems()
         {
-            MainCanvasForDialogItems = AllplanLogicalTreeHelper.FindDescendantPanel(this);
+            MainCanvasForDialogItems = DormerioLogicalTreeHelper.FindDescendantPanel(this);
         }
 
         public struct OldDialogsControlID
@@ -881,7 +879,7 @@ namespace BelteTix
                         // Matches compare the control's attribute in its converted form against
                         // buttonAttributeIn; every match is returned, so one attribute can yield
                         // several ablauf/bereich pairs.
-                        if (controlProperty.ConvertButtonAttributeToAllplan() == buttonAttributeIn)
+                        if (controlProperty.ConvertButtonAttributeToDormerio() == buttonAttributeIn)
                         {
                             if (!bConsiderBereichNr || GetBereichNum(control) == bereichNrIn)
                             {
@@ -1025,9 +1023,9 @@ namespace BelteTix
             {
                 if (item != null)
                 {
-                    // Only labels or buttons whose content is an AllplanImage are tested; the sum
+                    // Only labels or buttons whose content is a DormerioImage are tested; the sum
                     // of the counts from the native tests is returned.
-                    if (item as FrameworkElement != null && (item as AllplanLabel != null || item as AllplanButton != null) && (item as ContentControl) != null && (((ContentControl)item).Content as AllplanImage) != null)
+                    if (item as FrameworkElement != null && (item as DormerioLabel != null || item as DormerioButton != null) && (item as ContentControl) != null && (((ContentControl)item).Content as DormerioImage) != null)
                     {
                         ControlProperty controlProperty = GetSettingsOfControl(item);
                         if (controlProperty != null)
@@ -1083,12 +1081,12 @@ namespace BelteTix
                 {
                     if (control != null)
                     {
-                        if (!(control is AllplanLabel) &&
-                            !(control is AllplanStandardDialogBar) &&
-                            !AllplanStandardDialogBar.IsButtonPlaceholder(control))
+                        if (!(control is DormerioLabel) &&
+                            !(control is DormerioStandardDialogBar) &&
+                            !DormerioStandardDialogBar.IsButtonPlaceholder(control))
                         {
                             {
-                                if (control is AllplanButton)
+                                if (control is DormerioButton)
                                 {
                                     int iAblaufNum = GetAblaufNum(control);
                                     // Buttons in bereich 65535 whose ablauf number is a defined
@@ -1096,8 +1094,8 @@ namespace BelteTix
                                     // focus them.
                                     if (GetBereichNum(control) == 65535)
                                     {
-                                        ValueType valueType = (AllplanStandardDialogBar.SDBButtonType)iAblaufNum;
-                                        if (Enum.IsDefined(typeof(AllplanStandardDialogBar.SDBButtonType), valueType))
+                                        ValueType valueType = (DormerioStandardDialogBar.SDBButtonType)iAblaufNum;
+                                        if (Enum.IsDefined(typeof(DormerioStandardDialogBar.SDBButtonType), valueType))
                                         {
                                             continue; // skip all SdbButton controls - shall only be addressed by internal logic
                                         }
@@ -1125,7 +1123,7 @@ namespace BelteTix
                     var InputElementHasFocus = System.Windows.Input.Keyboard.Focus(pTargetControlFoundToBeFocused);
                     if (InputElementHasFocus != null)
                     {
-                        AllplanComboBox pComboXamlControl = InputElementHasFocus as AllplanComboBox;
+                        DormerioComboBox pComboXamlControl = InputElementHasFocus as DormerioComboBox;
                         if (pComboXamlControl != null)
                         {
                             // A focused combo box is opened immediately so the user can pick at
@@ -1318,7 +1316,7 @@ namespace BelteTix
             // focus on.
             if (controlProperty != null && controlProperty.IsNextControlOn() && controlProperty.NextControlANr > 0)
             {
-                CNemMaskeWpfWindow pWindow = AllplanLogicalTreeHelper.FindNemMaskeWindowAncestor(pDepObject);
+                CNemMaskeWpfWindow pWindow = DormerioLogicalTreeHelper.FindNemMaskeWindowAncestor(pDepObject);
                 if (pWindow != null)
                 {
                     bFocused = pWindow._setFocusToControl(pWindow, controlProperty.NextControlANr, controlProperty.NextControlBNr, false);
@@ -1571,7 +1569,7 @@ namespace BelteTix
             this.IsVisibleChanged -= OnWindowVisibilityChanged;
 
             Module1.CloseHandle(m_ThreadGetsIdleEvent);
-            AllplanPersistence.OnPreCloseSaveRequired(this);
+            DormerioPersistence.OnPreCloseSaveRequired(this);
             // Each registered hosted control is disposed here; the list itself is not cleared.
             foreach (INemMaskeWpfControl pControlItem in m_ControlsCollection)
             {
@@ -1618,14 +1616,14 @@ namespace BelteTix
             if (pMaskeWpfWindow.NemMaskenTb == -1 &&
                 pMaskeWpfWindow.NemMaskenFolge == -1)
             {
-                AllplanAdaptiveListBox pAdaptListBox = AllplanLogicalTreeHelper.FindDescendantAdaptiveListBox(pMaskeWpfWindow.MainCanvasForDialogItems);
-                List<AllplanLabel> labelsList = new List<AllplanLabel>();
+                DormerioAdaptiveListBox pAdaptListBox = DormerioLogicalTreeHelper.FindDescendantAdaptiveListBox(pMaskeWpfWindow.MainCanvasForDialogItems);
+                List<DormerioLabel> labelsList = new List<DormerioLabel>();
                 Module1.CollectLabels(pMaskeWpfWindow.MainCanvasForDialogItems, labelsList);
-                AllplanEditBox pEditbox = AllplanLogicalTreeHelper.FindDescendantEditBox(pMaskeWpfWindow.MainCanvasForDialogItems);
-                AllplanCheckBox pCheckBox = AllplanLogicalTreeHelper.FindDescendantAllplanCheckBox(pMaskeWpfWindow.MainCanvasForDialogItems);
-                List<AllplanRadioButton> pRadioButtonList = new List<AllplanRadioButton>();
+                DormerioEditBox pEditbox = DormerioLogicalTreeHelper.FindDescendantEditBox(pMaskeWpfWindow.MainCanvasForDialogItems);
+                DormerioCheckBox pCheckBox = DormerioLogicalTreeHelper.FindDescendantAllplanCheckBox(pMaskeWpfWindow.MainCanvasForDialogItems);
+                List<DormerioRadioButton> pRadioButtonList = new List<DormerioRadioButton>();
                 Module1.CollectRadioButtons(pMaskeWpfWindow.MainCanvasForDialogItems, pRadioButtonList);
-                AllplanStandardDialogBar pAllplanSDB = AllplanLogicalTreeHelper.FindDescendantDialogBar(pMaskeWpfWindow.MainCanvasForDialogItems);
+                DormerioStandardDialogBar pAllplanSDB = DormerioLogicalTreeHelper.FindDescendantDialogBar(pMaskeWpfWindow.MainCanvasForDialogItems);
                 if ((pAdaptListBox != null && pAllplanSDB != null) ||
                     (labelsList.Count > 0 && pEditbox != null && pAllplanSDB != null) ||
                     (labelsList.Count > 0 && (pRadioButtonList.Count > 0 || pCheckBox != null)
@@ -1642,7 +1640,7 @@ namespace BelteTix
                     }
                     else if (labelsList.Count > 0 && pEditbox != null)
                     {
-                        AllplanLabel pStaticText = labelsList[0];
+                        DormerioLabel pStaticText = labelsList[0];
                         Module1.ArrangeLabelAndEditBox((Canvas)pMaskeWpfWindow.MainCanvasForDialogItems, grid, pStaticText, pEditbox, pAllplanSDB, this);
                     }
                     else if (labelsList.Count > 0 && (pRadioButtonList.Count > 0 || pCheckBox != null))
@@ -1667,7 +1665,7 @@ namespace BelteTix
             GC.KeepAlive(this);
         }
 
-        AllplanToggleButton m_pOldDialogSonderButton = null;
+        DormerioToggleButton m_pOldDialogSonderButton = null;
 
         LogicalTreeNodeCache m_LogicalTreeNodeCache = null;
 
@@ -1709,7 +1707,7 @@ namespace BelteTix
             if (pHostedControl != null && pDp != null)
             {
                 object[] args = { m_InitObject };
-                NemWpfPostInitHostedControlVisitor.instance().HostedControlsPostInitialize(pHostedControl, args);
+                EvleVio.ElsatraWpfPostInitHostedControlVisitor.instance().HostedControlsPostInitialize(pHostedControl, args);
             }
             GC.KeepAlive(this);
             return;

@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Windows;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using BelteTix.NativeCallForwarders;
+using NativeCallForwarders;
 
 namespace BelteTix
 {
@@ -1069,6 +1069,21 @@ namespace BelteTix
         }
 
         /// <summary>
+        /// Copies the text into a new null-terminated native buffer; null gives null. The caller
+        /// frees the buffer on the native heap (Module1.DeleteCharPointer).
+        /// </summary>
+        public static unsafe char* StringToChar(string @string)
+        {
+            if (@string == null)
+                return null;
+            char* strg = (char*)Module1.@new((ulong)(@string.Length + 1) * sizeof(char));
+            for (int i = 0; i < @string.Length; i++)
+                strg[i] = @string[i];
+            strg[@string.Length] = '\0';
+            return strg;
+        }
+
+        /// <summary>
         /// The pointer must refer to a null-terminated buffer, because new string(char*) reads up
         /// to the first '\0'.
         /// </summary>
@@ -1155,6 +1170,57 @@ namespace BelteTix
 
             GC.KeepAlive(this);
             return outValue;
+        }
+
+        /// <summary>
+        /// The Dormerio format of the control in printf form: "%d" for integers, "%s" for texts
+        /// and dates, otherwise the format type's code after the precision, e.g. "%.2F" for a
+        /// float with precision 2 ("%F" while the precision is not set). Null while the format
+        /// type is undefined.
+        /// </summary>
+        public string GetDormerioTypeFormat()
+        {
+            switch (this.FormatType)
+            {
+                case FormatTypeEnum.FormatType_Undefined:
+                    return null;
+                case FormatTypeEnum.FormatType_Integer:
+                case FormatTypeEnum.FormatType_Short:
+                    return "%d";
+                case FormatTypeEnum.FormatType_Text:
+                case FormatTypeEnum.FormatType_Date:
+                    return "%s";
+            }
+            char code = this.ConvertFormatTypeToDormerio();
+            string format = (this.Precision >= 0) ? ("%." + this.Precision.ToString(System.Globalization.CultureInfo.InvariantCulture) + code) : ("%" + code);
+            GC.KeepAlive(this);
+            return format;
+        }
+
+        /// <summary>
+        /// The text of a value in the control's format, the counterpart of GetVariableFromString:
+        /// with the dimension factor on and automatic conversion required, the value is first
+        /// converted from Dormerio units (mm to cm etc) into the displayed unit. The host formatter
+        /// formats with its current dimension settings.
+        /// </summary>
+        public unsafe string GetStringFromVariable(double value, [MarshalAs(UnmanagedType.U1)] bool isAutomaticUnitConversionRequired,
+            eOutputFormat outputFormat, Dormerio.Formatter.DimensionSettings* dimensionSettings)
+        {
+            int outPrecision = 0;
+            string format = this.GetPrecisionInRuntime(this.GetDormerioTypeFormat(), ref outPrecision, false);
+            if (format == null)
+                format = this.GetDormerioTypeFormat();
+            if (format == null)
+                return null;
+
+            if ((this.IsDimensionFactorOn) && (isAutomaticUnitConversionRequired == true))
+            {
+                double facL = this.m_pControlPropertyForwarder.GetActualUnitConverterForLength();
+                value = value / facL;
+            }
+            string result = m_pStringConvertForwarder.StringFormat(format, value, !this.IsDimensionFactorOn);
+            GC.KeepAlive(this);
+            return result;
         }
 
         /// <summary>

@@ -48,7 +48,8 @@ namespace BelteTix
 			DType_IPtr,
 			DType_ByteVec,
 			DType_STRgVec,
-			DType_Enum
+			DType_Enum,
+			DType_RsrcString
 		}
 
 		// Definition of dimension factor types

@@ -51,7 +51,7 @@ protected override bool ShouldSerializeProperty        (DependencyProperty dp)
         if (BP_AdditionalInfo.IsInitialized)
         {
             if (dp.Name == "BP_AdditionalInfo")          return true;
-            return BP_AdditionalInfo.ShouldSerializeProperty(dp);
+            return BP_AdditionalInfo.ShouldSerializeAdditionalProperty(dp);
         }
         return false;
     }
@@ -135,7 +135,7 @@ protected override bool ShouldSerializeProperty        (DependencyProperty dp)
     if (dp.Name == "BP_AdditionalInfo")                  {if (BP_AdditionalInfo.IsInitialized)     return true; else return false;}
 
     // otherwise
-    bool retval = BP_AdditionalInfo.ShouldSerializeProperty(dp);
+    bool retval = BP_AdditionalInfo.ShouldSerializeAdditionalProperty(dp);
     return retval;
 }
 

@@ -463,6 +463,22 @@ namespace BelteTix
         }
 
         // ---------------------------------------------------------------------
+        public Object OnSaveToStorage(String propertyUid)
+        {
+           if (propertyUid == "Items")
+           {
+              // Stored as LoadDataAfterInit reads them back: the number of a decimal item, the
+              // text of any other.
+              List<String> pItems = new List<String>();
+              foreach (AdaptiveComboDataItem item in this.Items)
+                 pItems.Add(item.DoubleValue != null ? System.Convert.ToString(item.DoubleValue) : item.Text);
+              return pItems;
+           }
+
+           return null;
+        }
+
+        // ---------------------------------------------------------------------
         public void LoadDataAfterInit()
         {
             // Stored items are only queued on load and applied here, after the combo type and

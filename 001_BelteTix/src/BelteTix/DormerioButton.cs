@@ -162,6 +162,15 @@ namespace BelteTix
         }
 
         /// <summary>
+        /// Only string content is reported. Any other content, or none, gives an empty string.
+        /// </summary>
+        public virtual string GetText()
+        {
+            string theText = this.Content as string;
+            return theText != null ? theText : string.Empty;
+        }
+
+        /// <summary>
         /// Returns the dialog control's type.
         /// </summary>
         /// <returns>The dialog control's Dormerio type.</returns>

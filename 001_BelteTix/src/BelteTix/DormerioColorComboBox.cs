@@ -6,7 +6,8 @@ using System.Windows;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-using BelteTix.WpfGuiHelpers;
+using WpfGuiHelpers;
+using static PlatformServices;
 
 using ObvoNia.Dormerio.Common.ResourceId;                             /* SourceFilter heruntergestuft */
 
@@ -46,7 +47,7 @@ namespace BelteTix
       try
       {
         // fuer ShowSharedGroup
-        SetValue(IsSharedSizeScopeProperty, true);
+        SetValue(Grid.IsSharedSizeScopeProperty, true);
       }
       catch
       {

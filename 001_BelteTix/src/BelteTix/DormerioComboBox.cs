@@ -11,7 +11,7 @@ namespace BelteTix
   /// filling the top window's last action data and signalling its idle event.
   /// </summary>
   public class DormerioComboBox : System.Windows.Controls.ComboBox,
-                                 IElsatraMaskeWpfControl,
+                                 INemMaskeWpfControl,
                                  WpfControlsInterfaces.IWantsKeyDown,
                                  IComboBoxWithSpecialUpperTemplate
   {
@@ -36,7 +36,7 @@ namespace BelteTix
     /// </summary>
     public int FindSelectedValueForComboBox()
     {
-      ControlProperty settingsOfCombo = CElsatraMaskeWpfWindow.GetSettingsOfControl(this);
+      ControlProperty settingsOfCombo = CNemMaskeWpfWindow.GetSettingsOfControl(this);
       if(settingsOfCombo == null)
         return -1;
 
@@ -46,8 +46,8 @@ namespace BelteTix
       return desiredRetVal;
     }
 
-    #region IElsatraMaskeWpfControl implementation
-    public virtual void accept(IElsatraMaskeWpfVisitor pVisitor)
+    #region INemMaskeWpfControl implementation
+    public virtual void accept(INemMaskeWpfVisitor pVisitor)
     {
       pVisitor.visit(this);
     }
@@ -69,7 +69,7 @@ namespace BelteTix
       get { return m_ItemHeight; }
       set { m_ItemHeight = value; }
     }
-    #endregion // IElsatraMaskeWpfControl implementation
+    #endregion // INemMaskeWpfControl implementation
 
     public static DependencyProperty IsPaletteKeyDownBehaviorProperty = DependencyProperty.Register
     (
@@ -142,7 +142,7 @@ namespace BelteTix
     protected override void OnInitialized(EventArgs e)
     {
       base.OnInitialized(e);
-      ControlProperty settingsOfBaseControl = CElsatraMaskeWpfWindow.GetSettingsOfControl(this);
+      ControlProperty settingsOfBaseControl = CNemMaskeWpfWindow.GetSettingsOfControl(this);
       if((settingsOfBaseControl != null) && !settingsOfBaseControl.IsDisabledOn())
       {
         // Refactoring that differs from original C++ design:
@@ -186,7 +186,7 @@ namespace BelteTix
       //  (i) Automatic notification to old mask logic is form/page-specific only for now ("IsExternalResponseOn" property)
       //  (ii) Notifications are not 1:1: different listboxes have different reactions on accessing their lastAction data fields,
       //      thus they must be handled in explicit listbox logic (external listbox classes).
-      ControlProperty settingsOfThis = CElsatraMaskeWpfWindow.GetSettingsOfControl(this);
+      ControlProperty settingsOfThis = CNemMaskeWpfWindow.GetSettingsOfControl(this);
       if(settingsOfThis != null)
       {
         retVal = (settingsOfThis.IsExternalResponseOn() == boolVal_true);
@@ -215,10 +215,10 @@ namespace BelteTix
       {
         // How we have to get the last action data as early as possible (introducing
         // "strong order" of actions from within the WPF libraries)
-        // So we get CElsatraMaskeWpfWindow.LastActionData with actual data of selection
+        // So we get CNemMaskeWpfWindow.LastActionData with actual data of selection
         // which we cannot get later by SelectedIndex or SelectedItem because of potentially
         // state transitions beyond our control.
-        CElsatraMaskeWpfWindow pMaskWindow = CWPFWindowHelper.instance().GetTopWindow();
+        CNemMaskeWpfWindow pMaskWindow = CWPFWindowHelper.instance().GetTopWindow();
         if(pMaskWindow != null)
         {
           pMaskWindow.FillLastActionData(this, AllWIN_ActionType.AllWIN_ACTION_CHANGED);
@@ -263,7 +263,7 @@ namespace BelteTix
             string emptyText = String.Empty;
             if((Text != emptyText) && shouldNotifyOldMasksLogicOnSelectionChanged())
             {
-              CElsatraMaskeWpfWindow pMaskWindow = CWPFWindowHelper.instance().GetTopWindow();
+              CNemMaskeWpfWindow pMaskWindow = CWPFWindowHelper.instance().GetTopWindow();
               if(pMaskWindow != null)
               {
                 pMaskWindow.FillLastActionData(this, AllWIN_ActionType.AllWIN_ACTION_CHANGED);
@@ -317,7 +317,7 @@ namespace BelteTix
             string emptyText = String.Empty;
             if(Text != emptyText)
             {
-              CElsatraMaskeWpfWindow pMaskWindow = CWPFWindowHelper.instance().GetTopWindow();
+              CNemMaskeWpfWindow pMaskWindow = CWPFWindowHelper.instance().GetTopWindow();
               if(pMaskWindow != null)
               {
                 pMaskWindow.FillLastActionData(this, AllWIN_ActionType.AllWIN_ACTION_CHANGED);

@@ -243,7 +243,7 @@ namespace BelteTix
         }
 
         //-----------------------------------------------------------------------------------
-        public virtual INemNativeDataMarshaller GetNativeDataMarshaller()
+        public virtual IElsatraNativeDataMarshaller GetNativeDataMarshaller()
         {
             return null;
         }
@@ -386,6 +386,13 @@ namespace BelteTix
 
 
         //-----------------------------------------------------------------------------------
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            // Once the controls are laid out, the dialog gives the focus to its first control.
+            SetInitialFocus();
+        }
+
+        //-----------------------------------------------------------------------------------
         private void OnMouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
             // Only a right double-click on the window itself acts as OK. Double-clicks handled
@@ -399,7 +406,7 @@ namespace BelteTix
                     if (sdBar.Has_OK_BUTTON)
                     {
                         // behave like somebody pressed Enter - this will come usually from listboxes
-                        Button btn = sdBar[DormerioStandardDialogBar.SDBButtonType.eOK_BUTTON];
+                        Button btn = sdBar[DormerioStandardDialogBar.SDBButtonType.eOK_BUTTON] as Button;
                         if (btn != null && btn.IsEnabled)
                         {
                             // The button is invoked through its automation peer, so its Click and

@@ -209,7 +209,7 @@ namespace BelteTix
                                 }
                             // Cost and cash currency in default mode both show the currency taken
                             // from the application, not a specific currency.
-                            case DimensionFactorTypeEnum.DimensionFactorType_CurrencyForCost:
+                            case DimensionFactorTypeEnum.DimensionFactorType_Currency:
                                 {
                                     DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_CurrencyFromDormerio;
                                     break;
@@ -271,25 +271,25 @@ namespace BelteTix
                                         // DisplayedUnitType unchanged.
                                         switch (MetricalUnitType)
                                         {
-                                            case Metrical_UnitTypeEnum.MUT_Millimeters:
+                                            case Metrical_UnitTypeEnum.MUT_Mili:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_mm;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Centimeters:
+                                            case Metrical_UnitTypeEnum.MUT_Centi:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_cm;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Decimeters:
+                                            case Metrical_UnitTypeEnum.MUT_Deci:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_dm;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Meters:
+                                            case Metrical_UnitTypeEnum.MUT_Base:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_m;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Decameters:
+                                            case Metrical_UnitTypeEnum.MUT_Deka:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_Dm;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Hectometers:
+                                            case Metrical_UnitTypeEnum.MUT_Hecto:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_hm;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Kilometers:
+                                            case Metrical_UnitTypeEnum.MUT_Kilo:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_km;
                                                 break;
                                         }
@@ -318,25 +318,25 @@ namespace BelteTix
                                     {
                                         switch (MetricalUnitType)
                                         {
-                                            case Metrical_UnitTypeEnum.MUT_Millimeters:
+                                            case Metrical_UnitTypeEnum.MUT_Mili:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_mm2;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Centimeters:
+                                            case Metrical_UnitTypeEnum.MUT_Centi:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_cm2;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Decimeters:
+                                            case Metrical_UnitTypeEnum.MUT_Deci:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_dm2;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Meters:
+                                            case Metrical_UnitTypeEnum.MUT_Base:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_m2;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Decameters:
+                                            case Metrical_UnitTypeEnum.MUT_Deka:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_Dm2;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Hectometers:
+                                            case Metrical_UnitTypeEnum.MUT_Hecto:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_hm2;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Kilometers:
+                                            case Metrical_UnitTypeEnum.MUT_Kilo:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_km2;
                                                 break;
                                         }
@@ -364,25 +364,25 @@ namespace BelteTix
                                     {
                                         switch (MetricalUnitType)
                                         {
-                                            case Metrical_UnitTypeEnum.MUT_Millimeters:
+                                            case Metrical_UnitTypeEnum.MUT_Mili:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_mm3;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Centimeters:
+                                            case Metrical_UnitTypeEnum.MUT_Centi:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_cm3;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Decimeters:
+                                            case Metrical_UnitTypeEnum.MUT_Deci:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_dm3;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Meters:
+                                            case Metrical_UnitTypeEnum.MUT_Base:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_m3;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Decameters:
+                                            case Metrical_UnitTypeEnum.MUT_Deka:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_Dm3;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Hectometers:
+                                            case Metrical_UnitTypeEnum.MUT_Hecto:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_hm3;
                                                 break;
-                                            case Metrical_UnitTypeEnum.MUT_Kilometers:
+                                            case Metrical_UnitTypeEnum.MUT_Kilo:
                                                 DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_km3;
                                                 break;
                                         }
@@ -396,7 +396,7 @@ namespace BelteTix
                                     // case in user-defined mode.
                                     switch (AngleUnitType)
                                     {
-                                        case Angle_UnitTypeEnum.AUT_Radians:
+                                        case Angle_UnitTypeEnum.AUT_Radian:
                                             DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_Rad;
                                             break;
                                         case Angle_UnitTypeEnum.AUT_Degree:
@@ -412,7 +412,7 @@ namespace BelteTix
                                 }
                             // Only cost currency looks at CurrencyUnitType. Cash currency has no
                             // case in this switch and reaches the default throw at 392.
-                            case DimensionFactorTypeEnum.DimensionFactorType_CurrencyForCost:
+                            case DimensionFactorTypeEnum.DimensionFactorType_Currency:
                                 {
                                     switch (CurrencyUnitType)
                                     {
@@ -706,7 +706,7 @@ namespace BelteTix
                                 break;
                             }
                         // Cost currency needs an explicit currency, matching the switch at 351.
-                        case DimensionFactorTypeEnum.DimensionFactorType_CurrencyForCost:
+                        case DimensionFactorTypeEnum.DimensionFactorType_Currency:
                             {
                                 if (CurrencyUnitType == Currency_UnitTypeEnum.CUT_Undefined)
                                 {

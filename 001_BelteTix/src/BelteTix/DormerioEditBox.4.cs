@@ -167,7 +167,7 @@ namespace BelteTix
             if (IsDimensionFactorOn)
             {
                 // decompose UnitConversionType
-                if (UnitConversionType == UnitConversionTypeEnum.UCT_DefaultDormerioUnits)    // default: use dormerio unitConverter functions
+                if (UnitConversionType == UnitConversionTypeEnum.UCT_Default)    // default: use dormerio unitConverter functions
                 {
                      // Any DimensionFactorType not listed here, including LengthByCoord, throws in
                      // this default mode.
@@ -192,7 +192,7 @@ namespace BelteTix
                             }
                             break;
 
-                        case DimensionFactorTypeEnum.DimensionFactorType_Angular:
+                        case DimensionFactorTypeEnum.DimensionFactorType_Angle:
                             m_DimensionFactor = m_pControlPropertyForwarder.GetActualUnitConverterForAngle();
                             break;
 
@@ -320,10 +320,10 @@ namespace BelteTix
                             }
                             break;
 
-                        case DimensionFactorTypeEnum.DimensionFactorType_Angular:
+                        case DimensionFactorTypeEnum.DimensionFactorType_Angle:
                             switch (AngleUnitType)
                             {
-                                case Angle_UnitTypeEnum.AUT_Default:
+                                case Angle_UnitTypeEnum.AUT_Radian:
                                     m_DimensionFactor = 1.0;
                                     break;
 

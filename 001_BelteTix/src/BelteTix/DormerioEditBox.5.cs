@@ -57,6 +57,9 @@ namespace BelteTix
             DimensionFactorType_Load = 8,
             DimensionFactorType_Density = 9,
             DimensionFactorType_CountPerLength = 10,
+            DimensionFactorType_CurrencyForCash = 11,
+            DimensionFactorType_Value = 12,
+            DimensionFactorType_LengthByCoord = 13,
         }
 
         //  ============================================================================
@@ -134,11 +137,14 @@ namespace BelteTix
             UnitType_UserDefined,
 
             /// <summary>
-            /// These two entries give a choice of suffix rather than a unit. They come last, so
+            /// These two entries give a choice of suffix rather than a unit. They follow the units, so
             /// adding a unit earlier in the list changes their numbers.
             /// </summary>
             UnitSuffix_eNone,
             UnitSuffix_eFromDimensionUnits,
+
+            UnitType_ActualCurrency,
+            UnitType_DefaultCurrency,
         }
 
         //  ============================================================================
@@ -267,6 +273,13 @@ namespace BelteTix
             BRT_DefaultOpenOpen,
             BRT_DefaultOpenClosed,
             BRT_DefaultClosedOpen,
+            BRT_AbsClosedOpen,
+            BRT_AbsOpenOpen,
+            BRT_AbsOpenClosed,
+            BRT_AbsClosedClosed,
+            BRT_AbsAllOpen,
+            BRT_AbsMaxNotInc,
+            BRT_AbsMinNotInc,
         }
 
         //  ============================================================================
@@ -458,7 +471,7 @@ namespace BelteTix
             IsTooltipExtensionRequiredProperty            = DependencyProperty.Register("IsTooltipExtensionRequired",            typeof( bool ), typeof( DormerioEditBox ), new PropertyMetadata(true, new PropertyChangedCallback(OnTooltipExtensionRequirementChanged)));
             // This is the only property with a coerce callback, which can adjust a value before it
             // is stored and before the change callback runs.
-            IsConfigReinitialisationRequiredProperty      = DependencyProperty.Register("IsConfigReinitialisationRequired",      typeof( bool ), typeof( DormerioEditBox ), new PropertyMetadata(new PropertyChangedCallback(OnIsConfigReinitialisationRequiredChanged), new CoerceValueCallback(OnIsConfigReinitialisationRequiredCoerced)));
+            IsConfigReinitialisationRequiredProperty      = DependencyProperty.Register("IsConfigReinitialisationRequired",      typeof( bool ), typeof( DormerioEditBox ), new PropertyMetadata(false, new PropertyChangedCallback(OnIsConfigReinitialisationRequiredChanged), new CoerceValueCallback(OnIsConfigReinitialisationRequiredCoerced)));
             IsExitFlagOnEnterProperty                     = DependencyProperty.Register("IsExitFlagOnEnter",                     typeof( bool ), typeof( DormerioEditBox ));
             IsPreserveEmptySpacesOnProperty               = DependencyProperty.Register("IsPreserveEmptySpacesOn",               typeof( bool ), typeof( DormerioEditBox ));
             IsForcedEventByEnterOnProperty                = DependencyProperty.Register("IsForcedEventByEnterOn",                typeof( bool ), typeof( DormerioEditBox ));
@@ -472,7 +485,7 @@ namespace BelteTix
             
             IsAvoidIllegalFileNameCharsProperty           = DependencyProperty.Register("IsAvoidIllegalFileNameChars",           typeof( bool ), typeof( DormerioEditBox ));       
 
-            SuppressMsgNotificationProperty               = DependencyProperty.Register(" SuppressMsgNotification",              typeof( bool ), typeof( DormerioEditBox ));
+            SuppressMsgNotificationProperty               = DependencyProperty.Register("SuppressMsgNotification",               typeof( bool ), typeof( DormerioEditBox ));
             
             IsDormerioMessageFormatTypeOnProperty          = DependencyProperty.Register("IsDormerioMessageFormatTypeOn",          typeof( bool ), typeof( DormerioEditBox ));
 
@@ -1030,251 +1043,36 @@ namespace BelteTix
         }
         public static readonly DependencyProperty IsExitFlagOnEnterProperty;
 
-        /// <summary>
-        /// IsPreserveEmptySpacesOn
-        /// </summary>
-        public bool IsPreserveEmptySpacesOn
-        {
-            get
-            {
-                return (bool) this.GetValue( IsPreserveEmptySpacesOnProperty);
-            }
-            set
-            {
-                this.SetValue( IsPreserveEmptySpacesOnProperty, value);
-            }
-        }
         public static readonly DependencyProperty IsPreserveEmptySpacesOnProperty;
 
-        /// <summary>
-        /// IsForcedEventByEnterOn
-        /// </summary>
-        public bool IsForcedEventByEnterOn
-        {
-            get
-            {
-                return (bool) this.GetValue( IsForcedEventByEnterOnProperty);
-            }
-            set
-            {
-                this.SetValue( IsForcedEventByEnterOnProperty, value);
-            }
-        }
         public static readonly DependencyProperty IsForcedEventByEnterOnProperty;
 
-        /// <summary>
-        /// AfterForcedEventByEnterOnDoNotFireTheSameEventFromLostFocus
-        /// </summary>
-        public bool AfterForcedEventByEnterOnDoNotFireTheSameEventFromLostFocus
-        {
-            get
-            {
-                return (bool)this.GetValue(AfterForcedEventByEnterOnDoNotFireTheSameEventFromLostFocusProperty);
-            }
-            set
-            {
-                this.SetValue(AfterForcedEventByEnterOnDoNotFireTheSameEventFromLostFocusProperty, value);
-            }
-        }
         public static readonly DependencyProperty AfterForcedEventByEnterOnDoNotFireTheSameEventFromLostFocusProperty;
 
-        /// <summary>
-        /// IsFakedEditBoxOnProperty
-        /// </summary>
-        public bool IsFakedEditBoxOn
-        {
-            get
-            {
-                return (bool) this.GetValue( IsFakedEditBoxOnProperty);
-            }
-            set
-            {
-                this.SetValue( IsFakedEditBoxOnProperty, value);
-            }
-        }
         public static readonly DependencyProperty IsFakedEditBoxOnProperty;
 
-        /// <summary>
-        /// IsRemoveEndingZeroOn
-        /// </summary>
-        public bool IsRemoveEndingZeroOn
-        {
-            get
-            {
-                return (bool) this.GetValue( IsRemoveEndingZeroOnProperty);
-            }
-            set
-            {
-                this.SetValue( IsRemoveEndingZeroOnProperty, value);
-            }
-        }
         public static readonly DependencyProperty IsRemoveEndingZeroOnProperty;
 
-        /// <summary>
-        /// SetTextIntoToolTip
-        /// </summary>
-        public bool SetTextIntoToolTip
-        {
-            get
-            {
-                return (bool) this.GetValue( SetTextIntoToolTipProperty);
-            }
-            set
-            {
-                this.SetValue( SetTextIntoToolTipProperty, value);
-            }
-        }
         public static readonly DependencyProperty SetTextIntoToolTipProperty;
 
 
-        /// <summary>
-        /// IsAvoidIllegalFileNameChars
-        /// </summary>
-        public bool IsAvoidIllegalFileNameChars
-        {
-            get
-            {
-                return (bool) this.GetValue( IsAvoidIllegalFileNameCharsProperty);
-            }
-            set
-            {
-                this.SetValue( IsAvoidIllegalFileNameCharsProperty, value);
-            }
-        }
         public static readonly DependencyProperty IsAvoidIllegalFileNameCharsProperty;
 
-        /// <summary>
-        /// SuppressMsgNotification
-        /// </summary>
-        public bool SuppressMsgNotification
-        {
-            get
-            {
-                return (bool) this.GetValue( SuppressMsgNotificationProperty);
-            }
-            set
-            {
-                this.SetValue( SuppressMsgNotificationProperty, value);
-            }
-        }
         public static readonly DependencyProperty SuppressMsgNotificationProperty;
 
-        /// <summary>
-        /// IsDormerioMessageFormatTypeOn
-        /// </summary>
-        public bool IsDormerioMessageFormatTypeOn
-        {
-            get
-            {
-                return (bool) this.GetValue( IsDormerioMessageFormatTypeOnProperty);
-            }
-            set
-            {
-                this.SetValue( IsDormerioMessageFormatTypeOnProperty, value);
-            }
-        }
         public static readonly DependencyProperty IsDormerioMessageFormatTypeOnProperty;
 
-        /// <summary>
-        /// EditBoxValidator
-        /// </summary>
-        public IEditBoxValidator EditBoxValidator
-        {
-            get
-            {
-                return (IEditBoxValidator) this.GetValue( EditBoxValidatorProperty);
-            }
-            set
-            {
-                this.SetValue( EditBoxValidatorProperty, value);
-            }
-        }
         public static readonly DependencyProperty EditBoxValidatorProperty;
 
-        /// <summary>
-        /// Converter guid
-        /// </summary>
-        public Guid ConverterGuid
-        {
-            get
-            {
-                return (Guid) this.GetValue( ConverterGuidProperty);
-            }
-
-            set
-            {
-                this.SetValue( ConverterGuidProperty, value);
-            }
-        }
         public static readonly DependencyProperty ConverterGuidProperty;
 
-        /// <summary>
-        /// PropertyItemIdentificator
-        /// </summary>
-        public Guid PropertyItemIdentificator
-        {
-            get
-            {
-                return (Guid) this.GetValue( PropertyItemIdentificatorProperty);
-            }
-
-            set
-            {
-                this.SetValue( PropertyItemIdentificatorProperty, value);
-            }
-        }
         public static readonly DependencyProperty PropertyItemIdentificatorProperty;
 
-        /// <summary>
-        /// ExternalValidationType
-        /// </summary>
-        public ExternalValidationTypeEnum ExternalValidationType
-        {
-            get
-            {
-                return (ExternalValidationTypeEnum) this.GetValue( ExternalValidationTypeProperty);
-            }
-
-            set
-            {
-                this.SetValue( ExternalValidationTypeProperty, value);
-            }
-        }
         public static readonly DependencyProperty ExternalValidationTypeProperty;
 
-        /// <summary>
-        /// ContentIsVariable
-        /// </summary>
-        public bool ContentIsVariable
-        {
-            get
-            {
-                return (bool) this.GetValue( ContentIsVariableProperty);
-            }
-
-            set
-            {
-                this.SetValue( ContentIsVariableProperty, value);
-            }
-        }
         public static readonly DependencyProperty ContentIsVariableProperty;
 
 
-        /// <summary>
-        /// IllegalCharacters
-        /// </summary>
-        public string IllegalCharacters
-        {
-            get
-            {
-                return (string) this.GetValue( IllegalCharactersProperty);
-            }
-
-            set
-            {
-                this.SetValue( IllegalCharactersProperty, value);
-            }
-        }
         public static readonly DependencyProperty IllegalCharactersProperty;
 
         #endregion  // dependency properties [end]

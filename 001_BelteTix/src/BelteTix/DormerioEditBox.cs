@@ -35,66 +35,6 @@ namespace BelteTix
         private EventHandler<DormerioEditBox.EditFinishEventArgs> editationHasFinishedHandler;
         private EventHandler<DormerioEditBox.SpinButtonUpClickedEventArgs> spinButtonUpHandler;
         private EventHandler<DormerioEditBox.SpinButtonDownClickedEventArgs> spinButtonDownHandler;
-        public static DependencyProperty IsUndefinedValueProperty = DependencyProperty.Register("IsUndefinedValue", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(new PropertyChangedCallback(DormerioEditBox.OnIsUndefinedValue)));
-        public static DependencyProperty ControlContentStatusProperty = DependencyProperty.RegisterAttached("ControlContentStatusProperty", typeof(bool), typeof(DormerioEditBox), new UIPropertyMetadata(false));
-        public static DependencyProperty ControlBkColorStatusProperty = DependencyProperty.RegisterAttached("ControlBkColorStatusProperty", typeof(bool), typeof(DormerioEditBox), new UIPropertyMetadata(false));
-        public static DependencyProperty EditBoxTypeProperty = DependencyProperty.Register("EditBoxType", typeof(DormerioEditBox.EditBoxTypeEnum), typeof(DormerioEditBox), new PropertyMetadata(new PropertyChangedCallback(OnTypeChanged)));
-        public static DependencyProperty FormatStringProperty = DependencyProperty.Register("FormatString", typeof(string), typeof(DormerioEditBox));
-        public static DependencyProperty MinValueProperty = DependencyProperty.Register("MinValue", typeof(object), typeof(DormerioEditBox), new PropertyMetadata(0U, (PropertyChangedCallback)null));
-        public static DependencyProperty MaxValueProperty = DependencyProperty.Register("MaxValue", typeof(object), typeof(DormerioEditBox), new PropertyMetadata(long.MaxValue, OnMaxValue));
-        public static DependencyProperty ObjectForBindingProperty = DependencyProperty.Register(nameof(ObjectForBinding), typeof(object), typeof(DormerioEditBox), new UIPropertyMetadata(0U, new PropertyChangedCallback(DormerioEditBox.OnBindingChanged)));
-        public static DependencyProperty IsDimensionFactorOnProperty = DependencyProperty.Register("IsDimensionFactorOn", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(new PropertyChangedCallback(OnDimensionFactor)));
-        public static DependencyProperty IsAutomaticUnitConversionRequiredProperty = DependencyProperty.Register("IsAutomaticUnitConversionRequired", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(new PropertyChangedCallback(OnIsAutomaticUnitConversionRequired)));
-        public static DependencyProperty MaxStringLengthProperty = DependencyProperty.Register("MaxStringLength", typeof(int), typeof(DormerioEditBox), new PropertyMetadata(0x7FFFFFFF, new PropertyChangedCallback(OnMaxStringLength)));
-        public static DependencyProperty MinStringLengthProperty = DependencyProperty.Register("MinStringLength", typeof(int), typeof(DormerioEditBox), new PropertyMetadata(0, new PropertyChangedCallback(OnMinStringLength)));
-        public static DependencyProperty DisplayFormatTypeProperty = DependencyProperty.Register("DisplayFormatType", typeof(DormerioEditBox.DisplayFormatTypeEnum), typeof(DormerioEditBox), new FrameworkPropertyMetadata(DormerioEditBox.DisplayFormatTypeEnum.DisplayFormatWithNoFormatting, new PropertyChangedCallback(OnDisplayFormatTypeChanged)));
-        public static DependencyProperty IsSelectionOnProperty = DependencyProperty.Register("IsSelectionOn", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(true));
-        public static DependencyProperty PrecisionProperty = DependencyProperty.Register("Precision", typeof(int), typeof(DormerioEditBox), new PropertyMetadata(CheckPrecisionUpToEditBoxType(4)));
-        public static DependencyProperty ImperialPrecisionProperty = DependencyProperty.Register("ImperialPrecision", typeof(int), typeof(DormerioEditBox), new PropertyMetadata(PrecisionProperty.DefaultMetadata.DefaultValue));
-        public static DependencyProperty InputPrecisionProperty = DependencyProperty.Register("InputPrecision", typeof(int), typeof(DormerioEditBox), new PropertyMetadata(m_MAXIMAL_INPUTPRECISION, new PropertyChangedCallback(OnInputPrecisionChanged)));
-        public static DependencyProperty IsDynamicPrecisionOnProperty = DependencyProperty.Register("IsDynamicPrecisionOn", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(false));
-        public static DependencyProperty DefaultValueProperty = DependencyProperty.Register("DefaultValue", typeof(object), typeof(DormerioEditBox), new PropertyMetadata(0U, (PropertyChangedCallback)null));
-        public static DependencyProperty IsDefaultValueDisplayedAsEmptyProperty = DependencyProperty.Register("IsDefaultValueDisplayedAsEmpty", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(false));
-        public static DependencyProperty FrontTextSequenceProperty = DependencyProperty.Register("FrontTextSequence", typeof(string), typeof(DormerioEditBox), new PropertyMetadata(null));
-        public static DependencyProperty EndTextSequenceProperty = DependencyProperty.Register("EndTextSequence", typeof(string), typeof(DormerioEditBox), new PropertyMetadata(null));
-        public static DependencyProperty TailTextProperty = DependencyProperty.Register("TailText", typeof(string), typeof(DormerioEditBox), new PropertyMetadata(null));
-        public static DependencyProperty BoundedAttributeProperty = DependencyProperty.Register(nameof(BoundedAttribute), typeof(AttributWithBoundaryNotationVariable), typeof(DormerioEditBox), new PropertyMetadata(new PropertyChangedCallback(DormerioEditBox.OnMinMaxChanged)));
-        public static DependencyProperty DimensionFactorTypeProperty = DependencyProperty.Register("DimensionFactorType", typeof(DormerioEditBox.DimensionFactorTypeEnum), typeof(DormerioEditBox), new PropertyMetadata(new PropertyChangedCallback(OnDimensionFactorType)));
-        public static DependencyProperty IsAutomaticFocusOnProperty = DependencyProperty.Register("IsAutomaticFocusOn", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(false));
-        public static DependencyProperty IsPaletteKeyDownBehaviorProperty = DependencyProperty.Register("IsPaletteKeyDownBehavior", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(true));
-        public static DependencyProperty IsUnitDisplayedOnProperty = DependencyProperty.Register("IsUnitDisplayedOn", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(false));
-        public static DependencyProperty DisplayedUnitTypeProperty = DependencyProperty.Register("DisplayedUnitType", typeof(DormerioEditBox.DisplayedUnitTypeEnum), typeof(DormerioEditBox), new PropertyMetadata(DormerioEditBox.DisplayedUnitTypeEnum.PermanentUnchange));
-        public static DependencyProperty UnitConversionTypeProperty = DependencyProperty.Register("UnitConversionType", typeof(DormerioEditBox.UnitConversionTypeEnum), typeof(DormerioEditBox), new PropertyMetadata(DormerioEditBox.UnitConversionTypeEnum.LinearUnitConversion, new PropertyChangedCallback(OnChangeUnitConversionType)));
-        public static DependencyProperty MetricalUnitTypeProperty = DependencyProperty.Register("MetricalUnitType", typeof(DormerioEditBox.MetricalUnitTypeEnum), typeof(DormerioEditBox), new PropertyMetadata(DormerioEditBox.MetricalUnitTypeEnum.Meter, new PropertyChangedCallback(OnChangeMetricalOrImperialUnitType)));
-        public static DependencyProperty RoyalUnitTypeProperty = DependencyProperty.Register("RoyalUnitType", typeof(DormerioEditBox.RoyalUnitTypeEnum), typeof(DormerioEditBox), new PropertyMetadata(DormerioEditBox.RoyalUnitTypeEnum.Foot, new PropertyChangedCallback(OnChangeMetricalOrImperialUnitType)));
-        public static DependencyProperty RoyalFractionTypeProperty = DependencyProperty.Register("RoyalFractionType", typeof(DormerioEditBox.RoyalFractionTypeEnum), typeof(DormerioEditBox), new PropertyMetadata(DormerioEditBox.RoyalFractionTypeEnum.InputAny, new PropertyChangedCallback(OnChangeMetricalOrImperialUnitType)));
-        public static DependencyProperty AngleUnitTypeProperty = DependencyProperty.Register("AngleUnitType", typeof(DormerioEditBox.AngleUnitType), typeof(DormerioEditBox), new PropertyMetadata(DormerioEditBox.AngleUnitType.InputAngleUnitDefault, new PropertyChangedCallback(OnChangeMetricalOrImperialUnitType)));
-        public static DependencyProperty WeightUnitTypeProperty = DependencyProperty.Register("WeightUnitType", typeof(DormerioEditBox.WeightUnitTypeEnum), typeof(DormerioEditBox), new PropertyMetadata(DormerioEditBox.WeightUnitTypeEnum.Kilogram, new PropertyChangedCallback(OnChangeMetricalOrImperialUnitType)));
-        public static DependencyProperty CurrencyUnitTypeProperty = DependencyProperty.Register("CurrencyUnitType", typeof(DormerioEditBox.CurrencyUnitTypeEnum), typeof(DormerioEditBox), new PropertyMetadata(DormerioEditBox.CurrencyUnitTypeEnum.EURO, new PropertyChangedCallback(OnChangeMetricalOrImperialUnitType)));
-        public static DependencyProperty BoundaryRestrictionTypeProperty = DependencyProperty.Register("BoundaryRestrictionType", typeof(DormerioEditBox.BoundaryRestrictionTypeEnum), typeof(DormerioEditBox), new PropertyMetadata(DormerioEditBox.BoundaryRestrictionTypeEnum.ImportantTest, new PropertyChangedCallback(OnBoundaryRestrictionType)));
-        public static DependencyProperty InputCheckTypeProperty = DependencyProperty.Register("InputCheckType", typeof(DormerioEditBox.InputCheckTypeEnum), typeof(DormerioEditBox), new PropertyMetadata(DormerioEditBox.InputCheckTypeEnum.ImportantTest, new PropertyChangedCallback(OnInputCheckType)));
-        public static DependencyProperty IsTooltipExtensionRequiredProperty = DependencyProperty.Register("IsTooltipExtensionRequired", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(false, new PropertyChangedCallback(OnIsTooltipExtensionRequired)));
-        public static DependencyProperty IsConfigReinitialisationRequiredProperty = DependencyProperty.Register("IsConfigReinitialisationRequired", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(new PropertyChangedCallback(OnIsConfigReinitializationRequired)));
-        public static DependencyProperty IsExitFlagOnEnterProperty = DependencyProperty.Register("IsExitFlagOnEnter", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(false));
-        public static DependencyProperty IsPreserveEmptySpacesOnProperty = DependencyProperty.Register("IsPreserveEmptySpacesOn", typeof(bool), typeof(DormerioEditBox));
-        public static DependencyProperty IsForcedEventByEnterOnProperty = DependencyProperty.Register("IsForcedEventByEnterOn", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(false));
-        public static DependencyProperty AfterForcedEventByEnterOnDoNotFireTheSameEventFromLostFocusProperty = DependencyProperty.Register("AfterForcedEventByEnterOnDoNotFireTheSameEventFromLostFocus", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(false));
-        public static DependencyProperty IsFakedEditBoxOnProperty = DependencyProperty.Register("IsFakedEditBoxOn", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(false));
-        public static DependencyProperty IsRemoveEndingZeroOnProperty = DependencyProperty.Register("IsRemoveEndingZeroOn", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(false));
-        public static DependencyProperty SetTextIntoToolTipProperty = DependencyProperty.Register("SetTextIntoToolTip", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(false));
-        public static DependencyProperty IsAvoidIllegalFileNameCharsProperty = DependencyProperty.Register("IsAvoidIllegalFileNameChars", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(false));
-        public static DependencyProperty SuppressMsgNotificationProperty = DependencyProperty.Register("SuppressMsgNotification", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(false));
-        public static DependencyProperty IsDormerioMessageFormatTypeOnProperty = DependencyProperty.Register("IsDormerioMessageFormatTypeOn", typeof(bool), typeof(DormerioEditBox), new PropertyMetadata(new PropertyChangedCallback(OnDormerioMessage)));
-        public static DependencyProperty EditBoxValidatorProperty = DependencyProperty.Register("EditBoxValidator", typeof(IEditboxValidator), typeof(DormerioEditBox));
-        public static DependencyProperty ConverterGuidProperty = DependencyProperty.RegisterAttached("ConverterGuid", typeof(Guid), typeof(DormerioEditBox), new PropertyMetadata(Guid.Empty));
-        public static DependencyProperty PropertyItemIdentificatorProperty = DependencyProperty.RegisterAttached("PropertyItemIdentificator", typeof(Guid), typeof(DormerioEditBox), new PropertyMetadata(Guid.Empty));
-        public static DependencyProperty ExternalValidationTypeProperty = DependencyProperty.Register("ExternalValidationType", typeof(DormerioEditBox.ExternalValidationTypeEnum), typeof(DormerioEditBox), new PropertyMetadata(DormerioEditBox.ExternalValidationTypeEnum.NoExternalValidation, new PropertyChangedCallback(OnIsExternalValidationRequired)));
-        public static DependencyProperty ContentIsVariableProperty = DependencyProperty.RegisterAttached("DependencyContentIsVariable", typeof(bool), typeof(DormerioEditBox), new UIPropertyMetadata(false));
-        public static DependencyProperty IllegalCharactersProperty = DependencyProperty.Register("IllegalCharacters", typeof(string), typeof(DormerioEditBox));
-        private static double m_DETECT_FEET;
-        private static double m_DETECT_INCH;
-        private static double m_TBOX_RELATIVE_ERROR;
-        private static int m_MAXIMAL_INPUTPRECISION;
         private NativeCallForwarders.StringConvertForwarder m_pStringConvertForwarder;
         private NativeCallForwarders.ControlPropertyForwarder m_pControlPropertyForwarder;
         private NativeCallForwarders.LanguageForwarder m_pLanguageForwarder;
@@ -127,38 +67,48 @@ namespace BelteTix
         public bool m_InitFromDormerio;
         public bool m_TooltipExtensionRequiredInRunTime;
 
-        public bool IsUndefinedValue { get; set; }
+        public bool IsUndefinedValue
+        {
+            get { return (bool)this.GetValue(IsUndefinedValueProperty); }
+            set { this.SetValue(IsUndefinedValueProperty, value); }
+        }
 
-        public DormerioEditBox.EditBoxTypeEnum EditBoxType { get; set; }
+        public DormerioEditBox.EditBoxTypeEnum EditBoxType
+        {
+            get { return (DormerioEditBox.EditBoxTypeEnum)this.GetValue(EditBoxTypeProperty); }
+            set { this.SetValue(EditBoxTypeProperty, value); }
+        }
 
-        public object MinValue { get; set; }
+        public object MinValue
+        {
+            get { return this.GetValue(MinValueProperty); }
+            set { this.SetValue(MinValueProperty, value); }
+        }
 
-        public object MaxValue { get; set; }
+        public object MaxValue
+        {
+            get { return this.GetValue(MaxValueProperty); }
+            set { this.SetValue(MaxValueProperty, value); }
+        }
 
-        public int MaxStringLength { get; set; }
+        public string FormatString
+        {
+            get { return (string)this.GetValue(FormatStringProperty); }
+            set { this.SetValue(FormatStringProperty, value); }
+        }
 
-        public int MinStringLength { get; set; }
+        public object ObjectForBinding
+        {
+            get { return this.GetValue(ObjectForBindingProperty); }
+            set { this.SetValue(ObjectForBindingProperty, value); }
+        }
 
-        public object DefaultValue { get; set; }
+        public DormerioEditBox.ControlContentStatusEnum ControlContentStatus
+        {
+            get { return (DormerioEditBox.ControlContentStatusEnum)this.GetValue(ControlContentStatusProperty); }
+            set { this.SetValue(ControlContentStatusProperty, value); }
+        }
 
-        public bool IsAutomaticFocusOn { get; set; }
-
-        public bool IsPaletteKeyDownBehavior { get; set; }
-
-        public bool IsTooltipExtensionRequired { get; set; }
-
-        public bool IsForcedEventByEnterOn { get; set; }
-
-        public bool AfterForcedEventByEnterOnDoNotFireTheSameEventFromLostFocus { get; set; }
-
-        public bool SetTextIntoToolTip { get; set; }
-
-        public bool IsAvoidIllegalFileNameChars { get; set; }
-
-        public DormerioEditBox.ExternalValidationTypeEnum ExternalValidationType { get; set; }
-
-        public string IllegalCharacters { get; set; }
-       
 
         public event EventHandler<DormerioEditBox.EditFinishEventArgs> EditationHasFinishedEvent
         {

@@ -784,7 +784,7 @@ namespace BelteTix
             // at isOkExtern, or at the CallExternalValidation flag for the GUID case.
             switch (ExternalValidationType)
             {
-                case ExternalValidationTypeEnum.None:
+                case ExternalValidationTypeEnum.NoExternalValidation:
                     returnValue = true;
                     break;
                 case ExternalValidationTypeEnum.AccordingToTheAblaufNumber:
@@ -793,7 +793,7 @@ namespace BelteTix
                     // aksu reports -1 for a wrong length, 0 for characters that are not allowed,
                     // and any other value when all characters are accepted. Only 0 rejects the
                     // text.
-                    retReaction = aksu(aksk(), m_AblaufOfParentControl, GetTextFromEditBox());
+                    retReaction = Module1.aksu(Module1.aksk(), m_AblaufOfParentControl, GetTextFromEditBox());
 
                     // Editbox-Text hat eine falsche Länge für diesen Ablauf
                     if (retReaction == -1)

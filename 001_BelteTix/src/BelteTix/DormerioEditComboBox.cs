@@ -1088,7 +1088,7 @@ namespace BelteTix
 		/// the text was already in the list, nothing is added and the existing entry is selected.
 		/// In read-only mode nothing is stored.
 		/// </summary>
-		public override void OnLostKeyboardFocus (KeyboardFocusChangedEventArgs e)
+		protected override void OnLostKeyboardFocus (KeyboardFocusChangedEventArgs e)
 		{
 			if (IsReadOnly != true)
 			{
@@ -1109,7 +1109,7 @@ namespace BelteTix
 		/// Here the base handler runs before the text is stored, unlike the focus-loss handlers,
 		/// which store the text first.
 		/// </summary>
-		public override void OnMouseLeave (MouseEventArgs e)
+		protected override void OnMouseLeave (MouseEventArgs e)
 		{
 			if (IsReadOnly != true)
 			{
@@ -1124,7 +1124,7 @@ namespace BelteTix
 			}
 		}
 
-		public override void OnLostFocus (RoutedEventArgs e)
+		protected override void OnLostFocus (RoutedEventArgs e)
 		{
 			if (IsReadOnly != true)
 			{
@@ -1473,6 +1473,67 @@ namespace BelteTix
 			DormerioEditBox tb = ComboEditPart;
 			if (tb != null)
 				tb.SetRestrictExternalValidationState (false);
+		}
+
+		/// <summary>
+		/// Limits set in XAML arrive as text; they are read as numbers with '.' as the decimal
+		/// separator. A missing or empty limit stays as it is, which the edit part takes as no limit.
+		/// </summary>
+		protected object CorrectObject (object value)
+		{
+			if ((value == null) || (value as string == string.Empty))
+				return (value);
+
+			return (Convert.ToDouble (value, System.Globalization.CultureInfo.InvariantCulture));
+		}
+
+		/// <summary>
+		/// Selects the entry whose text is SelectedItemData; with no such entry the selection is
+		/// cleared and the edit part shows the data as free text.
+		/// </summary>
+		protected void SetSelectionIndexThroughData ()
+		{
+			if (SelectedItemData != null)
+				SelectedIndex = GetNewItemPosition (Convert.ToString (SelectedItemData));
+		}
+
+		/// <summary>
+		/// A picked entry becomes SelectedItemData, typed like the edit part, and goes into the edit
+		/// part. Returns false when there is no edit part or the text is no value of its type.
+		/// </summary>
+		protected bool changeSelectionThroughData (DormerioItemsControlEditableTextItem item)
+		{
+			DormerioEditBox editPart = ComboEditPart;
+			if (editPart == null)
+				return (false);
+
+			try
+			{
+				switch (editPart.EditBoxType)
+				{
+					case DormerioEditBox.EditBoxTypeEnum.IntVal:
+						SelectedItemData = Convert.ToInt32 (item.Text);
+						break;
+					case DormerioEditBox.EditBoxTypeEnum.DoubleVal:
+						SelectedItemData = Convert.ToDouble (item.Text);
+						break;
+					default:
+						SelectedItemData = item.Text;
+						break;
+				}
+			}
+			catch(Exception e1)
+			{
+				System.Windows.MessageBox.Show (e1.Message);
+				return (false);
+			}
+
+			SetSelectionAccordingTheData ();
+
+			if (SelectionUpdated != null)
+				SelectionUpdated (this, EventArgs.Empty);
+
+			return (true);
 		}
 
 		/// <summary>

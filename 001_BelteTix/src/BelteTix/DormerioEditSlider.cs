@@ -524,12 +524,19 @@ namespace BelteTix
         GC.KeepAlive(this);
         }
       }
+    /// <summary>
+    /// Name of the month the slider stands on (1 = January) in the current culture.
+    /// </summary>
+    private string GetMonthString()
+      {
+      return System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(Convert.ToInt32(Value));
+      }
     protected virtual void OnEditationHasFinished(object sender, DormerioEditBox.EditFinishEventArgs e)
       {
       DormerioEditBox l_SliderEditBox = m_SliderEditBox;
       // Only content the box reports as Correct is taken over. Month types have no case here, so
       // their value is never set from typed text.
-      if (l_SliderEditBox != null && l_SliderEditBox.GetControlContentStatus() == DormerioEditBox.ControlContentStatusEnum.Correct)
+      if (l_SliderEditBox != null && l_SliderEditBox.GetControlContentStatus() == DormerioEditBox.ControlContentStatusEnum.Content_IsOk)
         {
         switch (Type)
           {

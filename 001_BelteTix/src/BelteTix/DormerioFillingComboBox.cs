@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 
-using BelteTix.WpfGuiHelpers;                             /* SourceFilter heruntergestuft */
+using WpfGuiHelpers;                             /* SourceFilter heruntergestuft */
 
 using ObvoNia.Dormerio.Common.ResourceId;                             /* SourceFilter heruntergestuft */
 
@@ -26,7 +26,7 @@ namespace BelteTix
         // Initiale Füllung mit dem Wert 0 in der Liste
         WithZero = true;
         // fuer ShowSharedGroup
-        SetValue(IsSharedSizeScopeProperty, true);
+        SetValue(System.Windows.Controls.Grid.IsSharedSizeScopeProperty, true);
       }
       catch
       {

@@ -10,8 +10,9 @@ using System.Windows.Input;
 
 using WpfGuiPersistence;
 using WpfGuiHelpers;
-using WpfGuiHelpers.DialogLifeCycleMonitor;
+using static WpfGuiHelpers.DialogLifeCycleMonitor;
 using NativeCallForwarders;
+using ObvoNia.Interface.Dialogs;
 
 
 namespace BelteTix
@@ -56,6 +57,24 @@ namespace BelteTix
             IsAutomaticFocusOnProperty = DependencyProperty.Register("IsAutomaticFocusOn", typeof(bool), typeof(DormerioGridControl));
             ShowSelectionAlwaysProperty = DependencyProperty.Register("ShowSelectionAlways", typeof(bool), typeof(DormerioGridControl));
             
+        }
+
+        public DormerioGridControl()
+        {
+            m_ColumnWidthsFromStorage = new Dictionary<string, double>();
+            CleanUpGridLastChange();
+            // Rows and columns are the host's and are addressed by index, so users neither add,
+            // delete, sort nor reorder them, and no columns are generated from the row items.
+            AutoGenerateColumns = false;
+            CanUserAddRows = false;
+            CanUserDeleteRows = false;
+            CanUserSortColumns = false;
+            CanUserReorderColumns = false;
+            if (!DesignerProperties.GetIsInDesignMode(this))
+            {
+                this.Loaded += new RoutedEventHandler(this.GridControl_Loaded);
+                DialogLifeCycleMonitor.RequestNotificationsForChildControl(this);
+            }
         }
         #region Public Methods and Operators
 
@@ -341,6 +360,46 @@ namespace BelteTix
                     DoEdit(cell);
                 }
             }
+        }
+
+        /// <summary>
+        /// Starts editing a cell (F2 or a click): its control gets the focus. A click into an empty
+        /// line goes to the host instead, unless that is switched off; then the line shows its
+        /// controls until its data arrives, if empty lines may be edited. Nothing happens for no
+        /// cell, a read-only column, a disabled row or while editing is off.
+        /// </summary>
+        private void DoEdit(DataGridCell cell)
+        {
+            DormerioDataGridColumn column = (cell != null) ? cell.Column as DormerioDataGridColumn : null;
+            if (column == null || column.IsReadOnly || m_bDoNotEdit || RowIsDisabled(cell))
+            {
+                return;
+            }
+
+            int row = GetRow(cell);
+            if (row < 0 || !CanChangeActualRowTo(row) || HandleClickToEmptyLine(row))
+            {
+                return;
+            }
+
+            Panel panel = cell.Content as Panel;
+            if (m_data.RowIsEmpty(row))
+            {
+                if (m_bDoNotEditEmptyLines)
+                {
+                    return;
+                }
+
+                column.SimulatedNotEmptyRow = row;
+                column.UpdateElement(panel, m_data[row], cell, false);
+            }
+
+            if (panel != null && panel.Children.Count > 0)
+            {
+                panel.Children[0].Focus();
+            }
+
+            GC.KeepAlive(this);
         }
 
         public bool DoNotEdit()
@@ -798,7 +857,7 @@ namespace BelteTix
         /// DataGrid behaviour for these keys, such as Enter moving to the next row, does not
         /// happen.
         /// </summary>
-        protected override sealed void OnKeyDown(KeyEventArgs e)
+        protected override sealed unsafe void OnKeyDown(KeyEventArgs e)
         {
             switch (e.Key)
             {
@@ -1088,6 +1147,28 @@ namespace BelteTix
             }
         }
 
+
+        /// <summary>
+        /// The grid's rows come from the host grid of its dialog: on the first load the grid makes its
+        /// data object for its dialog and control, hands it the init object that may have come before,
+        /// and shows it.
+        /// </summary>
+        private void GridControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (m_data == null)
+            {
+                m_data = new DormerioGridControlData(GetDlgId(), CNemMaskeWpfWindow.GetAblaufNum(this), new GridForwarder());
+                if (m_pInitObjectBackup != null)
+                {
+                    m_data.SetInitObject(m_pInitObjectBackup);
+                }
+
+                ItemsSource = m_data;
+            }
+
+            m_bIsReallyLoaded = true;
+            UpdateData();
+        }
 
         private void ResetContextMenu()
         {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 
-using BelteTix.WpfGuiHelpers;                                 /* SourceFilter heruntergestuft */
+using WpfGuiHelpers;                                 /* SourceFilter heruntergestuft */
 
 using ObvoNia.Dormerio.Common.ResourceId;                                          /* SourceFilter heruntergestuft */
 using NativeCallForwarders;
@@ -24,7 +24,7 @@ namespace BelteTix
       try
       {
         // fuer ShowSharedGroup
-        SetValue(IsSharedSizeScopeProperty, true);
+        SetValue(System.Windows.Controls.Grid.IsSharedSizeScopeProperty, true);
       }
       catch
       {

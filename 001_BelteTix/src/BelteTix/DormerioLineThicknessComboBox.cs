@@ -43,7 +43,7 @@ namespace BelteTix
         // default
         NumberOfItems = -1;
         // fuer ShowSharedGroup
-        SetValue(IsSharedSizeScopeProperty, true);
+        SetValue(System.Windows.Controls.Grid.IsSharedSizeScopeProperty, true);
       }
       catch
       {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 
-using BelteTix.WpfGuiHelpers;                             /* SourceFilter heruntergestuft */
+using WpfGuiHelpers;                             /* SourceFilter heruntergestuft */
 
 using ObvoNia.Dormerio.Common.ResourceId;
 using NativeCallForwarders;
@@ -29,7 +29,7 @@ namespace BelteTix
         try
       {
         // fuer ShowSharedGroup
-        SetValue(IsSharedSizeScopeProperty, true);
+        SetValue(System.Windows.Controls.Grid.IsSharedSizeScopeProperty, true);
       }
       catch
       {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
 
-using BelteTix.WpfGuiHelpers;                                                                                
+using WpfGuiHelpers;                                                                                
 
 using ObvoNia.Dormerio.Common.ResourceId;                             /* SourceFilter heruntergestuft */ 
 using NativeCallForwarders;
@@ -24,7 +24,7 @@ namespace BelteTix
       try
       {
         // fuer ShowSharedGroup
-        SetValue(IsSharedSizeScopeProperty, true);
+        SetValue(System.Windows.Controls.Grid.IsSharedSizeScopeProperty, true);
       }
       catch
       {

@@ -355,6 +355,15 @@ namespace BelteTix
             }
         }
 
+        /// <summary>
+        /// Implements IWpfControlInitObjectConsumer. The tree holds what AddToItems put below
+        /// TreeControlItem, so a new init object only hands its properties on to the items.
+        /// </summary>
+        public void OnInitObjectChanged(WpfControlInitObject pOldValue, WpfControlInitObject pNewValue)
+        {
+            refreshItemProperties();
+        }
+
         public override sealed WPFInPlaceList.IDConverter getIDConverter()
         {
             return new DisplayTypeIDConverter();

@@ -153,7 +153,7 @@ namespace BelteTix
 			DormerioEditBox pTextBox = m_pBuddyTextBox;
 			if (null != pTextBox)
 			{
-				if (DormerioEditBox.ControlContentEnum.DATACORRECT == pTextBox.GetControlContentStatus())
+				if (DormerioEditBox.ControlContentStatusEnum.Content_IsOk == pTextBox.GetControlContentStatus())
 				{
 					// Set Value to scrollbar
 					switch (pTextBox.EditBoxType)

@@ -153,7 +153,7 @@ namespace BelteTix
             {
                 // Applies the typed value only when the edit box reports its content as
                 // DATACORRECT.
-                if (DormerioEditBox.ControlContentEnum.DATACORRECT == pTextBox.GetControlContentStatus())
+                if (DormerioEditBox.ControlContentStatusEnum.Content_IsOk == pTextBox.GetControlContentStatus())
                 {
 					// Set Value to slider
 					switch (pTextBox.EditBoxType)

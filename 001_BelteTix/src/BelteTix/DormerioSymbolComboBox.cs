@@ -408,7 +408,7 @@ namespace BelteTix
             return base.shouldNotifyOldMasksLogicOnSelectionChanged();
         }
 
-        protected sealed override void OnSelectionChanged(SelectionChangedEventArgs e)
+        protected sealed override unsafe void OnSelectionChanged(SelectionChangedEventArgs e)
         {
             bool controlCtrlDelete = true;
 

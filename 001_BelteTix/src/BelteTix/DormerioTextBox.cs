@@ -244,7 +244,7 @@ namespace BelteTix
             base.TextBox_PreviewKeyDown(sender, e);
         }
 
-        public override void OnLostFocus(RoutedEventArgs e)
+        protected override void OnLostFocus(RoutedEventArgs e)
         {
             base.OnLostFocus(e);
 
@@ -265,7 +265,7 @@ namespace BelteTix
             GC.KeepAlive(this);
         }
 
-        public override void OnGotFocus(RoutedEventArgs e)
+        protected override void OnGotFocus(RoutedEventArgs e)
         {
             bool        EventHandled        = true;
 
@@ -286,7 +286,7 @@ namespace BelteTix
         // PrivateTextBoxFunctions
         //========================================================================================================
         //########################################################
-        protected virtual void FireEventToDormerio()
+        protected virtual unsafe void FireEventToDormerio()
         {
             // This is the notice to the host window after an edit. It is sent only for valid
             // content, inside a Dormerio window, and only when the text was edited.

@@ -33,6 +33,17 @@ namespace BelteTix
 
 
 		//----------------------------------------------------------------------------
+		/// <summary>
+		/// Creates the wrapped source (a source held before is disposed); the wrapper owns it.
+		/// </summary>
+		public virtual HwndSource Create(HwndSourceParameters parameters)
+		{
+			DisposeComponents();
+			m_HwndSource = new HwndSource(parameters);
+			return m_HwndSource;
+		}
+
+		//----------------------------------------------------------------------------
 		public virtual bool IsValid()
 		{
 			return (m_HwndSource !=null);

@@ -4,13 +4,13 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Automation;
 
-using BelteTix.WpfGuiHelpers;
+using WpfGuiHelpers;
 
 
 
 namespace BelteTix {
 	[RequiresResources(4)]
-	public abstract class LevelControl : ContentControl, BelteTix.IWpfControlInitObjectConsumer {
+	public abstract class LevelControl : ContentControl, IWpfControlInitObjectConsumer {
 		#region members
 
 		public abstract void EditUsingHeightLevelDialog(object sender, System.Windows.RoutedEventArgs e);
@@ -526,7 +526,7 @@ namespace BelteTix {
 			dormerioEditBox.IsAutomaticUnitConversionRequired = true;
 			dormerioEditBox.IsPaletteKeyDownBehavior = true;
 			dormerioEditBox.Name = "doubleEditBoxHeight";
-			dormerioEditBox.SetEditBoxType(DormerioEditBox.EditboxType.BOX_DOUBLE_EDIT);
+			dormerioEditBox.SetEditBoxType((int)DormerioEditBox.EditBoxTypeEnum.DoubleVal);
 			// Only the single-level variant accepts negative values, for example -250.0. The
 			// two-level height is limited to 0.0 up to 99999999.0.
 			dormerioEditBox.MinValue = m_OnlyBottomLevel ? -99999999.0 : 0.0;
@@ -559,6 +559,31 @@ namespace BelteTix {
 	/// </summary>
 	public class HeightLevelControl : LevelControl {
 		public HeightLevelControl() : base(true) {
+		}
+
+		/// <summary>
+		/// Opens the default height dialog with this control's levels; only a confirmed dialog
+		/// writes the levels back.
+		/// </summary>
+		public override void EditUsingHeightLevelDialog(object sender, System.Windows.RoutedEventArgs e) {
+			// Without an init object the click does nothing and no dialog opens.
+			if (m_WpfControlInitObject != null) {
+				HeightLevelTopBottomDialogWrapper dialog = new HeightLevelTopBottomDialogWrapper(m_WpfControlInitObject,
+					this.IsEditableHeightEnabled, HeightDialogId.Default, 0.0,
+					this.TopOffset, this.TopLevelDependency, HeightMeasureMethodEnum.Parallel, this.TopLevelId, this.TopModelGuid,
+					this.BottomOffset, HeightMeasureMethodEnum.Parallel, this.BottomLevelDependency, this.BottomLevelId, this.BottomModelGuid,
+					KniestKamin.Normal);
+				if (dialog.ShowDialog()) {
+					SetCurrentValue(LevelControl.BottomOffsetProperty, dialog.BottomOffset);
+					SetCurrentValue(LevelControl.BottomLevelDependencyProperty, dialog.BottomLevelDependency);
+					SetCurrentValue(LevelControl.BottomLevelIdProperty, dialog.BottomLevelId);
+					SetCurrentValue(LevelControl.BottomModelGuidProperty, dialog.BottomModelGuid);
+					SetCurrentValue(LevelControl.TopOffsetProperty, dialog.TopOffset);
+					SetCurrentValue(LevelControl.TopLevelDependencyProperty, dialog.TopLevelDependency);
+					SetCurrentValue(LevelControl.TopLevelIdProperty, dialog.TopLevelId);
+					SetCurrentValue(LevelControl.TopModelGuidProperty, dialog.TopModelGuid);
+				}
+			}
 		}
 	}
 }

@@ -8,12 +8,10 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Media.Animation;
 using System.Runtime.ExceptionServices;
 
-using WpfControls.ControlElements;
 using WpfGuiHelpers;
 
 using WpfCustomControls;
 
-using DormerioWpfStyles;
 
 using ToggleButton = WpfCustomControls.ToggleButton;
 
@@ -477,6 +475,9 @@ namespace BelteTix
                                      ViewFrames.IVFrameZoomStackWrapper * zoomStackWrapper)
       :base(parentHwnd, vframe, zoomStackWrapper)
     {
+      WpfPopupWnd mdiToolbarView = m_Visual as WpfPopupWnd;
+      if (mdiToolbarView != null)
+        mdiToolbarView.StatusChanged += new StatusEventHandler(OnStatusChanged);
     }
 
     #region WpfToolbar override
@@ -536,7 +537,7 @@ namespace BelteTix
           winID = Module1.GetWinIDFromEventID(34);
           break;
         case (int)ToolbarStatus.ProjectionsPopup:
-          if (e.Type == WpfCustomControls.ToggleButton.SchedulesProjections) {
+          if (e.Type == WpfCustomControls.ToggleButton.Direction) {
             Popup popup = sender as Popup;
             // Popup size is in device-independent units; multiplying by DPI scaling gives pixels,
             // e.g. 200 wide at 1.5 becomes 300.
@@ -550,7 +551,7 @@ namespace BelteTix
           }
           break;
         case (int)ToolbarStatus.ProjectionsPopupClosed:
-          if (e.Type == WpfCustomControls.ToggleButton.SchedulesProjections) {
+          if (e.Type == WpfCustomControls.ToggleButton.Direction) {
             m_ProjectionsPopupHeight = 0;
             m_ProjectionsPopupWidth = 0;
           }
@@ -565,7 +566,7 @@ namespace BelteTix
           winID = getWinIDFromButtonType(e.Type);
           break;
         case (int)ToolbarStatus.ComboboxSelectionChanged:
-          if (e.Type == WpfCustomControls.ToggleButton.RenderingMode) {
+          if (e.Type == WpfCustomControls.ToggleButton.ViewType) {
             // A rendering-mode selection both notifies the host and caches the new mode from
             // e.Value.
             winID = Module1.GetWinIDFromEventID(30492);
@@ -708,9 +709,8 @@ namespace BelteTix
 
     unsafe private void OnExposureEditationFinished(object sender, DormerioEditBox.EditFinishEventArgs e)
     {
-      // The exposure commits only once no control has focus; while editing is still in progress
-      // nothing happens.
-      if (EditIntegration.NoControlHasFocus != m_ExposureSpin.GetControlContentStatus())
+      // The exposure commits only when the edited content is valid; otherwise nothing happens.
+      if (DormerioEditBox.ControlContentStatusEnum.Content_IsOk != m_ExposureSpin.GetControlContentStatus())
         GC.KeepAlive(this);
       else {
         ExposureChanged(false, false); // do not round, round direction does not matter
@@ -784,14 +784,14 @@ namespace BelteTix
       // disposes.
       WpfPopupWnd mdiToolbarView = m_Visual as WpfPopupWnd;
       mdiToolbarView.StatusChanged += new StatusEventHandler(OnStatusChanged);
-      mdiToolbarView.SetToggleButtonVisibility(ToggleButton.SchedulesProjections, false);
+      mdiToolbarView.SetToggleButtonVisibility(ToggleButton.Direction, false);
       mdiToolbarView.SetToggleButtonVisibility(ToggleButton.Panel, false);
-      mdiToolbarView.SetToggleButtonVisibility(ToggleButton.Perspectiv, false);
-      mdiToolbarView.SetToggleButtonVisibility(ToggleButton.Scaling, false);
+      mdiToolbarView.SetToggleButtonVisibility(ToggleButton.PerspectiveButtonOnOff, false);
+      mdiToolbarView.SetToggleButtonVisibility(ToggleButton.DisplayScale, false);
       mdiToolbarView.SetToggleButtonVisibility(ToggleButton.Materialkatalog, false);
       mdiToolbarView.SetToggleButtonVisibility(ToggleButton.Mobiliar, false);
       mdiToolbarView.SetToggleButtonVisibility(ToggleButton.NonMetricSnaps, false);
-      mdiToolbarView.SetToggleButtonVisibility(ToggleButton.RenderingMode, false);
+      mdiToolbarView.SetToggleButtonVisibility(ToggleButton.ViewType, false);
       mdiToolbarView.SetToggleButtonVisibility(ToggleButton.LocationMarkers, false);
       mdiToolbarView.SetToggleButtonVisibility(ToggleButton.MaterialTextures, false);
       mdiToolbarView.SetToggleButtonVisibility(ToggleButton.ClippingPlanes, false);

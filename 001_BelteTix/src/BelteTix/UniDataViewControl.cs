@@ -548,7 +548,7 @@ namespace BelteTix
 
         public virtual void accept(INemMaskeWpfVisitor pVisitor)
         {
-            pVisitor.visit((FrameworkElement)this);
+            pVisitor.visit(this);
         }
 
         public virtual string GetText()

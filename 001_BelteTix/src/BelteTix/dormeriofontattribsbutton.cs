@@ -44,7 +44,7 @@ namespace BelteTix
     /// </summary>
     public void SetBitmap()
     {
-      this.m_GdiImage.ElsatraBitmapId = this.m_BitmapIDs[(int)this.FontAttrib];      
+      this.m_GdiImage.NemBitmapId = this.m_BitmapIDs[(int)this.FontAttrib];      
       this.Padding = new Thickness(2.0, 2.0, 2.0, 2.0);
       this.Content = this.m_GdiImage;
     }

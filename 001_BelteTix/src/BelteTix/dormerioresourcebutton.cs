@@ -16,7 +16,7 @@ namespace BelteTix
   /// </summary>
   [RequiresResources(1)]
   [RequiresResources(4)]
-  public class DormerioResourceButton : System.Windows.Controls.Button, IElsatraMaskeWpfControl, IWpfControlInitObjectConsumer
+  public class DormerioResourceButton : System.Windows.Controls.Button, INemMaskeWpfControl, IWpfControlInitObjectConsumer
   {
     /// <summary>
     /// Reused across refreshes; only its Id changes before a tooltip value is provided from it.
@@ -187,7 +187,7 @@ namespace BelteTix
       this.refreshContent();
     }
 
-    public virtual void accept(IElsatraMaskeWpfVisitor pVisitor)
+    public virtual void accept(INemMaskeWpfVisitor pVisitor)
     {
       pVisitor.visit(this);
     }
@@ -343,7 +343,7 @@ namespace BelteTix
       // item content.
       this.ContentTemplateSelector = new DormerioItemTemplateSelector();
 
-      ControlProperty controlProperty = CElsatraMaskeWpfWindow.GetSettingsOfControl(this);
+      ControlProperty controlProperty = CNemMaskeWpfWindow.GetSettingsOfControl(this);
 
       // Only ever enables the button; a missing setting or a disabled flag leaves IsEnabled as it
       // was.

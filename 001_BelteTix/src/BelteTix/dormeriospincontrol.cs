@@ -6,7 +6,7 @@ namespace BelteTix
   /// <summary>
   /// Spin control of Dormerio
   /// </summary>
-  public sealed class DormerioSpinControl : System.Windows.Controls.Primitives.RepeatButton, IElsatraMaskeWpfControl
+  public sealed class DormerioSpinControl : System.Windows.Controls.Primitives.RepeatButton, INemMaskeWpfControl
   {
     public DormerioSpinControl()
     {
@@ -17,7 +17,7 @@ namespace BelteTix
     /// <summary>
     /// Deliberately does not call the visitor, so spin controls are skipped in visitor passes.
     /// </summary>
-    public void accept(IElsatraMaskeWpfVisitor pVisitor) { }
+    public void accept(INemMaskeWpfVisitor pVisitor) { }
 
     public string GetText()
     {

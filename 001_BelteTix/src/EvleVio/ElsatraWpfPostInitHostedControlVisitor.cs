@@ -7,9 +7,9 @@ namespace EvleVio
     /// <summary>
     /// Visitor with one visit overload per control kind. Calling accept on a control selects the
     /// overload for that control's runtime type. Any new control kind added to
-    /// IElsatraMaskeWpfVisitor needs its overload here, even if the overload does nothing.
+    /// INemMaskeWpfVisitor needs its overload here, even if the overload does nothing.
     /// </summary>
-    internal sealed class ElsatraWpfPostInitHostedControlVisitor : IElsatraMaskeWpfVisitor, IDisposable
+    internal sealed class ElsatraWpfPostInitHostedControlVisitor : INemMaskeWpfVisitor, IDisposable
     {
         /// <summary>
         /// One instance serves every dialog, so anything stored in its fields is shared across
@@ -37,7 +37,7 @@ namespace EvleVio
         /// </summary>
         /// <param name="pControl">The item to perform the postinit for</param>
         /// <param name="pInitArgs">The initargs, passed to the Initialize method of the hosted control</param>
-        public void HostedControlsPostInitialize (IElsatraMaskeWpfControl pControl,
+        public void HostedControlsPostInitialize (INemMaskeWpfControl pControl,
                                                   object []           pInitArgs)
         {
             // The arguments are stored on the shared instance before dispatch, so they are
@@ -97,7 +97,7 @@ namespace EvleVio
         /// within the control itself
         /// </summary>
         /// <param name="pFaceStyleTreeControl">the FaceStyleTreeControl</param>
-        public void visit (AllplanFaceStyleTreeControl pFaceStyleTreeControl)
+        public void visit (DormerioFaceStyleTreeControl pFaceStyleTreeControl)
         {
         }
 
@@ -105,7 +105,7 @@ namespace EvleVio
         /// GridControl does not need to be initialized
         /// </summary>
         /// <param name="pGridControl">the GridControl</param>
-        public void visit (AllplanGridControl pGridControl)
+        public void visit (DormerioGridControl pGridControl)
         {
         }
 
@@ -113,7 +113,7 @@ namespace EvleVio
         /// AdaptiveListBox does not need to be initialized
         /// </summary>
         /// <param name="pAdaptiveListBox">the pAdaptiveListBox</param>
-        public void visit (AllplanAdaptiveListBox pAdaptiveListBox)
+        public void visit (DormerioAdaptiveListBox pAdaptiveListBox)
         {
         }
 
@@ -121,7 +121,7 @@ namespace EvleVio
         /// Slider does not need to be initialized
         /// </summary>
         /// <param name="pSlider">the Slider</param>
-        public void visit (AllplanSlider pSlider)
+        public void visit (DormerioSlider pSlider)
         {
         }
 
@@ -129,7 +129,7 @@ namespace EvleVio
         /// ScrollBar does not need to be initialized
         /// </summary>
         /// <param name="pScrollBar">the Scrollbar</param>
-        public void visit (AllplanScrollBar pScrollBar)
+        public void visit (DormerioScrollBar pScrollBar)
         {
         }
 
@@ -137,7 +137,7 @@ namespace EvleVio
         /// TabControl does not need to be initialized
         /// </summary>
         /// <param name="pTabControl">the TabControl</param>
-        public void visit (AllplanTabControl pTabControl)
+        public void visit (DormerioTabControl pTabControl)
         {
         }
 
@@ -145,7 +145,7 @@ namespace EvleVio
         /// RadioButton does not need to be initialized
         /// </summary>
         /// <param name="pRadioButton">the RadioButton</param>
-        public void visit (AllplanRadioButton pRadioButton)
+        public void visit (DormerioRadioButton pRadioButton)
         {
         }
 
@@ -153,7 +153,7 @@ namespace EvleVio
         /// ComboBox does not need to be initialized
         /// </summary>
         /// <param name="pComboBox">the ComboBox</param>
-        public void visit (AllplanComboBox pComboBox)
+        public void visit (DormerioComboBox pComboBox)
         {
         }
 
@@ -161,7 +161,7 @@ namespace EvleVio
         /// ListBox does not need to be initialized
         /// </summary>
         /// <param name="pListBox">the ListBox</param>
-        public void visit (AllplanListBox pListBox)
+        public void visit (DormerioListBox pListBox)
         {
         }
 
@@ -169,7 +169,7 @@ namespace EvleVio
         /// GroupBox does not need to be initialized
         /// </summary>
         /// <param name="pGroupBox">the GroupBox</param>
-        public void visit (AllplanGroupBox pGroupBox)
+        public void visit (DormerioGroupBox pGroupBox)
         {
         }
 
@@ -177,7 +177,7 @@ namespace EvleVio
         /// Label does not need to be initialized
         /// </summary>
         /// <param name="pLabel">the Label</param>
-        public void visit (AllplanLabel pLabel)
+        public void visit (DormerioLabel pLabel)
         {
         }
 
@@ -185,7 +185,7 @@ namespace EvleVio
         /// Checkbox does not need to be initialized
         /// </summary>
         /// <param name="pCheckbox">the Checkbox</param>
-        public void visit (AllplanCheckBox pCheckbox)
+        public void visit (DormerioCheckBox pCheckbox)
         {
         }
 
@@ -193,7 +193,7 @@ namespace EvleVio
         /// Image does not need to be initialized
         /// </summary>
         /// <param name="pGdiImage">the Image</param>
-        public void visit (AllplanImage pGdiImage)
+        public void visit (DormerioImage pGdiImage)
         {
         }
 
@@ -213,7 +213,7 @@ namespace EvleVio
         /// SymbolSizeComboBox does not need to be initialized
         /// </summary>
         /// <param name="pSymbolComboBox">the SymbolSizeComboBox</param>
-        public void visit (AllplanSymbolSizeComboBox pSymbolComboBox)
+        public void visit (DormerioSymbolSizeComboBox pSymbolComboBox)
         {
         }
 
@@ -221,7 +221,7 @@ namespace EvleVio
         /// SymbolComboBox does not need to be initialized
         /// </summary>
         /// <param name="pSymbolSizeComboBox">the SymbolComboBox</param>
-        public void visit (AllplanSymbolComboBox pSymbolSizeComboBox)
+        public void visit (DormerioSymbolComboBox pSymbolSizeComboBox)
         {
         }
 
@@ -229,7 +229,7 @@ namespace EvleVio
         /// ScaleComboBox does not need to be initialized
         /// </summary>
         /// <param name="pScaleComboBox">the ScaleComboBox</param>
-        public void visit (AllplanScaleComboBox pScaleComboBox)
+        public void visit (DormerioScaleComboBox pScaleComboBox)
         {
         }
 
@@ -237,7 +237,7 @@ namespace EvleVio
         /// LayerComboBox does not need to be initialized
         /// </summary>
         /// <param name="pLayerComboBox">the LayerComboBox</param>
-        public void visit (AllplanLayerComboBox pLayerComboBox)
+        public void visit (DormerioLayerComboBox pLayerComboBox)
         {
         }
 
@@ -245,7 +245,7 @@ namespace EvleVio
         /// FillingComboBox does not need to be initialized
         /// </summary>
         /// <param name="pFillingComboBox">the FillingComboBox</param>
-        public void visit (AllplanFillingComboBox pFillingComboBox)
+        public void visit (DormerioFillingComboBox pFillingComboBox)
         {
         }
 
@@ -253,7 +253,7 @@ namespace EvleVio
         /// HatchingComboBox does not need to be initialized
         /// </summary>
         /// <param name="pHatchingComboBox">the HatchingComboBox</param>
-        public void visit (AllplanHatchingComboBox pHatchingComboBox)
+        public void visit (DormerioHatchingComboBox pHatchingComboBox)
         {
         }
 
@@ -261,7 +261,7 @@ namespace EvleVio
         /// LineThicknessComboBox does not need to be initialized
         /// </summary>
         /// <param name="pLineThicknessComboBox">the LineThicknessComboBox</param>
-        public void visit (AllplanLineThicknessComboBox pLineThicknessComboBox)
+        public void visit (DormerioLineThicknessComboBox pLineThicknessComboBox)
         {
         }
 
@@ -269,7 +269,7 @@ namespace EvleVio
         /// LineTypeByLayerComboBox does not need to be initialized
         /// </summary>
         /// <param name="pLineTypeComboBox">the LineTypeByLayerComboBox</param>
-        public void visit (AllplanLineTypeByLayerComboBox pLineTypeComboBox)
+        public void visit (DormerioLineTypeByLayerComboBox pLineTypeComboBox)
         {
         }
 
@@ -277,7 +277,7 @@ namespace EvleVio
         /// LineTypeComboBox does not need to be initialized
         /// </summary>
         /// <param name="pLineTypeComboBox">the LineTypeComboBox</param>
-        public void visit (AllplanLineTypeComboBox pLineTypeComboBox)
+        public void visit (DormerioLineTypeComboBox pLineTypeComboBox)
         {
         }
 
@@ -285,7 +285,7 @@ namespace EvleVio
         /// PatternComboBox does not need to be initialized
         /// </summary>
         /// <param name="pPatternComboBox">the PatternComboBox</param>
-        public void visit (AllplanPatternComboBox pPatternComboBox)
+        public void visit (DormerioPatternComboBox pPatternComboBox)
         {
         }
 
@@ -293,7 +293,7 @@ namespace EvleVio
         /// ColorComboBox does not need to be initialized
         /// </summary>
         /// <param name="pColorComboBox">the ColorComboBox</param>    
-        public void visit (AllplanColorComboBox pColorComboBox)
+        public void visit (DormerioColorComboBox pColorComboBox)
         {
         }
 
@@ -301,7 +301,7 @@ namespace EvleVio
         /// TextBoxNum does not need to be initialized
         /// </summary>
         /// <param name="pTextBox">the TextBoxNum</param>    
-        public void visit (AllplanEditBox pTextBox)
+        public void visit (DormerioEditBox pTextBox)
         {
         }
 
@@ -309,7 +309,7 @@ namespace EvleVio
         /// TextBox does not need to be initialized
         /// </summary>
         /// <param name="pTextBox">the TextBox</param>    
-        public void visit (AllplanTextBox pTextBox)
+        public void visit (DormerioTextBox pTextBox)
         {
         }
 
@@ -317,7 +317,7 @@ namespace EvleVio
         /// ToggleButton does not need to be initialized
         /// </summary>
         /// <param name="pToggleButton">the ToggleButton</param>    
-        public void visit (AllplanToggleButton pToggleButton)
+        public void visit (DormerioToggleButton pToggleButton)
         {
         }
 
@@ -327,7 +327,7 @@ namespace EvleVio
         /// RefPointButton does not need to be initialized
         /// </summary>
         /// <param name="pRefPointButton">the RefPointButton</param>
-        public void visit (AllplanRefPointButton pRefPointButton)
+        public void visit (DormerioRefPointButton pRefPointButton)
         {
         }
 
@@ -335,7 +335,7 @@ namespace EvleVio
         /// ResourceButton does not need to be initialized
         /// </summary>
         /// <param name="pResourceButton">the ResourceButton</param>
-        public void visit (AllplanResourceButton pResourceButton)
+        public void visit (DormerioResourceButton pResourceButton)
         {
         }
 
@@ -343,7 +343,7 @@ namespace EvleVio
         /// Button does not need to be initialized
         /// </summary>
         /// <param name="pButton">the button</param>
-        public void visit (AllplanButton pButton)
+        public void visit (DormerioButton pButton)
         {
         }
 

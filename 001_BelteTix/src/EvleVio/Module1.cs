@@ -16,8 +16,6 @@ using System.Windows.Controls;
 using System.Windows;
 using WpfGuiHelpers;
 using EvleVio;
-namespace EvleVio
-{
     internal partial class Module1
     {
         internal static unsafe WpfDialogID** ReturnDialogIdPointer(WpfDialogID** _Arg)
@@ -847,15 +845,15 @@ namespace EvleVio
 
         /// <summary>
         /// Returns true only when the element is a FrameworkElement whose topmost logical parent is
-        /// a CElsatraMaskeWpfWindow. Any other object, including null, gives false.
+        /// a CNemMaskeWpfWindow. Any other object, including null, gives false.
         /// </summary>
         [return: MarshalAs(UnmanagedType.U1)]
-        internal static bool IsCElsatraMaskeWpfWindowParent(object elementToExamine)
+        internal static bool IsCNemMaskeWpfWindowParent(object elementToExamine)
         {
             bool result = false;
             if (elementToExamine is FrameworkElement frameworkElement)
             {
-                if (WpfGuiHelpers.DormerioLogicalTreeHelper.FindTopMostParent(frameworkElement) is CElsatraMaskeWpfWindow)
+                if (WpfGuiHelpers.DormerioLogicalTreeHelper.FindTopMostParent(frameworkElement) is CNemMaskeWpfWindow)
                 {
                     result = true;
                 }
@@ -866,7 +864,7 @@ namespace EvleVio
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsElsatraMaskeWindow(FrameworkElement element)
         {
-            return element is CElsatraMaskeWpfWindow != default(bool);
+            return element is CNemMaskeWpfWindow != default(bool);
         }
 
         [SpecialName]
@@ -962,7 +960,7 @@ namespace EvleVio
             bool IsCountedItem(object item)
             {
                 var itemBase = item as BelteTix.DormerioItemsControlItemBase;
-                return itemBase == null || itemBase.SeparatorType == BelteTixEssentials.ESeparatorType.Undefined;
+                return itemBase == null || itemBase.SeparatorType == BelteTix.DormerioItemsControlItemBase.SeparatorTypeEnum.None;
             }
 
             var dormerioAdaptiveListBox = control as BelteTix.DormerioAdaptiveListBox;
@@ -1115,7 +1113,7 @@ namespace EvleVio
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsElsatraMaskeWpfControl(object element)
         {
-            return element is IElsatraMaskeWpfControl != default(bool);
+            return element is INemMaskeWpfControl != default(bool);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -1125,7 +1123,7 @@ namespace EvleVio
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
-        internal static bool IsElsatraMaskeDependencyObject(IElsatraMaskeWpfControl control)
+        internal static bool IsElsatraMaskeDependencyObject(INemMaskeWpfControl control)
         {
             return control is DependencyObject != default(bool);
         }
@@ -1242,5 +1240,17 @@ namespace EvleVio
             // instance.
             return elsatraNativeDataMarshaller ?? pFallbackMarshaller;
         }
+
+        /// <summary>
+        /// Resolves the marshaller for native data. Native data carries no
+        /// MarshallerClassLocationAttribute, so the caller's fallback is used. Null data yields null.
+        /// </summary>
+        internal static unsafe IElsatraNativeDataMarshaller ResolveMarshaller(IDialogControllerData* pNativeData, IElsatraNativeDataMarshaller pFallbackMarshaller)
+        {
+            if (pNativeData == null)
+            {
+                return null;
+            }
+            return pFallbackMarshaller;
+        }
     }
-}

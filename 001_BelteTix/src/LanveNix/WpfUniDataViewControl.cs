@@ -58,15 +58,15 @@ namespace LanveNix
                         CUniDataViewControl* control = m_UniDataViewControl;
                         if(control != null)
                         {
-                                FunctionProxy.Resize(m_UniDataViewControl);
+                                Module1.Resize(m_UniDataViewControl);
 						        // All-zero state means no camera settings were loaded, so the
 						        // native view keeps its own defaults. Values are applied in the
 						        // order camera, render type, projection.
 						        if(m_eye_X != 0.0 || m_eye_Y != 0.0 || m_eye_Z != 0.0 || m_view_X != 0.0 || m_view_Y != 0.0 || m_view_Z != 0.0 || m_renderType != 0 || m_projection != 0)	// 0 is the default value (means: not initialized)
 						        {
-							        FunctionProxy.SetEyePointViewPoint(m_UniDataViewControl, m_eye_X, m_eye_Y, m_eye_Z, m_view_X, m_view_Y, m_view_Z);
-							        FunctionProxy.SetRenderType(m_UniDataViewControl, m_renderType);
-							        FunctionProxy.SetProjection(m_UniDataViewControl, m_projection);
+							        Module1.SetEyePointViewPoint(m_UniDataViewControl, m_eye_X, m_eye_Y, m_eye_Z, m_view_X, m_view_Y, m_view_Z);
+							        Module1.SetRenderType(m_UniDataViewControl, m_renderType);
+							        Module1.SetProjection(m_UniDataViewControl, m_projection);
 						        }
                                 GC.KeepAlive(this);
                         }
@@ -85,7 +85,7 @@ namespace LanveNix
                         }
                         else
                         {
-                                Boolean initialized = FunctionProxy.IsInitialized(control);
+                                Boolean initialized = Module1.IsInitialized(control);
                                 GC.KeepAlive(this);
                                 return initialized;                                                        
                         }
@@ -98,7 +98,7 @@ namespace LanveNix
                                 // The pointer is handed on unchecked; the caller must pass a valid
                                 // ArrayData or zero.
                                 ArrayData* arrayData = (ArrayData*)ptrArrayData.ToPointer();
-                                FunctionProxy.SetData(control, arrayData);
+                                Module1.SetData(control, arrayData);
                                 GC.KeepAlive(this);
                         }
                 }
@@ -107,7 +107,7 @@ namespace LanveNix
                         CUniDataViewControl* control = m_UniDataViewControl;
                         if(control != null)
                         {
-                                FunctionProxy.MoveWindow(control, left, top, width, height, bRepaint);
+                                Module1.MoveWindow(control, left, top, width, height, bRepaint);
                                 GC.KeepAlive(this);
                         }
                 }
@@ -116,7 +116,7 @@ namespace LanveNix
                         CUniDataViewControl* control = m_UniDataViewControl;
                         if(control != null)
                         {
-                                FunctionProxy.SetProjection(m_UniDataViewControl, projection);
+                                Module1.SetProjection(m_UniDataViewControl, projection);
                                 GC.KeepAlive(this);
                         }
                 }
@@ -133,7 +133,7 @@ namespace LanveNix
                         }
                         else
                         {
-                                Int32 projection = FunctionProxy.GetProjection(control);
+                                Int32 projection = Module1.GetProjection(control);
                                 GC.KeepAlive(this);
                                 return projection;
                         }
@@ -146,7 +146,7 @@ namespace LanveNix
                         CUniDataViewControl* control = m_UniDataViewControl;
                         if(control != null)
                         {
-                                FunctionProxy.SetRenderType(m_UniDataViewControl, renderType);
+                                Module1.SetRenderType(m_UniDataViewControl, renderType);
                                 GC.KeepAlive(this);
                         }
                 }
@@ -160,7 +160,7 @@ namespace LanveNix
                         }
                         else
                         {
-                                UInt64 renderType = FunctionProxy.GetRenderType(control);
+                                UInt64 renderType = Module1.GetRenderType(control);
                                 GC.KeepAlive(this);
                                 return renderType;
                         }
@@ -173,7 +173,7 @@ namespace LanveNix
                         CUniDataViewControl* control = m_UniDataViewControl;
                         if(control != null)
                         {
-                                FunctionProxy.SetEyePointViewPoint(m_UniDataViewControl, eye_X, eye_Y, eye_Z, view_X, view_Y, view_Z);
+                                Module1.SetEyePointViewPoint(m_UniDataViewControl, eye_X, eye_Y, eye_Z, view_X, view_Y, view_Z);
                                 GC.KeepAlive(this);
                         }
                 }
@@ -183,14 +183,14 @@ namespace LanveNix
                         CUniDataViewControl* control = m_UniDataViewControl;
                         if(control != null)
                         {
-                                FunctionProxy.SetToolbarControlVisible(control, controlType, visibility);
+                                Module1.SetToolbarControlVisible(control, controlType, visibility);
                         }
                         // Unlike the other setters, this KeepAlive also runs when no native
                         // control exists.
                         GC.KeepAlive(this);
                 }
 
-                public override sealed void accept(IElsatraMaskeWpfVisitor pVisitor)
+                public override sealed void accept(INemMaskeWpfVisitor pVisitor)
                 {
                         pVisitor.visit(this);
                 }
@@ -242,9 +242,9 @@ namespace LanveNix
 									// the fields for InitializeControl.
 									if(m_UniDataViewControl != null && IsInitialized() == true )
 									{
-										FunctionProxy.SetEyePointViewPoint(m_UniDataViewControl, m_eye_X, m_eye_Y, m_eye_Z, m_view_X, m_view_Y, m_view_Z);
-										FunctionProxy.SetRenderType(m_UniDataViewControl, m_renderType);
-										FunctionProxy.SetProjection(m_UniDataViewControl, m_projection);
+										Module1.SetEyePointViewPoint(m_UniDataViewControl, m_eye_X, m_eye_Y, m_eye_Z, m_view_X, m_view_Y, m_view_Z);
+										Module1.SetRenderType(m_UniDataViewControl, m_renderType);
+										Module1.SetProjection(m_UniDataViewControl, m_projection);
 									}
 								}
 								// Returns true whenever all 8 fields parse, even if they are all

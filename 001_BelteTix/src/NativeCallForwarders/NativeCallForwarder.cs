@@ -35,6 +35,86 @@ namespace NativeCallForwarders
                 return value;
             return Module1.RoundValue(value, iPrecision, inputMode);
         }
+
+        /// <summary>
+        /// The host's date of today as the int a date edit box holds.
+        /// </summary>
+        public object GetSystemDateValue()
+        {
+            object result = Module1.GetSystemDateValue();
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// A boxed double, or null when the text is no number.
+        /// </summary>
+        public unsafe object GetObjectFromString(bool bDimensionFactorOn, int iPrecision, eInputMode inputMode, int iFlags, string text)
+        {
+            double value = 0.0;
+            bool bOk;
+            fixed (char* pText = text)
+                bOk = Module1.StringToObject(pText, bDimensionFactorOn, iPrecision, inputMode, iFlags, &value);
+            GC.KeepAlive(this);
+            return bOk ? (object)value : null;
+        }
+
+        public unsafe double AlgebraicStringToDouble(string text, bool bIgnoreDimFactor, ref bool bInvalidString)
+        {
+            double value = 0.0;
+            fixed (char* pText = text)
+                bInvalidString = !Module1.AlgebraicStringToDouble(pText, bIgnoreDimFactor, &value);
+            GC.KeepAlive(this);
+            return value;
+        }
+
+        /// <summary>
+        /// Integer input is read without the dimension factor and rounded to the nearest int.
+        /// </summary>
+        public int AlgebraicStringToInt(string text, ref bool bInvalidString)
+        {
+            return (int)Math.Round(AlgebraicStringToDouble(text, true, ref bInvalidString));
+        }
+
+        public unsafe string StringFormat(string format, double value, bool bIgnoreDimFactor)
+        {
+            char* buffer = stackalloc char[256];
+            fixed (char* pFormat = format)
+                Module1.FormatDouble(pFormat, value, bIgnoreDimFactor, buffer, 256);
+            GC.KeepAlive(this);
+            return new string(buffer);
+        }
+
+        /// <summary>
+        /// A boxed double in millimetres or inches, as the host measures symbol sizes, or null when the text
+        /// is no number.
+        /// </summary>
+        public unsafe object GetObjectFromString_MmOrInch(string text)
+        {
+            double value = 0.0;
+            bool bOk;
+            fixed (char* pText = text)
+                bOk = Module1.StringToDouble_MmOrInch(pText, &value);
+            GC.KeepAlive(this);
+            return bOk ? (object)value : null;
+        }
+
+        public unsafe string GetStringFromDouble_MmOrInch(double value)
+        {
+            char* buffer = stackalloc char[256];
+            Module1.DoubleToString_MmOrInch(value, buffer, 256);
+            GC.KeepAlive(this);
+            return new string(buffer);
+        }
+
+        public unsafe double StringToDouble(string text, bool bLocalized)
+        {
+            double result;
+            fixed (char* pText = text)
+                result = Module1.StringToDouble(pText, bLocalized);
+            GC.KeepAlive(this);
+            return result;
+        }
     }
 
     public sealed partial class FontSelectorControlLogicForwarder : IFontSelectorControlLogicBridge, IDisposable
@@ -286,6 +366,23 @@ namespace NativeCallForwarders
                 }
             }
         }
+
+        /// <summary>
+        /// Fills the title and the message of the host's text nTextNr with dataStrg put in; each is cut to
+        /// the capacity of its builder.
+        /// </summary>
+        public unsafe void GetGuiMessageStrings(int nTextNr, string dataStrg, System.Text.StringBuilder titleStrg, System.Text.StringBuilder messageStrg)
+        {
+            char[] title = new char[titleStrg.Capacity];
+            char[] message = new char[messageStrg.Capacity];
+            fixed (char* pData = dataStrg, pTitle = title, pMessage = message)
+            {
+                Module1.getGuiMessageStrings(nTextNr, pData, pTitle, title.Length, pMessage, message.Length);
+                titleStrg.Append(new string(pTitle));
+                messageStrg.Append(new string(pMessage));
+            }
+            GC.KeepAlive(this);
+        }
     }
 
     public partial class GridForwarder : IDisposable
@@ -342,11 +439,70 @@ namespace NativeCallForwarders
             else
                 return -1;
         }
+
+        public int GetActiveLayerNumber()
+        {
+            return Module1.klgaln();
+        }
+
+        /// <summary>
+        /// The layer IDs of the document in the host's order.
+        /// </summary>
+        public System.Collections.Generic.List<int> GetLayerList(int docID)
+        {
+            System.Collections.Generic.List<int> layerIDs = new System.Collections.Generic.List<int>();
+            int count = Module1.GetLayerCount(docID);
+            for (int i = 0; i < count; i++)
+                layerIDs.Add(Module1.GetLayerIdAt(docID, i));
+            return layerIDs;
+        }
+
+        public int GetLayerCount(int docID)
+        {
+            return Module1.GetLayerCount(docID);
+        }
+
+        /// <summary>
+        /// The IDs of the document's resources of one type (line types, pens, hatchings, …).
+        /// </summary>
+        public System.Collections.Generic.List<int> GetComboListFromResourses(int resourceType, int docID)
+        {
+            System.Collections.Generic.List<int> resourceIDs = new System.Collections.Generic.List<int>();
+            int count = Module1.GetResourceCount(resourceType, docID);
+            for (int i = 0; i < count; i++)
+                resourceIDs.Add(Module1.GetResourceIdAt(resourceType, docID, i));
+            return resourceIDs;
+        }
     }
 
     public class ByLayerForwarder : IDisposable
     {
         protected unsafe ILayerFunc* m_pLayerFuncProxy;
+
+        public unsafe ByLayerForwarder()
+        {
+            m_pLayerFuncProxy = Module1.getILayerFunc();
+        }
+
+        /// <summary>
+        /// Whether the ID of this type on the layer is the by-layer ID.
+        /// </summary>
+        public unsafe bool GetIsByLayerID(int type, int layerNumber, bool bHasOwnByLayer, bool bOwnByLayer)
+        {
+            bool result = Module1.IsByLayerID(m_pLayerFuncProxy, type, layerNumber, bHasOwnByLayer, bOwnByLayer);
+            GC.KeepAlive(this);
+            return result;
+        }
+
+        /// <summary>
+        /// The ID of this type (pen, line type, colour) that the layer gives.
+        /// </summary>
+        public unsafe int GetByLayerID(IntPtr ptrArrayData, int type, int layerNumber)
+        {
+            int result = Module1.GetByLayerID(m_pLayerFuncProxy, (ArrayData*)ptrArrayData.ToPointer(), type, layerNumber);
+            GC.KeepAlive(this);
+            return result;
+        }
 
         private unsafe void ReleaseLayerFuncProxy()
         {
@@ -385,6 +541,30 @@ namespace NativeCallForwarders
         public ContextMenuForwarder(IntPtr menuDataPointer)
         {
             m_MenuDataPointer = menuDataPointer;
+        }
+
+        /// <summary>
+        /// Builds the menu from the host's menu data: an entry without text becomes a separator. When the
+        /// menu is done, the number of the clicked entry (-1 for none) goes back into the menu data and
+        /// the modal loop of ShowMenu ends.
+        /// </summary>
+        public unsafe BelteTix.NumberedContextMenu CreateContextMenu()
+        {
+            ContextMenu_t* pMenuData = (ContextMenu_t*)m_MenuDataPointer.ToPointer();
+            BelteTix.NumberedContextMenu contextMenu = new BelteTix.NumberedContextMenu();
+            int count = Module1.GetContextMenuItemCount(pMenuData);
+            for (int i = 0; i < count; i++)
+            {
+                char* pText = Module1.GetContextMenuItemText(pMenuData, i);
+                contextMenu.AddNumberedItem(pText != null ? new string(pText) : null, Module1.GetContextMenuItemNumber(pMenuData, i));
+            }
+            contextMenu.MenuDone += (sender, e) =>
+            {
+                Module1.SetContextMenuSelection(pMenuData, contextMenu.SelectedNumber);
+                contextMenu.QuitModalLoop();
+            };
+            GC.KeepAlive(this);
+            return contextMenu;
         }
 
         protected virtual void Dispose(bool disposing)

@@ -58,7 +58,7 @@ using System.Reflection;                       //LateBinding
         public unsafe double GetActualUnitConverterForLength()
             {
             double f = 1.0;
-            if (AllplanWpfBasics.initAllplanHmiObjectPointer(AllplanWpfBasics.GetAc_hmiobject_ptr()))
+            if (DormerioWpfBasics.initDormerioHmiObjectPointer(DormerioWpfBasics.GetAc_hmiobject_ptr()))
                 {
                 f = GetAktuelleLaengeneinheit();
                 // KeepAlive sits after the native call so this forwarder cannot be collected while
@@ -72,7 +72,7 @@ using System.Reflection;                       //LateBinding
  //---------------------------------------------------------------------------------------
         public unsafe int GetActualAngleType()
             {
-            if (AllplanWpfBasics.initAllplanHmiObjectPointer(AllplanWpfBasics.GetAc_hmiobject_ptr()))
+            if (DormerioWpfBasics.initDormerioHmiObjectPointer(DormerioWpfBasics.GetAc_hmiobject_ptr()))
                 {
                 int ia = GetAktuelleWinkeleinheit();
                 GC.KeepAlive(this);
@@ -85,7 +85,7 @@ using System.Reflection;                       //LateBinding
         //---------------------------------------------------------------------------------------
         public unsafe int GetFeetD()
             {
-            if (AllplanWpfBasics.initAllplanHmiObjectPointer(AllplanWpfBasics.GetAc_hmiobject_ptr()))
+            if (DormerioWpfBasics.initDormerioHmiObjectPointer(DormerioWpfBasics.GetAc_hmiobject_ptr()))
                 {
                 int idv = kgfeed();
                 GC.KeepAlive(this);
@@ -97,7 +97,7 @@ using System.Reflection;                       //LateBinding
         //---------------------------------------------------------------------------------------
         public unsafe int GetFraction()
             {
-            if (AllplanWpfBasics.initAllplanHmiObjectPointer(AllplanWpfBasics.GetAc_hmiobject_ptr()))
+            if (DormerioWpfBasics.initDormerioHmiObjectPointer(DormerioWpfBasics.GetAc_hmiobject_ptr()))
                 {
                 int idv = cgieiwc_C_(103);                    //Konstante: CGD_FRACT 103             
                 GC.KeepAlive(this);
@@ -109,7 +109,7 @@ using System.Reflection;                       //LateBinding
         public unsafe double GetActualUnitConverterForCurrency()
             {
             double f = 1.0;
-            if (AllplanWpfBasics.initAllplanHmiObjectPointer(AllplanWpfBasics.GetAc_hmiobject_ptr()))
+            if (DormerioWpfBasics.initDormerioHmiObjectPointer(DormerioWpfBasics.GetAc_hmiobject_ptr()))
                 {
                 // The host supplies a rate and this returns its inverse. A rate of 2.0 gives 0.5.
                 // A rate of 0 gives positive infinity in double arithmetic, not an exception.
@@ -153,7 +153,7 @@ using System.Reflection;                       //LateBinding
         public unsafe string GetActualCurrencyCode()
             {
             string s = string.Empty;
-            if (AllplanWpfBasics.initAllplanHmiObjectPointer(AllplanWpfBasics.GetAc_hmiobject_ptr()))
+            if (DormerioWpfBasics.initDormerioHmiObjectPointer(DormerioWpfBasics.GetAc_hmiobject_ptr()))
                 {
                 s=ControlProperty.CharToString(getAktuellWaehrungsCode());          //es gibt noch ein getEingabeWaehrungsCode()
                 GC.KeepAlive(this);
@@ -163,7 +163,7 @@ using System.Reflection;                       //LateBinding
         //---------------------------------------------------------------------------------------
         public unsafe double GetUnitConverterForCurrency(int iCurrency)
             {                                        //getunit all eco i c r 
-            if (AllplanWpfBasics.initAllplanHmiObjectPointer(AllplanWpfBasics.GetAc_hmiobject_ptr()))
+            if (DormerioWpfBasics.initDormerioHmiObjectPointer(DormerioWpfBasics.GetAc_hmiobject_ptr()))
                 return 1.0 / rtstwg_C_(iCurrency);      //Konstante: CUE_ACTUAL 0, CUE_INPUT 1, CUE_INTERN 2
             // Without a host object the factor is 1.0, meaning no conversion.
             return 1.0;
@@ -173,7 +173,7 @@ using System.Reflection;                       //LateBinding
             {
             // Without a host object the result is an empty string, not the input format, and
             // actPrecision is left as it came in.
-            if (!AllplanWpfBasics.initAllplanHmiObjectPointer(AllplanWpfBasics.GetAc_hmiobject_ptr()))    //für callstackanalyse den hmiobject-ptr anschauen
+            if (!DormerioWpfBasics.initDormerioHmiObjectPointer(DormerioWpfBasics.GetAc_hmiobject_ptr()))    //für callstackanalyse den hmiobject-ptr anschauen
                 return string.Empty;
             char* pcFormat;
             pcFormat = ControlProperty.StringToChar(allplanFormat);          
@@ -254,7 +254,7 @@ using System.Reflection;                       //LateBinding
             }
         //---------------------------------------------------------------------------------------
         [return: MarshalAs(UnmanagedType.U1)]
-        public unsafe bool GenerateImageForNativeWPFDialogUpToId(IntPtr arrayDataPointer, ALLWIN_RawData* pAllplanBinaryData, AllplanImage.GeneratedImageIdEnum eGeneratedImageId, double* width, double* height)         //übergabe an das advanced DialogFramework
+        public unsafe bool GenerateImageForNativeWPFDialogUpToId(IntPtr arrayDataPointer, ALLWIN_RawData* pAllplanBinaryData, DormerioImage.GeneratedImageIdEnum eGeneratedImageId, double* width, double* height)         //übergabe an das advanced DialogFramework
               {
                _GeneratedImageIdEnum eWPFGeneratedImageId;
 
@@ -262,10 +262,10 @@ using System.Reflection;                       //LateBinding
                // before the framework is called, and width and height are left untouched.
                switch (eGeneratedImageId)
                     {
-                    case AllplanImage.GeneratedImageIdEnum.eGeneratedImage_Example_1:
+                    case DormerioImage.GeneratedImageIdEnum.eGeneratedImage_Example_1:
                         eWPFGeneratedImageId = _GeneratedImageIdEnum.eGeneratedImage_Example_1;
                         break;
-                    case AllplanImage.GeneratedImageIdEnum.eGeneratedImage_Example_2:
+                    case DormerioImage.GeneratedImageIdEnum.eGeneratedImage_Example_2:
                         eWPFGeneratedImageId = _GeneratedImageIdEnum.eGeneratedImage_Example_2;
                         break;
                     default:

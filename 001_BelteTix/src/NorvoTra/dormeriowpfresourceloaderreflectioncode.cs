@@ -92,12 +92,12 @@ namespace NorvoTra
             
       string t_FormattedResourcePath;
       // An empty DLL name means the path is used as given and resolves against the calling
-      // assembly. Otherwise the path is formatted as a pack-style "\Dll;Component\path" relative
+      // assembly. Otherwise the path is formatted as a pack-style "/Dll;component/path" relative
       // URI.
       if (string.IsNullOrEmpty(m_ResourceDllName))            
         t_FormattedResourcePath = m_CompiledXamlPath;                
       else        
-        t_FormattedResourcePath = string.Format(@"\{0};Component\{1}", m_ResourceDllName, m_CompiledXamlPath);
+        t_FormattedResourcePath = string.Format("/{0};component/{1}", m_ResourceDllName, m_CompiledXamlPath);
       
       // Relative is required; Application.LoadComponent rejects absolute URIs.
       Uri t_ResourceLocater = new Uri(t_FormattedResourcePath, UriKind.Relative);

@@ -6,6 +6,7 @@ using System.Xml.Serialization;
 using System.Xml.Schema;
 
 using System.Diagnostics;
+using System.IO;
 
 using System.Runtime.Serialization.Formatters;
 
@@ -136,6 +137,54 @@ namespace PrecisionCollectionHandler
 			{	m_PrecisionCollection.PrecisionCollectionItemList.Clear();	}
 		}
 		
+		//---------------------------------------------------------------------------------
+		/// <summary>
+		/// Loads the precision collection from its file; without a readable file the default
+		/// collection is used
+		/// </summary>
+		public void LoadPrecisionCollection()
+		{
+			m_FileNameAndPath = PrecisonCollectionFileName;
+
+			PrecisionCollection loadedCollection = null;
+			if(File.Exists(m_FileNameAndPath))
+			{
+				XmlSerializer serializer = new XmlSerializer(typeof(PrecisionCollection));
+				serializer.UnknownNode      += new XmlNodeEventHandler(serializer_UnknownNode);
+				serializer.UnknownAttribute += new XmlAttributeEventHandler(serializer_UnknownAttribute);
+				try
+				{
+					using(FileStream fs = new FileStream(m_FileNameAndPath, FileMode.Open, FileAccess.Read))
+					{	loadedCollection = (PrecisionCollection)serializer.Deserialize(fs); }
+				}
+				catch(InvalidOperationException ex)
+				{	Debug.WriteLine(ex.Message); }
+				catch(IOException ex)
+				{	Debug.WriteLine(ex.Message); }
+			}
+
+			if(loadedCollection != null)
+			{	m_PrecisionCollection = loadedCollection; }
+			else
+			{
+				ClearPrecisionCollection();
+				_CreateDefaultPrecisionCollection();
+			}
+		}
+
+		//---------------------------------------------------------------------------------
+		/// <summary>
+		/// Saves the precision collection to its file
+		/// </summary>
+		public void SavePrecisionCollection()
+		{
+			m_FileNameAndPath = PrecisonCollectionFileName;
+
+			XmlSerializer serializer = new XmlSerializer(typeof(PrecisionCollection));
+			using(StreamWriter writer = new StreamWriter(m_FileNameAndPath))
+			{	serializer.Serialize(writer, GetPrecisionCollection()); }
+		}
+
 		//---------------------------------------------------------------------------------
 		/// <summary>
 		/// Get the data of the PrecisionPrescription

@@ -16,5 +16,16 @@ namespace WpfGuiHelpers
 
 			return s;
 		}
+
+		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+		{
+			// The id text back to its number; a text that is no number gives 0.
+			Int32 id;
+			Int32.TryParse(value as String, NumberStyles.Integer, CultureInfo.InvariantCulture, out id);
+
+			GC.KeepAlive(this);
+
+			return id;
+		}
 	}
 }

@@ -6,7 +6,7 @@ using BelteTix;
 namespace WpfGuiHelpers
 {
     /// <summary>
-    /// Templates selector for a number of AllplanColorComboBox specific controls
+    /// Templates selector for a number of DormerioColorComboBox specific controls
     /// </summary>
   public class ComboSpecialTemplateSelector
   {
@@ -21,7 +21,7 @@ namespace WpfGuiHelpers
           eDefault,
 
           /// <summary>
-          /// Displays as it's parent AllplanImage content only (no popup button, no selectable datatable)
+          /// Displays as it's parent DormerioImage content only (no popup button, no selectable datatable)
           /// </summary>
           eOnlyImage
       }
@@ -48,7 +48,7 @@ namespace WpfGuiHelpers
       /// <summary>
       /// Get the SpecialTemplateType
       /// </summary>
-      /// <param name="obj">The AllplanColorComboBox</param>
+      /// <param name="obj">The DormerioColorComboBox</param>
       /// <returns>SpecialTemplateType</returns>
       public static SpecialTemplateTypeEnum GetSpecialTemplateType(DependencyObject obj)
       {
@@ -58,7 +58,7 @@ namespace WpfGuiHelpers
       /// <summary>
       /// Set the SpecialTemplateType
       /// </summary>
-      /// <param name="obj">The AllplanColorComboBox</param>
+      /// <param name="obj">The DormerioColorComboBox</param>
       /// <param name="value">The SpecialTemplateType</param>
       public static void SetSpecialTemplateType(DependencyObject obj, SpecialTemplateTypeEnum value)
       {
@@ -72,14 +72,14 @@ namespace WpfGuiHelpers
     {
         // The attached property only validates its target here; any template switching must be
         // done by whoever reads GetSpecialTemplateType.
-        AllplanColorComboBox oComboBox = d as AllplanColorComboBox;
+        DormerioColorComboBox oComboBox = d as DormerioColorComboBox;
 
            if(oComboBox == null)
             {
                 // Thrown at set time, so a style or XAML setter targeting another control type
                 // fails while the element is being built.
                 throw new ArgumentException("ComboSpecialTemplateSelector.SpecialTemplateType supports " +
-                    "AllplanColorComboBox controls only");
+                    "DormerioColorComboBox controls only");
             }
     }
 

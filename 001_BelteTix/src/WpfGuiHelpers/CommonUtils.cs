@@ -22,6 +22,31 @@ namespace WpfGuiHelpers
             // The result is read up to the first null char.
             str = new string(buffer);
         }
+
+        // Copies at most count - 1 chars of str and a terminating null char into buffer.
+        static unsafe void SystemString2Wchar(char* buffer, string str, ulong count)
+        {
+            if (count == 0)
+                return;
+            ulong i = 0;
+            for (; (i + 1 < count) && (i < (ulong)str.Length); i++)
+                buffer[i] = str[(int)i];
+            buffer[i] = '\0';
+        }
+
+        // Appends a backslash to the null-terminated text in buffer unless it is empty or already
+        // ends with one; the buffer needs room for one more char.
+        static unsafe void AddBackslash(char* buffer)
+        {
+            int length = 0;
+            while (buffer[length] != '\0')
+                length++;
+            if ((length > 0) && (buffer[length - 1] != '\\'))
+            {
+                buffer[length] = '\\';
+                buffer[length + 1] = '\0';
+            }
+        }
     }
 
     /// <summary>
@@ -62,12 +87,12 @@ namespace WpfGuiHelpers
             // True selects the text shown for metric units, false the text for imperial units.
             if (isMetric==true)  //2010-05-13 '==' to avoid implicit conversion compiler warning
             {
-                Object result = LocalizeExtension.GetAllplotText(401084u);
+                Object result = LocalizeExtension.GetDormerioText(401084u);
                 GC.KeepAlive(this);
                 return result;
             }
 
-            Object result_0 = LocalizeExtension.GetAllplotText(1400461u);
+            Object result_0 = LocalizeExtension.GetDormerioText(1400461u);
             GC.KeepAlive(this);
             return result_0;
         }
@@ -125,6 +150,17 @@ namespace WpfGuiHelpers
     [ValueConversion(typeof(double), typeof(string))]
     public sealed partial class MillimeterToActualUnitStringConverter : IValueConverter
     {
+        /// <summary>
+        /// A length in millimetres as the host writes it in its current unit (millimetres or
+        /// inches).
+        /// </summary>
+        public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            string result = new NativeCallForwarders.StringConvertForwarder().GetStringFromDouble_MmOrInch(System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture));
+            GC.KeepAlive(this);
+            return result;
+        }
+
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             return 0.0;
@@ -134,6 +170,36 @@ namespace WpfGuiHelpers
     [ValueConversion(typeof(Int32), typeof(Double))]
     public partial class DiameterToKomentarIndexConverter : IValueConverter
     {
+        /// <summary>
+        /// The index of the diameter in the list the parameter gives, e.g. 12 with "8;10;12;14"
+        /// gives 2; a diameter not in the list gives -1.
+        /// </summary>
+        public virtual Object Convert(
+          Object value, Type targetType, Object parameter, System.Globalization.CultureInfo culture)
+        {
+            double diameter = System.Convert.ToDouble(value, System.Globalization.CultureInfo.InvariantCulture);
+            return Array.IndexOf(diametersOf(parameter), diameter);
+        }
+
+        /// <summary>
+        /// The diameter at the index in the parameter's list; an index outside the list leaves the
+        /// source unchanged.
+        /// </summary>
+        public virtual Object ConvertBack(
+          Object value, Type targetType, Object parameter, System.Globalization.CultureInfo culture)
+        {
+            double[] diameters = diametersOf(parameter);
+            int index = System.Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture);
+            return ((index >= 0) && (index < diameters.Length)) ? (Object)diameters[index] : Binding.DoNothing;
+        }
+
+        // The parameter lists the diameters separated by ';', written with a decimal point.
+        static double[] diametersOf(Object parameter)
+        {
+            string list = (parameter as string) ?? string.Empty;
+            return Array.ConvertAll(list.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries),
+                                    item => double.Parse(item, System.Globalization.CultureInfo.InvariantCulture));
+        }
     }
 
 }

@@ -22,6 +22,12 @@ namespace WpfGuiHelpers
         /// </summary>
         Dictionary<string, PerfCountSection> m_SectionsMap;
 
+        PerfCountHelper()
+        {
+            m_SectionsMap = new Dictionary<string, PerfCountSection>();
+            m_frequency = System.Diagnostics.Stopwatch.Frequency;
+        }
+
         public static PerfCountHelper instance()
         {
             if (m_pTheInstance == null)
@@ -225,6 +231,28 @@ namespace WpfGuiHelpers
                 m_AccumulationsCount = 0;
                 // Every new section reports in milliseconds unless the caller changes UnitToUse.
                 m_unitToUse = TimeUnit.MilliSeconds;
+            }
+
+            /// <summary>
+            /// Takes the start time stamp (in counter ticks).
+            /// </summary>
+            public void Start()
+            {
+                m_start = System.Diagnostics.Stopwatch.GetTimestamp();
+            }
+
+            /// <summary>
+            /// Takes the stop time stamp; an accumulated section adds the time since its last
+            /// start to its total.
+            /// </summary>
+            public void Stop()
+            {
+                m_stop = System.Diagnostics.Stopwatch.GetTimestamp();
+                if (IsAccumulatedTime)
+                {
+                    m_AccumulatedTime += m_stop - m_start;
+                    m_AccumulationsCount++;
+                }
             }
 
             public TimeUnit UnitToUse

@@ -8,6 +8,31 @@ namespace WpfGuiHelpers
     public partial class PropertyChangeToNativeForwarder : IDisposable
     {
         //=====================================================================================
+        // Observes pManagedObjectToObserve and passes each property change on to the native
+        // callback, which the forwarder owns from here on.
+        internal unsafe PropertyChangeToNativeForwarder(INotifyPropertyChanged pManagedObjectToObserve, std2.NativeBuffer* pNativeCallback)
+        {
+            m_pNativeCallback = new NativePointerHolder();
+            m_pNativeCallback.Reset(pNativeCallback);
+            m_pManagedObjectToObserve = pManagedObjectToObserve;
+            if (m_pManagedObjectToObserve != null)
+            {
+                m_pManagedObjectToObserve.PropertyChanged += onPropertyChanged;
+            }
+        }
+
+        //=====================================================================================
+        unsafe void onPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            std2.NativeBuffer* pNativeCallback = m_pNativeCallback.GetPointer();
+            if (pNativeCallback != null)
+            {
+                DormerioMVVM.DormerioExport.CommandsManagedHelper.InvokePropertyChangedDelegate(pNativeCallback, e.PropertyName);
+            }
+            GC.KeepAlive(this);
+        }
+
+        //=====================================================================================
         ~PropertyChangeToNativeForwarder()
         {
             Dispose(false);

@@ -20,11 +20,21 @@ namespace WpfGuiHelpers
         object _currentParameter;
 
         /// <summary>
-        /// These owners are never assigned in the shown code, so they must be set before disposal
-        /// or calls to them throw.
+        /// Hold no native callback when the command relays to managed delegates.
         /// </summary>
         readonly NativeAphOwner m_pExecuteNativeCallback;
         readonly NativeApiOwner m_pCanExecuteNativeCallback;
+
+        /// <summary>
+        /// Relays to managed delegates; without canExecute the command is always executable.
+        /// </summary>
+        public RelayCommand(Action<T> execute, Predicate<T> canExecute = null)
+        {
+            _execute = execute;
+            _canExecute = canExecute;
+            m_pExecuteNativeCallback = new NativeAphOwner();
+            m_pCanExecuteNativeCallback = new NativeApiOwner();
+        }
 
         public object CurrentParameter
         {
@@ -109,7 +119,7 @@ namespace WpfGuiHelpers
 
                 // With no native can-execute callback, the command counts as executable.
                 bool flag = m_pCanExecuteNativeCallback.GetPointer() == null ||
-                            DormerioMVVM.DormerioExport.CommandsManagedHelper.InvokeNonVoidDelegate(m_pCanExecuteNativeCallback.GetRef());
+                            DormerioMVVM.DormerioExport.CommandsManagedHelper.InvokeNonVoidDelegate(m_pCanExecuteNativeCallback.GetPointer());
 
                 this._currentParameter = null;
 
@@ -135,7 +145,7 @@ namespace WpfGuiHelpers
                 this._currentParameter = parameter;
 
                 DormerioMVVM.DormerioExport.CommandsManagedHelper.InvokeVoidDelegate(
-                m_pExecuteNativeCallback.GetRef());
+                m_pExecuteNativeCallback.GetPointer());
 
                 this._currentParameter = null;
             }

@@ -12,12 +12,12 @@ using System.Windows.Input;
 namespace WpfGuiHelpers
 {
   /// <summary>
-  /// Intended to attach adorner to AllplanEditBox
+  /// Intended to attach adorner to DormerioEditBox
   /// </summary>
   public sealed class TextBoxCleanUpBehavior : Adorner
   {
       /// <summary>
-      /// Attached property is tested in styles. Was made because it's not easy to attach adorner to AllplanEditBox within style.Setter 
+      /// Attached property is tested in styles. Was made because it's not easy to attach adorner to DormerioEditBox within style.Setter 
       /// So, we looped through the all attached styles implicitly - in the TextBoxCleanUpBehavior.OnAdornedTextBoxLoaded method
       /// </summary>
       public static DependencyProperty IsTextBoxCleanUpAttachedProperty;
@@ -25,7 +25,7 @@ namespace WpfGuiHelpers
         /// <summary>
         /// Our own text clean-up button
         /// </summary>
-      private AllplanImage m_pCleanUpImage;
+      private DormerioImage m_pCleanUpImage;
 
       /// <summary>
       /// Stack panel for buttons - for the adorned control height containment
@@ -35,7 +35,7 @@ namespace WpfGuiHelpers
       /// <summary>
       /// Adorned AlplanEditBox reference
       /// </summary>
-      private AllplanEditBox m_AdornedTextBox;
+      private DormerioEditBox m_AdornedTextBox;
 
       /// <summary>
       /// Call it in the code-behind static ctor to define attached dependency properties
@@ -79,7 +79,7 @@ namespace WpfGuiHelpers
           // text.
           MouseUp += On_MouseUp;
           
-          m_pCleanUpImage = new AllplanImage();
+          m_pCleanUpImage = new DormerioImage();
           // 16 by 16 is the icon size that ArrangeOverride lays out.
           m_pCleanUpImage.Width = 16;
           m_pCleanUpImage.Height = 16;
@@ -92,9 +92,9 @@ namespace WpfGuiHelpers
 
           AddVisualChild(m_stackPanel);
 
-          if (adornedElement is AllplanEditBox)
+          if (adornedElement is DormerioEditBox)
           {
-              m_AdornedTextBox = (AllplanEditBox)adornedElement;
+              m_AdornedTextBox = (DormerioEditBox)adornedElement;
           }
 
           if (m_AdornedTextBox != null)
@@ -120,16 +120,16 @@ namespace WpfGuiHelpers
       }
 
         /// <summary>
-        /// Attaches our own adorner on containment AllplanEditBox UIElement.Loaded event.
+        /// Attaches our own adorner on containment DormerioEditBox UIElement.Loaded event.
         /// </summary>
-        /// <param name="sender">AllplanEditBox dependency element</param>
+        /// <param name="sender">DormerioEditBox dependency element</param>
         /// <param name="e">Event argg</param>
       private static void OnAdornedTextBoxLoaded(object sender, RoutedEventArgs e)
       {
           // Get the adorner layer of the TextBox
-          if (sender is AllplanEditBox)
+          if (sender is DormerioEditBox)
           {
-              AllplanEditBox pTarget = sender as AllplanEditBox;
+              DormerioEditBox pTarget = sender as DormerioEditBox;
               // This moves padding for the button as an adorner, so textboxes content won't get under button
               pTarget.Padding = new Thickness(0, 0, pTarget.ActualHeight, 0);
 
@@ -148,17 +148,17 @@ namespace WpfGuiHelpers
       }
 
       /// <summary>
-      /// Attaches the Loaded handler of the AllplanEditBox, which adds the clean-up adorner
+      /// Attaches the Loaded handler of the DormerioEditBox, which adds the clean-up adorner
       /// </summary>
-      /// <param name="d">The AllplanEditBox</param>
+      /// <param name="d">The DormerioEditBox</param>
       /// <param name="e">event</param>
       private static void OntIsTextBoxCleanUpAttachedChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
       {
-          AllplanEditBox textBox = d as AllplanEditBox;
+          DormerioEditBox textBox = d as DormerioEditBox;
           if (textBox == null)
           {
               throw new ArgumentException("TextBoxCleanUpBehavior.IsTextBoxCleanUpAttached supports on " +
-                  "AllplanEditBox based controls only");
+                  "DormerioEditBox based controls only");
           }
 
           if (textBox != null)

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using System.Windows.Media;
 using System;
@@ -10,7 +11,7 @@ using System.Windows.Automation.Peers;
 namespace WpfGuiHelpers
 {
     /// <summary>
-    /// Adorner for AllplanEditBox class which displays spin control on right side
+    /// Adorner for DormerioEditBox class which displays spin control on right side
     /// </summary>
     public partial class TextBoxSpinControlBehavior : Adorner
     {
@@ -20,7 +21,7 @@ namespace WpfGuiHelpers
         private static readonly double AdornerSize = 22;
 
         /// <summary>
-        /// Attached property is tested in styles. Was made because it's not easy to attach adorner to AllplanEditBox within style.Setter 
+        /// Attached property is tested in styles. Was made because it's not easy to attach adorner to DormerioEditBox within style.Setter 
         /// So, we looped through the all attached styles implicitly - in the TextBoxSpinControlBehavior.OnAdornedTextBoxLoaded method
         /// </summary>
         public static DependencyProperty IsTextBoxAttachedProperty;
@@ -131,7 +132,7 @@ namespace WpfGuiHelpers
         /// <summary>
         /// Adorned AlplanEditBox reference
         /// </summary>
-        protected AllplanEditBox m_AdornedTextBox;
+        protected DormerioEditBox m_AdornedTextBox;
 
         /// <summary>
         /// Constructor
@@ -139,18 +140,18 @@ namespace WpfGuiHelpers
         /// <param name="adornedElement"></param>
         public TextBoxSpinControlBehavior(UIElement adornedElement) : base(adornedElement)
         {
-            // Both buttons are created even for a non-AllplanEditBox host, but the stack panel is
+            // Both buttons are created even for a non-DormerioEditBox host, but the stack panel is
             // not, so VisualChildrenCount stays 0 in that case.
-            m_buttonUp = new AllplanSpinControl();
-            m_buttonDown = new AllplanSpinControl();
+            m_buttonUp = new DormerioSpinControl();
+            m_buttonDown = new DormerioSpinControl();
 
             // Only the lower button is flipped; the upper one keeps the default arrow direction.
-            AllplanStyles.SetSpinArrowDirection(m_buttonDown, AllplanStyles.eSpinArrowDirection.eDown);
+            DormerioStyles.SetSpinArrowDirection(m_buttonDown, DormerioStyles.eSpinArrowDirection.eDown);
 
 
-            if ((adornedElement as AllplanEditBox) != null)
+            if ((adornedElement as DormerioEditBox) != null)
             {
-                m_AdornedTextBox = (AllplanEditBox)adornedElement;
+                m_AdornedTextBox = (DormerioEditBox)adornedElement;
                 // Right padding equal to the button width keeps typed text from running under the
                 // spin buttons. This replaces any padding set before.
                 m_AdornedTextBox.Padding = new Thickness(0, 0, AdornerSize, 0);
@@ -186,16 +187,47 @@ namespace WpfGuiHelpers
         }
 
         /// <summary>
-        /// Attaches spinedit's adorn container on containment AllplanEditBox UIElement.Loaded event.
+        /// Raises the value of the adorned box by its IncrementalStepAttached.
+        /// </summary>
+        protected void OnButtonUp_Click(object sender, RoutedEventArgs e)
+        {
+            stepAdornedValue(1.0);
+        }
+
+        /// <summary>
+        /// Lowers the value of the adorned box by its IncrementalStepAttached.
+        /// </summary>
+        protected void OnButtonDown_Click(object sender, RoutedEventArgs e)
+        {
+            stepAdornedValue(-1.0);
+        }
+
+        // An int box steps by the rounded step, any other box by the step in base units.
+        private void stepAdornedValue(double direction)
+        {
+            if (m_AdornedTextBox != null)
+            {
+                double step = direction * GetIncrementalStepAttached(m_AdornedTextBox);
+                if (m_AdornedTextBox.EditBoxType == DormerioEditBox.EditBoxTypeEnum.IntVal)
+                    m_AdornedTextBox.SetIntValue(m_AdornedTextBox.GetIntValue() + (int)Math.Round(step));
+                else
+                    m_AdornedTextBox.SetDoubleValue(m_AdornedTextBox.GetDoubleValue() + step);
+            }
+
+            GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Attaches spinedit's adorn container on containment DormerioEditBox UIElement.Loaded event.
         /// </summary>
         /// <param name="sender">Calling object</param>
         /// <param name="e">Event argg</param>
         private static void OnAdornedTextBoxLoaded(object sender, RoutedEventArgs e)
         {
-            if (sender is AllplanEditBox)
+            if (sender is DormerioEditBox)
             {
                 // Get the adorner layer of the TextBox that gets value of GetIsTextBoxAttached property marked as true in style
-                AllplanEditBox pTarget = sender as AllplanEditBox;
+                DormerioEditBox pTarget = sender as DormerioEditBox;
                 // GetAdornerLayer returns null when no AdornerDecorator is above the box; then no
                 // spin buttons are added.
                 AdornerLayer layer = AdornerLayer.GetAdornerLayer(pTarget);
@@ -216,17 +248,17 @@ namespace WpfGuiHelpers
         }
 
         /// <summary>
-        /// Attaches the Loaded handler of the AllplanEditBox, which adds the spin adorner
+        /// Attaches the Loaded handler of the DormerioEditBox, which adds the spin adorner
         /// </summary>
-        /// <param name="d">The AllplanEditBox</param>
+        /// <param name="d">The DormerioEditBox</param>
         /// <param name="e">event</param>
         private static void OnIsTextBoxAttachedChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            AllplanEditBox textBox = d as AllplanEditBox;
+            DormerioEditBox textBox = d as DormerioEditBox;
             if (textBox == null)
             {
                 throw new ArgumentException("TextBoxSpinControlBehavior.IsTextBoxAttached supports on " +
-                    "AllplanEditBox based controls only");
+                    "DormerioEditBox based controls only");
             }
 
             // The handler is added on every property change and never removed, so each change adds
@@ -276,7 +308,7 @@ namespace WpfGuiHelpers
         /// <summary>
         /// Return's visibility condition (AdornedElement.ActualWidth) for new control positioning - down side the end of it.
         /// </summary>
-        /// <returns>Utputs adorened AllplanEditBox width</returns>
+        /// <returns>Utputs adorened DormerioEditBox width</returns>
         protected virtual double getTextBoxActualWidth()
         {
             return m_AdornedTextBox.ActualWidth;
@@ -285,7 +317,7 @@ namespace WpfGuiHelpers
         /// <summary>
         /// Return's visibility condition (AdornedElement.ActualHeight) for new control positioning - down side the end of it.
         /// </summary>
-        /// <returns>Adorned AllplanEditBox height</returns>
+        /// <returns>Adorned DormerioEditBox height</returns>
         protected virtual double getTextBoxActualHeight()
         {
             return m_AdornedTextBox.ActualHeight;
@@ -348,7 +380,7 @@ namespace WpfGuiHelpers
             get 
             {
                 // Must agree with GetVisualChild: the panel exists only when the host is an
-                // AllplanEditBox.
+                // DormerioEditBox.
                 return (m_buttonUp != null && m_buttonDown != null && m_stackPanel != null) ? 1 : 0;
             }
         }

@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Controls;
-using AllplanLogic;
 
 namespace WpfGuiHelpers
 {
@@ -13,6 +12,14 @@ namespace WpfGuiHelpers
   [ValueConversion(typeof(int), typeof(double))]
   public sealed partial class TextLengthConverter : IValueConverter
   {
+      /// <summary>
+      /// The width of the given number of characters: the count times the standard digit width.
+      /// </summary>
+      public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+      {
+          return System.Convert.ToInt32(value, CultureInfo.InvariantCulture) * TextTools.StandardCharWidth;
+      }
+
       /// <summary>
       /// Convert back iValueConverter
       /// </summary>

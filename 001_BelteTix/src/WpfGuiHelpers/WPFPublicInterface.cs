@@ -7,7 +7,7 @@ using System.Windows.Threading;
 
 namespace WpfGuiHelpers
 {
-    public class BackgroundDrawingService
+    public partial class BackgroundDrawingService
     {
         private class DrawingRequest
         {
@@ -115,7 +115,7 @@ namespace WpfGuiHelpers
     }
 
 
-    public class ArrayDataDrawer : BitmapFileDrawer
+    public partial class ArrayDataDrawer : BitmapFileDrawer
     {
         public ArrayDataDrawer() : base()
         {

@@ -114,7 +114,7 @@ namespace WpfGuiHelpers
 
           m_YellowMenuPanel.Children.Add(m_YellowButton);
 
-          CNemMaskeWpfWindow pWindow = AllplanLogicalTreeHelper.FindNemMaskeWindowAncestor(adornedElement);
+          CNemMaskeWpfWindow pWindow = DormerioLogicalTreeHelper.FindNemMaskeWindowAncestor(adornedElement);
 
           if (pWindow != null)
           {
@@ -164,7 +164,7 @@ namespace WpfGuiHelpers
                   WindowDebugMenuAdorner pDebugAdorner = new WindowDebugMenuAdorner(pTarget);
                   // The owner window is stored after construction; it is the Owner of the debug
                   // dialog and the window passed to it.
-                  pDebugAdorner.m_ContainerWindow = AllplanLogicalTreeHelper.FindNemMaskeWindowAncestor(pTarget);
+                  pDebugAdorner.m_ContainerWindow = DormerioLogicalTreeHelper.FindNemMaskeWindowAncestor(pTarget);
                   pDebugAdorner.UpdateYellowLabelContent();
                   pLayer.Add(pDebugAdorner);
               }
@@ -180,13 +180,13 @@ namespace WpfGuiHelpers
       {
           // The debug dialog is created by type name at run time; if it cannot be created, the
           // click does nothing.
-          LooselyCoupledCaller o = new LooselyCoupledCaller("ObvoNia_WPFDialogs", "AllplanWpfDialogs.WpfDebugMenuDialog");
+          LooselyCoupledCaller o = new LooselyCoupledCaller("ObvoNia_WPFDialogs", "DormerioWpfDialogs.WpfDebugMenuDialog");
           object pObject = o.GetInstanceCreated();
           if (pObject != null)
           {
-              if (pObject is AllplanDialog)
+              if (pObject is DormerioDialog)
               {
-                  AllplanDialog pDlg = pObject as AllplanDialog;
+                  DormerioDialog pDlg = pObject as DormerioDialog;
                   pDlg.Owner = m_ContainerWindow;
                   // The target window is written by reflection into the property named
                   // "WindowToDebug", so that name must match the dialog class.

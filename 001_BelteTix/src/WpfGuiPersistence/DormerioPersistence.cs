@@ -487,10 +487,121 @@ namespace WpfGuiPersistence
         // We must process things as early as possible in the window's load/init process
         // (e.h. "Window.Show()" is to late, since also scrolling in generated auto-nested controls of the window
         // might not restore to the last place stored in the persistence-xmldocument
-        pWindowBeingLoaded.Initialized += new EventHandler(OnContainerWindowInitialized);
+        // A window marked after its XAML was loaded (Module1.introducePersistenceForDialog) is
+        // initialized already; it is loaded when its source is initialized, which still comes
+        // before the window helper places it.
+        if(pWindowBeingLoaded.IsInitialized)
+          pWindowBeingLoaded.SourceInitialized += new EventHandler(OnContainerWindowInitialized);
+        else
+          pWindowBeingLoaded.Initialized += new EventHandler(OnContainerWindowInitialized);
         pWindowBeingLoaded.Closing += new CancelEventHandler(OnContainerWindowClosing);
         pWindowBeingLoaded.Closed += new EventHandler(OnContainerWindowClosed);
       }
+      GC.KeepAlive(this);
+    }
+
+    // handling WPF-lifecycle-Initialized (or SourceInitialized) event: the uids of the window and
+    // of its controls are all set now, so the stored values go to the controls and the stored
+    // position and size are queued for the window helper, which applies them when the window's
+    // source is initialized.
+    void OnContainerWindowInitialized(object sender, EventArgs e)
+    {
+      Window pWindow = sender as Window;
+      WindowSetting runtimeSetting = m_RuntimeSettingsOfLoadingWindow;
+      // The next window being loaded starts settings of its own.
+      m_RuntimeSettingsOfLoadingWindow = null;
+      if((pWindow == null) || (runtimeSetting == null) || string.IsNullOrEmpty(runtimeSetting.ContainerUid))
+      {
+        GC.KeepAlive(this);
+        return;
+      }
+
+      WindowSetting storedSetting = null;
+      string loadingFilePath = getPersistenceXmlFullPath(runtimeSetting.ContainerUid);
+      if(File.Exists(loadingFilePath))
+      {
+        try
+        {
+          using(System.IO.Stream fileStreamToRead = File.OpenRead(loadingFilePath))
+            storedSetting = (WindowSetting) m_pPersistenceDataTypesCache.Serializer.Deserialize(fileStreamToRead);
+        }
+        catch(System.Exception ex)
+        {
+          // An unreadable file is treated like a missing one.
+          Debug.WriteLine(ex.Message);
+        }
+      }
+
+      if(storedSetting != null)
+      {
+        foreach(ControlSetting ctlSettingIter in runtimeSetting.ControlSettings)
+        {
+          ControlSetting storedCtlSetting = storedSetting.GetControlSetting(ctlSettingIter.ControlUid);
+          if(storedCtlSetting == null)
+            continue;
+
+          IDormerioPersistentControl pPersistentCtrlToLoad = ctlSettingIter.controlInstance as IDormerioPersistentControl;
+          foreach(PropertySetting propSettingIter in ctlSettingIter.PropertySettings)
+          {
+            // As on saving, only a value of the type declared in the attribute is used; it is also
+            // kept, so it is saved again when the control gives no value on closing.
+            PropertySetting storedPropSetting = storedCtlSetting.GetPropertySetting(propSettingIter.PropertyUid);
+            if((storedPropSetting == null) || (storedPropSetting.PropertyValue == null)
+            || !storedPropSetting.PropertyValue.GetType().Equals(propSettingIter.PropertyDataTypeInControlClass))
+              continue;
+
+            propSettingIter.PropertyValue = storedPropSetting.PropertyValue;
+            if(pPersistentCtrlToLoad != null)
+              pPersistentCtrlToLoad.OnLoadFromStorage(propSettingIter.PropertyUid, propSettingIter.PropertyValue);
+          }
+        }
+
+        WindowPositioningModes positioningMode = GetWindowPositioningMode(pWindow);
+        if((positioningMode == WindowPositioningModes.Persistent) || (positioningMode == WindowPositioningModes.CenterOrPersistent))
+        {
+          // The stored values are WPF units at the stored DPI; they are rescaled so the window
+          // comes back to the same pixels under another DPI. A size of 0 keeps the window's own
+          // size, which is the case unless WindowSizingMode is set.
+          double dDpiFactor = 1.0;
+          if((storedSetting.Dpi > 0.0) && (WpfGuiHelpers.DialogFrameworkServices.Instance != null))
+            dDpiFactor = storedSetting.Dpi / WpfGuiHelpers.DialogFrameworkServices.Instance.GetCurrentDPISetting();
+
+          bool bRestoreSize = GetWindowSizingMode(pWindow) && !Double.IsNaN(storedSetting.Width) && !Double.IsNaN(storedSetting.Height);
+          CWPFWindowHelper.instance().AddDeferredPersistentPositioningAndSizingRequest(pWindow
+                                                                                      , storedSetting.Left * dDpiFactor
+                                                                                      , storedSetting.Top * dDpiFactor
+                                                                                      , bRestoreSize ? storedSetting.Width * dDpiFactor : 0
+                                                                                      , bRestoreSize ? storedSetting.Height * dDpiFactor : 0);
+        }
+      }
+
+      m_WindowSettingsMap[runtimeSetting.ContainerUid] = runtimeSetting;
+      GC.KeepAlive(this);
+    }
+
+    // handling WPF-lifecycle-Closing event: the window's frame is still on screen, so its pixel
+    // rectangle is recorded here, and the settings are saved.
+    void OnContainerWindowClosing(object sender, CancelEventArgs e)
+    {
+      Window pWindow = sender as Window;
+      m_SizeInPixelsOnClosing = System.Drawing.Rectangle.Empty;
+      if((pWindow == null) || e.Cancel)
+      {
+        GC.KeepAlive(this);
+        return;
+      }
+
+      PresentationSource pSource = PresentationSource.FromVisual(pWindow);
+      if((pSource != null) && (pSource.CompositionTarget != null) && !Double.IsNaN(pWindow.Left) && !Double.IsNaN(pWindow.Top))
+      {
+        System.Windows.Media.Matrix toDevice = pSource.CompositionTarget.TransformToDevice;
+        m_SizeInPixelsOnClosing = new System.Drawing.Rectangle((int) Math.Round(pWindow.Left * toDevice.M11)
+                                                              , (int) Math.Round(pWindow.Top * toDevice.M22)
+                                                              , (int) Math.Round(pWindow.ActualWidth * toDevice.M11)
+                                                              , (int) Math.Round(pWindow.ActualHeight * toDevice.M22));
+      }
+
+      doSaveRequest(pWindow);
       GC.KeepAlive(this);
     }
 

@@ -34,6 +34,14 @@ namespace WpfCustomControls
 
         #region Ctor
         /// <summary>
+        /// The item template comes from the theme style (Themes/Generic.xaml).
+        /// </summary>
+        static Breadcrumb()
+        {
+            DefaultStyleKeyProperty.OverrideMetadata(typeof(Breadcrumb), new FrameworkPropertyMetadata(typeof(Breadcrumb)));
+        }
+
+        /// <summary>
         /// Constructor.
         /// </summary>
         public Breadcrumb()

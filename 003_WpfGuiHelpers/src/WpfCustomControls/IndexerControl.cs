@@ -752,6 +752,11 @@ namespace WpfCustomControls
 			// nr 5 add 3, 4 and 5; stored 2 and nr 2 add nothing.
 			if (_lastNonDigitChar == ',' || _lastNonDigitChar == '\0')
 			{
+				// z.B. 1,3,2: a single number must be larger than the last stored one
+				if (_parsedList.Count > 0 && _parsedList[_parsedList.Count - 1] > nr)
+				{
+					return IndexerStatusEnum.InvalidIndexOrder;
+				}
 				_parsedList.Add(nr);
 			}
 			else if (_lastNonDigitChar == '-')

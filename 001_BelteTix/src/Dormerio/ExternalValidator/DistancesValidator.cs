@@ -12,8 +12,7 @@ namespace Dormerio.ExternalValidator
         protected ErrorType m_ErrorType;
         #endregion
         /// <summary>
-        /// m_ErrorType is never assigned in this class, so it holds the first member,
-        /// eOutOfRangeDistances, until a derived class sets it.
+        /// Set by each validation that fails; GetErrorMessage reports the last one.
         /// </summary>
         public enum ErrorType
         {
@@ -29,6 +28,7 @@ namespace Dormerio.ExternalValidator
         private string m_OriginalText;
         private bool m_IsVisibleOriginalTextInTooltip;
         private double m_MinimalAxesSpacing;
+        private bool m_IsValid = true;
 
         #endregion
 
@@ -69,7 +69,80 @@ namespace Dormerio.ExternalValidator
         /// <returns>True if validation is correct</returns>
         public virtual bool ValidateItem(object data, Guid countryCode)
         {
-            return false;
+            return Validate(data);
+        }
+
+        /// <summary>
+        /// The text lists the distances between neighbouring axes, separated by commas and written
+        /// with a decimal point, e.g. "2.5, 3, 4.25". Each must be a number above 0 and at least the
+        /// minimal axes spacing.
+        /// </summary>
+        public virtual bool Validate(object data)
+        {
+            m_IsValid = false;
+            string text = (data == null) ? string.Empty : StringPreprocess(data.ToString());
+            if (text.Length == 0)
+            {
+                m_ErrorType = ErrorType.eIncorectInputString;
+                return false;
+            }
+
+            foreach (string item in text.Split(','))
+            {
+                double distance;
+                if (!double.TryParse(item.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out distance))
+                {
+                    m_ErrorType = ErrorType.eIncorectInputString;
+                    return false;
+                }
+                if (distance <= 0.0)
+                {
+                    m_ErrorType = ErrorType.eOutOfRangeDistances;
+                    return false;
+                }
+                if (distance < m_MinimalAxesSpacing)
+                {
+                    m_ErrorType = ErrorType.eOutOfRangeAxes;
+                    return false;
+                }
+            }
+
+            m_IsValid = true;
+            return true;
+        }
+
+        /// <summary>
+        /// Returns the text without the leading and trailing spaces and commas.
+        /// </summary>
+        public virtual string GetCorrectText(string stringToCorrect)
+        {
+            return (stringToCorrect == null) ? null : StringPreprocess(stringToCorrect);
+        }
+
+        /// <summary>
+        /// Gives the reason of the last failed validation; false after a successful one.
+        /// </summary>
+        public virtual bool GetErrorMessage(ref string title, ref string message)
+        {
+            if (m_IsValid)
+            {
+                return false;
+            }
+
+            title = "Distances";
+            switch (m_ErrorType)
+            {
+                case ErrorType.eOutOfRangeDistances:
+                    message = "Each distance must be greater than 0.";
+                    break;
+                case ErrorType.eOutOfRangeAxes:
+                    message = string.Format(System.Globalization.CultureInfo.InvariantCulture, "The axes must be at least {0} apart.", m_MinimalAxesSpacing);
+                    break;
+                default:
+                    message = "Enter the distances as numbers separated by commas.";
+                    break;
+            }
+            return true;
         }
 
         #endregion

@@ -12,6 +12,7 @@ namespace Dormerio.ExternalValidator
         private string m_PrefixTooltipString;
         private string m_OriginalText;
         private int m_FormatType;
+        private bool m_IsValid = true;
         #endregion
         #region Constructors
 
@@ -36,8 +37,34 @@ namespace Dormerio.ExternalValidator
         /// <returns>True if ok</returns>
         public virtual bool ValidateItem(object data, Guid countryCode)
         {
-            // Every input is rejected, whatever the format type.
-            return false;
+            return Validate(data);
+        }
+
+        /// <summary>
+        /// Format type 0 takes a numeric label (digits only, e.g. "12"); any other format type a
+        /// label of letters only (e.g. "AB").
+        /// </summary>
+        public virtual bool Validate(object data)
+        {
+            string text = (data == null) ? string.Empty : data.ToString().Trim();
+            m_IsValid = (text.Length > 0)
+                     && System.Linq.Enumerable.All(text, c => (m_FormatType == 0) ? char.IsDigit(c) : char.IsLetter(c));
+            return m_IsValid;
+        }
+
+        /// <summary>
+        /// Gives the reason of the last failed validation; false after a successful one.
+        /// </summary>
+        public virtual bool GetErrorMessage(ref string title, ref string message)
+        {
+            if (m_IsValid)
+            {
+                return false;
+            }
+
+            title = "Label format";
+            message = (m_FormatType == 0) ? "The label must consist of digits." : "The label must consist of letters.";
+            return true;
         }
 
         /// <summary>

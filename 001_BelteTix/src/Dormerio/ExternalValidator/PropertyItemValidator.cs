@@ -22,6 +22,22 @@ namespace Dormerio.ExternalValidator
         {
             return false;
         }
+        /// <summary>
+        /// Validates the item through Validate, so it also rejects unless overridden.
+        /// </summary>
+        public virtual bool ValidateItem(object data, System.Guid propertyItemIdentificator)
+        {
+            return Validate(data);
+        }
+
+        /// <summary>
+        /// The base class has no message to give.
+        /// </summary>
+        public virtual bool GetErrorMessage(ref string title, ref string message)
+        {
+            return false;
+        }
+
         public virtual string GetCorrectText(string stringToCorrect)
         {
             return stringToCorrect;

@@ -11,6 +11,7 @@ namespace Dormerio.ExternalValidator
 
         private string m_PrefixTooltipString;
         private string m_OriginalText;
+        private bool m_IsValid = true;
 
         #endregion
         #region Constructors
@@ -32,8 +33,42 @@ namespace Dormerio.ExternalValidator
         /// <returns>True if ok</returns>
         public virtual bool ValidateItem(object data, Guid countryCode)
         {
-            // Every input is rejected unless a derived class overrides this.
-            return false;
+            return Validate(data);
+        }
+
+        /// <summary>
+        /// The text must follow the schema of the original content: the same order of letter runs,
+        /// digit runs and other characters. With the original "A-01", "B-123" is accepted and
+        /// "12-B" is not. Before SetOriginalContent any non-empty text is accepted.
+        /// </summary>
+        public virtual bool Validate(object data)
+        {
+            string text = (data == null) ? string.Empty : data.ToString();
+            m_IsValid = (text.Length > 0)
+                     && ((m_OriginalText == null) || (schemaOf(text) == schemaOf(m_OriginalText)));
+            return m_IsValid;
+        }
+
+        /// <summary>
+        /// Gives the reason of the last failed validation; false after a successful one.
+        /// </summary>
+        public virtual bool GetErrorMessage(ref string title, ref string message)
+        {
+            if (m_IsValid)
+            {
+                return false;
+            }
+
+            title = "Schema";
+            message = string.Format("The text must follow the schema of \"{0}\".", m_OriginalText);
+            return true;
+        }
+
+        // Each run of letters becomes "A" and each run of digits "9"; other characters stay.
+        private static string schemaOf(string text)
+        {
+            string schema = System.Text.RegularExpressions.Regex.Replace(text, "[0-9]+", "9");
+            return System.Text.RegularExpressions.Regex.Replace(schema, @"[^\W\d_]+", "A");
         }
 
         /// <summary>

@@ -35,6 +35,38 @@ namespace ObvoNia.Interface.Dialogs
 		private bool m_bLayerColumnHasCheckBox;
 		private	bool m_bSchichtNrDisplaysAttrValue;
 
+		// The host's current dialog is the one the grid belongs to while it is built.
+		public DormerioGridControlData ( int dlgId, int ctrlId, NativeCallForwarders.GridForwarder gridForwarder )
+		{
+			m_DlgId         = dlgId;
+			m_CtrlId        = ctrlId;
+			m_GridForwarder = gridForwarder;
+			m_DialogHandle  = getCurrentDialogHandle ();
+		}
+
+		// Brings the rows to the host's row count and has every row read again. Returns the row the host
+		// marks as actual (-1 none, below -1 leave the selection).
+		public int UpdateData ()
+		{
+			int rows = 0;
+			int actualRow = -2;
+			if ( m_GridForwarder != null )
+			{
+				object o = m_GridForwarder.getGridControlRowCount ( m_DialogHandle, m_CtrlId );
+				rows = o != null ? (int)o : 0;
+				o = m_GridForwarder.getGridControlActualRow ( m_DialogHandle, m_CtrlId );
+				actualRow = o != null ? (int)o : -2;
+			}
+			while ( this.Count > rows )
+				this.RemoveAt ( this.Count - 1 );
+			while ( this.Count < rows )
+				this.Add ( new DormerioGridControlDataItem ( this ) );
+			foreach ( DormerioGridControlDataItem item in this )
+				item.callPropertiesChanged ();
+			GC.KeepAlive ( this );
+			return actualRow;
+		}
+
 		public void SetInitObject ( BelteTix.WpfControlInitObject initObject)
 		{
 			IntPtr pDormerioStw       = initObject.DormerioStwPointer;
@@ -114,7 +146,7 @@ namespace ObvoNia.Interface.Dialogs
 		{
 			if ( m_GridForwarder != null )
 			{
-				object o = m_GridForwarder.getGridControlDocumentID ( m_DlgId, m_CtrlId);
+				object o = m_GridForwarder.getGridControlDocumentID ( m_DialogHandle, m_CtrlId);
 				GC.KeepAlive ( this );
 				// 0 is the fallback when the host returns no document id.
 				return o != null ? (int)o : 0;
@@ -128,6 +160,23 @@ namespace ObvoNia.Interface.Dialogs
 			if ( m_GridForwarder != null )
 				m_GridForwarder.getGridControlColumn ( m_DialogHandle, m_CtrlId, (IntPtr)ifnr, (IntPtr)flags);
 			GC.KeepAlive ( this );
+		}
+
+		// Int cells come as struct data of one int; bSelected is the cell's check flag.
+		public unsafe int getGridControlData ( int row, AttributNr_t type )
+		{
+			int value = 0;
+			bool bSelected = false;
+			getGridControlStructData ( row, type, &value, &bSelected );
+			return value;
+		}
+
+		public unsafe bool getGridControlDataCheck ( int row, AttributNr_t type )
+		{
+			int value = 0;
+			bool bSelected = false;
+			getGridControlStructData ( row, type, &value, &bSelected );
+			return bSelected;
 		}
 
 		public unsafe void getGridControlStructData ( int row, AttributNr_t type, void * values, bool * bSelected)
@@ -336,7 +385,7 @@ namespace ObvoNia.Interface.Dialogs
 		public bool	CanChangeActualRowTo ( int row )
 		{
 			// Rows outside the range are refused, and so are rows that the host reports as empty.
-			if ( row >= 0 && row <= this.Count )
+			if ( row >= 0 && row < this.Count )
 				return !RowIsEmpty ( row );
 			return false;
 		}

@@ -3,9 +3,9 @@ using System.ComponentModel;
 using System.Windows;
 
 namespace BelteTix {
-    public partial class AllplanEditBox {
+    public partial class DormerioEditBox {
         /// <summary>     
-        /// InitAllplanEditBox() initializes and bind the AllplanEditBox to passed values
+        /// InitDormerioEditBox() initializes and bind the DormerioEditBox to passed values
         /// in which the EditBox type also important to determine 
         /// </summary>     
         /// <param name="maxStringLength">max length of string allowed to type into the EditBox</param> 
@@ -26,7 +26,7 @@ namespace BelteTix {
         /// <param name="frontTextSequence">text shall put before the value to be displayed at this EditBox</param>
         /// <param name="endTextSequence">text shall put after the value to be displayed at this EditBox</param>
         /// <param name="isTooltipExtensionRequired">determines whether EditBox's ToolTip real text shall displayed or would be place for other external text likely Order text</param> 
-        private void InitAllplanEditBox(Int32 maxStringLength, Int32 actPrecision,
+        private void InitDormerioEditBox(Int32 maxStringLength, Int32 actPrecision,
                                         EditBoxTypeEnum editBoxType, string formatString,
                                         object minValue, object maxValue, object defaultValue,
                                         bool isDimensionFactorOn, DimensionFactorTypeEnum dimensionFactorType,
@@ -298,7 +298,7 @@ namespace BelteTix {
                 GC.KeepAlive(this);
                 return (DisplayedUnitTypeEnum)displayedDimensionType;
             }
-            throw new ArgumentException("AllplanEditBox.ConvertDisplayedUnitTypeCSettings() ControlProperty::DisplayedDimensionTypeEnum is not fit to AllplanEditBox.DisplayedUnitTypeEnum!!");
+            throw new ArgumentException("DormerioEditBox.ConvertDisplayedUnitTypeCSettings() ControlProperty::DisplayedDimensionTypeEnum is not fit to DormerioEditBox.DisplayedUnitTypeEnum!!");
         }
         #endregion
 
@@ -314,7 +314,7 @@ namespace BelteTix {
                 GC.KeepAlive(this);
                 return (DimensionFactorTypeEnum)dimensionFactorType;
             }
-            throw new ArgumentException("AllplanEditBox.ConvertDimensionFactorTypeEnumCSettings() ControlProperty::DimensionFactorTypeEnum is not fit to AllplanEditBox.DimensionFactorTypeEnum!!");
+            throw new ArgumentException("DormerioEditBox.ConvertDimensionFactorTypeEnumCSettings() ControlProperty::DimensionFactorTypeEnum is not fit to DormerioEditBox.DimensionFactorTypeEnum!!");
         }
         #endregion
 

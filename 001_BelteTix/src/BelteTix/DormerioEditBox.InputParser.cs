@@ -1,13 +1,12 @@
 using System;
 using System.Linq;
 
-using Allplan.Formatter;
-using Allplan.Wrapper.NetTool;
+using Dormerio.Formatter;
 
-using CTLPRP   = ControlProperty;
+using CTLPRP   = BelteTix.ControlProperty;
 
 namespace BelteTix {
-    public partial class AllplanEditBox {
+    public partial class DormerioEditBox {
         #region DetectInputModeForParser
 
         /// <summary>

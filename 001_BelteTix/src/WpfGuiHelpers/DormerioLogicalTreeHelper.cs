@@ -10,7 +10,7 @@ namespace WpfGuiHelpers
 	/// <summary>
 	/// Helper for logical tree on WPF elements
 	/// </summary>
-	public class AllplanLogicalTreeHelper
+	public class DormerioLogicalTreeHelper
 	{
 		/// <summary>
 		/// Searches for an element with a certain name in the logical tree.
@@ -50,7 +50,7 @@ namespace WpfGuiHelpers
 		/// Finds the top most parent of an WPF element
 		/// </summary>
 		/// <remarks>
-		/// dialog = AllplanLogicalTreeHelper.FindTopMostParent(ArtikelPages as DependencyObject) as AllplanDialog;
+		/// dialog = DormerioLogicalTreeHelper.FindTopMostParent(ArtikelPages as DependencyObject) as DormerioDialog;
 		/// </remarks>
 		/// <param name="startElement">WPF element</param>
 		/// <returns>Top most parent element or null</returns>
@@ -130,13 +130,13 @@ namespace WpfGuiHelpers
 		}
 
 		/// <summary>
-		/// Searches for AllplanTabControl
+		/// Searches for DormerioTabControl
 		/// </summary>
 		/// <param name="startElement">WPF element to start searching for tab control</param>
 		/// <returns>Found tab control or null</returns>
-		public static AllplanTabControl FindDescendantTabControl(FrameworkElement startElement)
+		public static DormerioTabControl FindDescendantTabControl(FrameworkElement startElement)
 		{
-			AllplanTabControl childTabControl = null;
+			DormerioTabControl childTabControl = null;
 
 			// A null start yields null. The start element itself is never matched, only its
 			// logical descendants.
@@ -145,9 +145,9 @@ namespace WpfGuiHelpers
 
 			foreach (var child in LogicalTreeHelper.GetChildren(startElement))
 			{
-				if (child is AllplanTabControl)
+				if (child is DormerioTabControl)
 				{
-					childTabControl = (AllplanTabControl)child;
+					childTabControl = (DormerioTabControl)child;
 					break;
 				}
 
@@ -168,22 +168,22 @@ namespace WpfGuiHelpers
 		}
 
 		/// <summary>
-		/// Searches for AllplanStandardDialogBar
+		/// Searches for DormerioStandardDialogBar
 		/// </summary>
 		/// <param name="startElement">WPF element to start searching for StandardDialogBar</param>
 		/// <returns>Found StandardDialogBar or null</returns>
-		public static AllplanStandardDialogBar FindDescendantDialogBar(FrameworkElement startElement)
+		public static DormerioStandardDialogBar FindDescendantDialogBar(FrameworkElement startElement)
 		{
-			AllplanStandardDialogBar childStandardDialogBar = null;
+			DormerioStandardDialogBar childStandardDialogBar = null;
 
 			if (startElement == null)
 				return childStandardDialogBar;
 
 			foreach (var child in LogicalTreeHelper.GetChildren(startElement))
 			{
-				if (child is AllplanStandardDialogBar)
+				if (child is DormerioStandardDialogBar)
 				{
-					childStandardDialogBar = (AllplanStandardDialogBar)child;
+					childStandardDialogBar = (DormerioStandardDialogBar)child;
 					break;
 				}
 
@@ -236,14 +236,14 @@ namespace WpfGuiHelpers
 		}
 
 		/// <summary>
-		/// Searches for parent AllplanStandardDialogBar
+		/// Searches for parent DormerioStandardDialogBar
 		/// </summary>
 		/// <param name="startElement">WPF element to start searching for StandardDialogBar</param>
 		/// <returns>Found StandardDialogBar or null</returns>
-		public static AllplanStandardDialogBar FindAncestorDialogBar(DependencyObject startElement)
+		public static DormerioStandardDialogBar FindAncestorDialogBar(DependencyObject startElement)
 		{
 			var var_currParentobj = startElement;
-			AllplanStandardDialogBar var_StandardDialogBar = null;
+			DormerioStandardDialogBar var_StandardDialogBar = null;
 
 			if (startElement != null)
 			{
@@ -251,9 +251,9 @@ namespace WpfGuiHelpers
 				{
 					// The start element counts as a match, so calling this on a dialog bar returns
 					// that bar.
-					if (var_currParentobj is AllplanStandardDialogBar)
+					if (var_currParentobj is DormerioStandardDialogBar)
 					{
-						var_StandardDialogBar = (AllplanStandardDialogBar)var_currParentobj;
+						var_StandardDialogBar = (DormerioStandardDialogBar)var_currParentobj;
 						break;
 					}
 
@@ -329,18 +329,18 @@ namespace WpfGuiHelpers
 		/// </summary>
 		/// <param name="startElement">FrameworkElement element to start search children</param>
 		/// <returns>Found Listbox or null</returns>
-		public static AllplanAdaptiveListBox FindDescendantAdaptiveListBox(FrameworkElement startElement)
+		public static DormerioAdaptiveListBox FindDescendantAdaptiveListBox(FrameworkElement startElement)
 		{
-			AllplanAdaptiveListBox childElement = null;
+			DormerioAdaptiveListBox childElement = null;
 
 			if (startElement == null)
 				return childElement;
 
 			foreach (var child in LogicalTreeHelper.GetChildren(startElement))
 			{
-				if (child is AllplanAdaptiveListBox)
+				if (child is DormerioAdaptiveListBox)
 				{
-					childElement = (AllplanAdaptiveListBox)child;
+					childElement = (DormerioAdaptiveListBox)child;
 					break;
 				}
 
@@ -363,18 +363,18 @@ namespace WpfGuiHelpers
 		/// </summary>
 		/// <param name="startElement">FrameworkElement element to start search children</param>
 		/// <returns>Found EditBox or null</returns>
-		public static AllplanEditBox FindDescendantEditBox(FrameworkElement startElement)
+		public static DormerioEditBox FindDescendantEditBox(FrameworkElement startElement)
 		{
-			AllplanEditBox childElement = null;
+			DormerioEditBox childElement = null;
 
 			if (startElement == null)
 				return childElement;
 
 			foreach (var child in LogicalTreeHelper.GetChildren(startElement))
 			{
-				if (child is AllplanEditBox)
+				if (child is DormerioEditBox)
 				{
-					childElement = (AllplanEditBox)child;
+					childElement = (DormerioEditBox)child;
 					break;
 				}
 
@@ -396,18 +396,18 @@ namespace WpfGuiHelpers
 		/// </summary>
 		/// <param name="startElement">FrameworkElement element to start search children</param>
 		/// <returns>Found Checkbox or null</returns>
-		public static AllplanCheckBox FindDescendantAllplanCheckBox(FrameworkElement startElement)
+		public static DormerioCheckBox FindDescendantAllplanCheckBox(FrameworkElement startElement)
 		{
-			AllplanCheckBox childElement = null;
+			DormerioCheckBox childElement = null;
 
 			if (startElement == null)
 				return childElement;
 
 			foreach (var child in LogicalTreeHelper.GetChildren(startElement))
 			{
-				if (child is AllplanCheckBox)
+				if (child is DormerioCheckBox)
 				{
-					childElement = (AllplanCheckBox)child;
+					childElement = (DormerioCheckBox)child;
 					break;
 				}
 
@@ -462,19 +462,19 @@ namespace WpfGuiHelpers
 		/// </summary>
 		/// <param name="startElement">WPF element to start searching for parent Dialog</param>
 		/// <returns>Found Dialog or null</returns>
-		public static AllplanDialog FindAncestorDialog(DependencyObject startElement)
+		public static DormerioDialog FindAncestorDialog(DependencyObject startElement)
 		{
 			var var_currParentobj = startElement;
-			AllplanDialog var_Dialog = null;
+			DormerioDialog var_Dialog = null;
 
 			if (startElement != null)
 			{
 				do
 				{
 					// The start element itself is tested first. Only logical parents are followed.
-					if (var_currParentobj is AllplanDialog)
+					if (var_currParentobj is DormerioDialog)
 					{
-						var_Dialog = (AllplanDialog)var_currParentobj;
+						var_Dialog = (DormerioDialog)var_currParentobj;
 						break;
 					}
 
@@ -517,7 +517,7 @@ namespace WpfGuiHelpers
 		}
 
 		/// <summary>
-		/// Find InPlaceList control in AllplanDataGridCell
+		/// Find InPlaceList control in DormerioDataGridCell
 		/// </summary>
 		/// <param name="startElement">FrameworkElement element to start search children</param>
 		/// <returns>Found InPlaceList or null</returns>
@@ -550,7 +550,7 @@ namespace WpfGuiHelpers
 		}
 
 		/// <summary>
-		/// Find control in AllplanDataGridCell
+		/// Find control in DormerioDataGridCell
 		/// </summary>
 		/// <param name="startElement">FrameworkElement element to start search children</param>
 		/// <returns>Found CheckBox or null</returns>
@@ -563,7 +563,7 @@ namespace WpfGuiHelpers
 
 			foreach (var child in LogicalTreeHelper.GetChildren(startElement))
 			{
-				// Any CheckBox-derived control matches, not only AllplanCheckBox.
+				// Any CheckBox-derived control matches, not only DormerioCheckBox.
 				if (child is System.Windows.Controls.CheckBox)
 				{
 					childElement = (System.Windows.Controls.CheckBox)child;
@@ -583,22 +583,22 @@ namespace WpfGuiHelpers
 		}
 
 		/// <summary>
-		/// Find control in AllplanDataGridCell
+		/// Find control in DormerioDataGridCell
 		/// </summary>
 		/// <param name="startElement">FrameworkElement element to start search children</param>
 		/// <returns>Found TextBlock or null</returns>
-		public static AllplanDataGridTextBlock FindDescendantDataGridTextBlock(FrameworkElement startElement)
+		public static DormerioDataGridTextBlock FindDescendantDataGridTextBlock(FrameworkElement startElement)
 		{
-			AllplanDataGridTextBlock childElement = null;
+			DormerioDataGridTextBlock childElement = null;
 
 			if (startElement == null)
 				return childElement;
 
 			foreach (var child in LogicalTreeHelper.GetChildren(startElement))
 			{
-				if (child is AllplanDataGridTextBlock)
+				if (child is DormerioDataGridTextBlock)
 				{
-					childElement = (AllplanDataGridTextBlock)child;
+					childElement = (DormerioDataGridTextBlock)child;
 					break;
 				}
 
@@ -615,22 +615,22 @@ namespace WpfGuiHelpers
 		}
 
 		/// <summary>
-		/// Find control in AllplanDataGridCell
+		/// Find control in DormerioDataGridCell
 		/// </summary>
 		/// <param name="startElement">FrameworkElement element to start search children</param>
 		/// <returns>Found Image or null</returns>
-		public static global::AllplanDataGridImage FindDescendantDataGridImage(FrameworkElement startElement)
+		public static global::DormerioDataGridImage FindDescendantDataGridImage(FrameworkElement startElement)
 		{
-			global::AllplanDataGridImage childElement = null;
+			global::DormerioDataGridImage childElement = null;
 
 			if (startElement == null)
 				return childElement;
 
 			foreach (var child in LogicalTreeHelper.GetChildren(startElement))
 			{
-				if (child is global::AllplanDataGridImage)
+				if (child is global::DormerioDataGridImage)
 				{
-					childElement = (global::AllplanDataGridImage)child;
+					childElement = (global::DormerioDataGridImage)child;
 					break;
 				}
 
@@ -647,7 +647,7 @@ namespace WpfGuiHelpers
 		}
 
 		/// <summary>
-		/// Find control in AllplanDataGridCell
+		/// Find control in DormerioDataGridCell
 		/// </summary>
 		/// <param name="startElement">FrameworkElement element to start search children</param>
 		/// <returns>Found TextBox or null</returns>

@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using BelteTix;
+using NorvoTra;
+
+/// <summary>
+/// Does what the CAD host's native half does for one mask dialog, through the module functions it calls.
+/// </summary>
+internal static unsafe class Program
+{
+    [STAThread]
+    private static int Main()
+    {
+        Module1.DialogFramework_InitFramework(null);
+
+        string xaml = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MaskDialog.xaml");
+        var window = (CNemMaskeWpfWindow)new CLooseFileLoader(xaml).Load();
+
+        ALLWIN_DlgItemTemplate edit = Template(AllWIN_TypeItem.T_REAL, 1, 10, 10, "12.5");
+        ALLWIN_DlgItemTemplate button = Template(AllWIN_TypeItem.TYPE_BUTTON, 2, 10, 50, "OK");
+        Module1.AddDialogItemTemplate(null, &edit);
+        Module1.AddDialogItemTemplate(null, &button);
+        Module1.CompleteDialogItems(null);
+
+        ALLWIN_TransferActionData action;
+        int result = Module1.WaitForNextDialogAction(null, &action);
+        Console.WriteLine("{0}: {1} on item {2}", result, action.ActionType, action.AblaufNr);
+        window.Close();
+        return 0;
+    }
+
+    private static ALLWIN_DlgItemTemplate Template(AllWIN_TypeItem type, int ablaufNr, int x, int y, string text)
+    {
+        var item = new ALLWIN_DlgItemTemplate { TypeItem = type, AblaufNr = ablaufNr, x = x, y = y, cx = 120 };
+        for (int i = 0; i < text.Length; i++)
+        {
+            item.Text[i] = text[i];
+        }
+        return item;
+    }
+}
