@@ -9,17 +9,14 @@ namespace Tests.BelteTix
     }
 
     /// <summary>
-    /// LooselyCoupledCaller is internal to 001, so it is reached by its name. Only the creation
-    /// is tested: CallMethod, Get and Set report errors through a WPF message box and do not load
+    /// Only the creation is tested: CallMethod, Get and Set report errors through a WPF message box and do not load
     /// under Mono.
     /// </summary>
     public class LooselyCoupledCallerTests
     {
         private static object CreatedInstance(string assemblyBaseName, string typeName)
         {
-            Type callerType = typeof(IEditBoxValidator).Assembly.GetType("LooselyCoupledCaller", true);
-            object caller = Activator.CreateInstance(callerType, assemblyBaseName, typeName);
-            return callerType.GetMethod("GetInstanceCreated").Invoke(caller, null);
+            return new LooselyCoupledCaller(assemblyBaseName, typeName).GetInstanceCreated();
         }
 
         [Fact]

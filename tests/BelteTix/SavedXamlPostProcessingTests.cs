@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 
 namespace Tests.BelteTix
@@ -8,26 +7,19 @@ namespace Tests.BelteTix
     /// <summary>
     /// The line passes that PostProcessSavedXamlOutput.ProcessFile runs over a saved dialog, in its
     /// order. ProcessFile itself does not load under Mono (it reports through a WPF message box and
-    /// calls the WPF-typed localization visitor); Module1 is internal, so its passes are reached by
-    /// name.
+    /// calls the WPF-typed localization visitor).
     /// </summary>
     public class SavedXamlPostProcessingTests
     {
-        private static string Pass(string name, params object[] args)
-        {
-            Type module1 = typeof(IEditBoxValidator).Assembly.GetType("Module1", true);
-            return (string)module1.GetMethod(name, BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, args);
-        }
-
         private static string[] Process(params string[] savedLines)
         {
             return savedLines
-                .Select(line => Pass("InjectXamlClass", line, "Dialogs.Demo.MyDialog"))
-                .Select(line => Pass("RemoveXClassAttribute", line))
-                .Select(line => Pass("RemoveDataContextBinding", line))
-                .Select(line => Pass("RemoveResourceDictionary", line))
-                .Select(line => Pass("RemoveEmptyResourceDictionary", line))
-                .Select(line => Pass("RemoveNamespaceElement", line))
+                .Select(line => Module1.InjectXamlClass(line, "Dialogs.Demo.MyDialog"))
+                .Select(line => Module1.RemoveXClassAttribute(line))
+                .Select(line => Module1.RemoveDataContextBinding(line))
+                .Select(line => Module1.RemoveResourceDictionary(line))
+                .Select(line => Module1.RemoveEmptyResourceDictionary(line))
+                .Select(line => Module1.RemoveNamespaceElement(line))
                 .Where(line => !string.IsNullOrEmpty(line))
                 .ToArray();
         }

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Reflection;
 using ObvoNia_AttribDef;
 using Xunit;
 
@@ -10,21 +8,10 @@ namespace Tests.NativeDataMarshallers
     public unsafe class MarshallerTests
     {
         /// <summary>
-        /// Resolves the marshaller as 001's Module1.ResolveMarshaller and CreateMarshallerFromLocation do through
-        /// LooselyCoupledCaller: the first MarshallerClassLocationAttribute of the runtime type, its "module!class"
-        /// string split at the first '!', the module loaded by assembly name from its DLL in the program's folder,
-        /// the class created by its full name and cast to the marshaller interface.
+        /// Resolves the marshaller the way 001 does: Module1.ResolveMarshaller reads the data's
+        /// MarshallerClassLocationAttribute and loads "AldaRa!NativeDataMarshallers.X" through LooselyCoupledCaller.
         /// </summary>
-        private static IElsatraNativeDataMarshaller ResolveMarshaller(object pManagedData)
-        {
-            var array = pManagedData.GetType().GetCustomAttributes(typeof(MarshallerClassLocationAttribute), inherit: false);
-            string location = ((MarshallerClassLocationAttribute)array[0]).GetClassLocationString();
-            int separatorIndex = location.IndexOf('!');
-            string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, location.Substring(0, separatorIndex) + ".dll");
-            Assembly pAssem = Assembly.Load(AssemblyName.GetAssemblyName(path));
-            Type pType = pAssem.GetType(location.Substring(separatorIndex + 1), false);
-            return (IElsatraNativeDataMarshaller)pAssem.CreateInstance(pType.FullName);
-        }
+        private static IElsatraNativeDataMarshaller ResolveMarshaller(object pManagedData) => Module1.ResolveMarshaller(pManagedData, null);
 
         private static T RoundTrip<T>(T pManagedData)
         {
