@@ -27,6 +27,26 @@ using WpfGuiHelpers;
         }
 
         /// <summary>
+        /// A real-value template makes a double box (its limits when the template gives a range),
+        /// any other a string box; the box's dimension factor stays off.
+        /// </summary>
+        private unsafe void _initializeEditBoxType(BelteTix.DormerioEditBox pEditBox, ALLWIN_DlgItemTemplate* pDlgItem)
+        {
+                if (pDlgItem->TypeItem == AllWIN_TypeItem.T_REAL)
+                {
+                        bool hasRange = pDlgItem->MaxValue > pDlgItem->MinValue ;
+                        pEditBox.InitDormerioEditBoxForDoubleValue(0, 2, hasRange ? (object)(double)pDlgItem->MinValue : null,
+                                hasRange ? (object)(double)pDlgItem->MaxValue : null, null, BelteTix.DormerioEditBox.DisplayFormatTypeEnum.Undefined,
+                                false, false, BelteTix.DormerioEditBox.DimensionFactorTypeEnum.DimensionFactorType_Undefined,
+                                false, BelteTix.DormerioEditBox.DisplayedUnitTypeEnum.UnitType_Undefined, string.Empty, string.Empty, string.Empty, false) ;
+                }
+                else
+                {
+                        pEditBox.InitDormerioEditBoxForString(0, string.Empty, string.Empty, string.Empty, false) ;
+                }
+        }
+
+        /// <summary>
         /// Sets the template's text as the content, when it has one.
         /// </summary>
         private unsafe void _initializeContentControlOnly(ContentControl pControl, ALLWIN_DlgItemTemplate* pDlgItem)
@@ -333,6 +353,7 @@ using WpfGuiHelpers;
                 Canvas pOwningParent = _getCanvasToAddControlInto(m_pItemToProcess) ;
 
                 BelteTix.CNemMaskeWpfWindow.AssignData(pEditBox, m_pItemToProcess) ;
+                _initializeEditBoxType(pEditBox, m_pItemToProcess) ;
 
                 pEditBox.SetTextToEditBox(new string(m_pItemToProcess->Text), false) ;
                 pOwningParent.Children.Add(pEditBox);
@@ -344,6 +365,7 @@ using WpfGuiHelpers;
                 Canvas pOwningParent = _getCanvasToAddControlInto(m_pItemToProcess) ;
 
                 BelteTix.CNemMaskeWpfWindow.AssignData(pTextBox, m_pItemToProcess) ;
+                _initializeEditBoxType(pTextBox, m_pItemToProcess) ;
 
                 pTextBox.SetTextToEditBox(new string(m_pItemToProcess->Text), false) ;
                 pOwningParent.Children.Add(pTextBox);
