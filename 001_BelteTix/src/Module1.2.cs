@@ -11,10 +11,6 @@ internal partial class Module1
     internal static unsafe void delete(void* pointer, ulong size) => NativeHeap.Free(pointer);
     [SuppressUnmanagedCodeSecurity]
     internal static unsafe void delete(void* pointer) => NativeHeap.Free(pointer);
-    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
-    internal static extern unsafe int NativeUnlockSingleLock(CSingleLock* singleLock);
-    [SuppressUnmanagedCodeSecurity, MethodImpl(MethodImplOptions.Unmanaged)]
-    internal static extern unsafe void NativeFlushDumpStream(Dormerio.Diagnostic.DumpStream* stream);
 
     /// <summary>
     /// Zeroes only the first byte of the cell. The remaining bytes are left as they were.

@@ -10,14 +10,6 @@ using WpfGuiPersistence;
 
 internal partial class Module1
 {
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe void ReleaseArrayLockGuard(Dormerio.DataGeneral.ArrayLocking.cda* guard);
-
-	[MethodImpl(MethodImplOptions.Unmanaged)]
-	[SuppressUnmanagedCodeSecurity]
-	internal static extern unsafe Dormerio.DataGeneral.ArrayLocking.cda* InitArrayUnlockGuard(Dormerio.DataGeneral.ArrayLocking.cda* guard, Dormerio.DataGeneral.ArrayLocking.UnlockType unlockType);
-
 	[System.Runtime.InteropServices.DllImport("kernel32.dll")]
 	[SuppressUnmanagedCodeSecurity]
 	internal static extern uint GetCurrentThreadId();

@@ -12,14 +12,6 @@ using Dormerio.DataGeneral.ArrayLocking;
 
 internal partial class Module1
 {
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void DestroyUnlockGuardCore(cra* p0);
-
-    [MethodImpl(MethodImplOptions.Unmanaged)]
-    [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe void DestroyArrayLock(cdf* p0);
-
     /// <summary>
     /// Returns null both for null input and when no marshaller resolves, so callers cannot tell
     /// those two cases apart.

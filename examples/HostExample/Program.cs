@@ -15,6 +15,8 @@ internal static unsafe class Program
 
         string xaml = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MaskDialog.xaml");
         var window = (CNemMaskeWpfWindow)new CLooseFileLoader(xaml).Load();
+        // The host marks a dialog loaded from XAML, so its controls go onto the XAML's own canvas.
+        window.SetIsCreatedFromXaml(true);
 
         ALLWIN_DlgItemTemplate edit = Template(AllWIN_TypeItem.T_REAL, 1, 10, 10, "12.5");
         ALLWIN_DlgItemTemplate button = Template(AllWIN_TypeItem.TYPE_BUTTON, 2, 10, 50, "OK");

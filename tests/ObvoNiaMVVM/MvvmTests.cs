@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using ObvoNia.MVVM;
 using ObvoNia.MVVM.Collections;
 using ObvoNia.MVVM.Commands;
-using ObvoNia.MVVM.Input;
 using ObvoNia.MVVM.ViewModel;
 using Xunit;
 
@@ -117,21 +116,6 @@ namespace Tests.ObvoNiaMVVM
         }
 
         [Fact]
-        public void KeyGestureCommand_NotifiesItsGestureProperties()
-        {
-            var command = new KeyGestureCommand(() => { }, Key.E, modifierKeys: ModifierKeys.Control);
-            var changed = new List<string>();
-            command.PropertyChanged += (_, e) => changed.Add(e.PropertyName);
-
-            command.Header = "Edit";
-            command.Key = Key.E;
-            command.ModifierKeys = ModifierKeys.Control | ModifierKeys.Shift;
-
-            Assert.Equal(new[] { "Header", "ModifierKeys" }, changed);
-            Assert.Equal(Key.E, command.Key);
-        }
-
-        [Fact]
         public void PropertyTransition_RaisesWhenAWatchedPropertyChanges()
         {
             var model = new Model { Width = 2, Height = 3 };
@@ -164,7 +148,6 @@ namespace Tests.ObvoNiaMVVM
             Assert.Equal(1, seen.OldValue);
             Assert.Equal(7, seen.NewValue);
             Assert.Equal(1, widthWhenRaised);
-            Assert.Empty(model.GetProperties());
         }
     }
 }

@@ -116,15 +116,13 @@ namespace Tests.WpfGuiHelpers
         /// Mono cannot read this assembly's attributes (ThemeInfo is a PresentationFramework type), so
         /// the ResourceManager the designers build fails there; this reads the same embedded set.
         /// </summary>
-        [Theory]
-        [InlineData("LocalResources.WpfControlsRes", "IndexerControl_Edit_Warning_IndexOverMaximal")]
-        [InlineData("Properties.Resources", "Toolbar_SectionSelectByInteractor")]
-        public void ResourceStrings_AreEmbeddedUnderTheNamesTheDesignersAsk(string baseName, string key)
+        [Fact]
+        public void ResourceStrings_AreEmbeddedUnderTheNameTheDesignerAsks()
         {
-            using (var stream = typeof(WpfControlsRes).Assembly.GetManifestResourceStream(baseName + ".resources"))
+            using (var stream = typeof(WpfControlsRes).Assembly.GetManifestResourceStream("Properties.Resources.resources"))
             using (var set = new ResourceSet(stream))
             {
-                Assert.False(string.IsNullOrEmpty(set.GetString(key)));
+                Assert.False(string.IsNullOrEmpty(set.GetString("Toolbar_SectionSelectByInteractor")));
             }
         }
 

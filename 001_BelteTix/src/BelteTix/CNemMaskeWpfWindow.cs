@@ -1567,6 +1567,10 @@ namespace BelteTix
             m_pItemsDataToInitialize.Reset(null);
             m_pLastActionDataQueue.Reset(null);
             this.IsVisibleChanged -= OnWindowVisibilityChanged;
+            // A wait for the next action looks again and, the dialog closing, returns 0.
+            if (m_WaitForActionFrame != null)
+                m_WaitForActionFrame.Continue = false;
+            Module1.SetEvent(m_ThreadGetsIdleEvent);
 
             Module1.CloseHandle(m_ThreadGetsIdleEvent);
             DormerioPersistence.OnPreCloseSaveRequired(this);

@@ -700,12 +700,13 @@ namespace BelteTix
         }
 
         /// <summary>
-        /// Leaving the box checks its content (with the message for a wrong input) and reports an
-        /// edited valid content like Enter does.
+        /// Leaving the box for another element checks its content (with the message for a wrong
+        /// input) and reports an edited valid content like Enter does. Focus that leaves the window
+        /// (e.g. for that message box) comes back to the box, so nothing is checked then.
         /// </summary>
         public virtual void TextBox_LostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
         {
-            if (m_bIsCheckOn && !IsReadOnly && !IsDialogClosing())
+            if (m_bIsCheckOn && !IsReadOnly && !IsDialogClosing() && (e.NewFocus != null))
             {
                 if (TestOfControlsContent(true, true, false) && m_bIsTextEdited)
                     FireEvent();

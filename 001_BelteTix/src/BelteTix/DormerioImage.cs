@@ -41,6 +41,8 @@ namespace BelteTix
         }
 
         public static readonly DependencyProperty NemBitmapIdProperty = DependencyProperty.Register("NemBitmapId", typeof(int), typeof(DormerioImage), new PropertyMetadata(0, OnNemBitmapIdChanged));
+        // A dependency property so that item templates can bind the drawing item: ImageDrawer="{Binding}".
+        public static readonly DependencyProperty ImageDrawerProperty = DependencyProperty.Register("ImageDrawer", typeof(IDormerioImageDrawer), typeof(DormerioImage), new PropertyMetadata(null, OnImageDrawerChanged));
 
         private IDormerioImageDrawer m_ImageDrawer;
 
@@ -66,16 +68,8 @@ namespace BelteTix
         /// </summary>
         public IDormerioImageDrawer ImageDrawer
         {
-            get { return m_ImageDrawer; }
-            set
-            {
-                if (m_ImageDrawer != null)
-                    m_ImageDrawer.VisualAspectsChanged -= onDrawerVisualAspectsChanged;
-                m_ImageDrawer = value;
-                if (m_ImageDrawer != null)
-                    m_ImageDrawer.VisualAspectsChanged += onDrawerVisualAspectsChanged;
-                RebuildImage();
-            }
+            get { return (IDormerioImageDrawer)GetValue(ImageDrawerProperty); }
+            set { SetValue(ImageDrawerProperty, value); }
         }
 
         /// <summary>
@@ -118,6 +112,17 @@ namespace BelteTix
         private static void OnNemBitmapIdChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             ((DormerioImage)d).RebuildImage();
+        }
+
+        private static void OnImageDrawerChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            DormerioImage image = (DormerioImage)d;
+            if (image.m_ImageDrawer != null)
+                image.m_ImageDrawer.VisualAspectsChanged -= image.onDrawerVisualAspectsChanged;
+            image.m_ImageDrawer = (IDormerioImageDrawer)e.NewValue;
+            if (image.m_ImageDrawer != null)
+                image.m_ImageDrawer.VisualAspectsChanged += image.onDrawerVisualAspectsChanged;
+            image.RebuildImage();
         }
 
         private void onDrawerVisualAspectsChanged()

@@ -558,11 +558,14 @@ namespace NativeCallForwarders
                 char* pText = Module1.GetContextMenuItemText(pMenuData, i);
                 contextMenu.AddNumberedItem(pText != null ? new string(pText) : null, Module1.GetContextMenuItemNumber(pMenuData, i));
             }
-            contextMenu.MenuDone += (sender, e) =>
+            // The menu closes before WPF raises the item's Click (queued at Render priority), so
+            // the selection is read once that has run.
+            contextMenu.MenuDone += (sender, e) => contextMenu.Dispatcher.BeginInvoke(
+                System.Windows.Threading.DispatcherPriority.Background, new Action(() =>
             {
                 Module1.SetContextMenuSelection(pMenuData, contextMenu.SelectedNumber);
                 contextMenu.QuitModalLoop();
-            };
+            }));
             GC.KeepAlive(this);
             return contextMenu;
         }

@@ -53,7 +53,48 @@ internal partial class Module1
     // Dates are days since 30.12.1899 (OLE automation date).
     internal static int GetSystemDateValue() => (int)DateTime.Today.ToOADate();
 
-    internal static unsafe bool StringToObject(char* text, bool bDimensionFactorOn, int iPrecision, eInputMode inputMode, int iFlags, double* value) => ParseDouble(text, value);
+    // A number with an optional fraction ("-2 1/4", "3/8"), as the edit box shows imperial values.
+    private static bool ParseFraction(string text, out double value)
+    {
+        value = 0.0;
+        string[] items = text.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+        for (int i = 0; i < items.Length; i++)
+        {
+            string[] ratio = items[i].Split('/');
+            double number, denominator = 1.0;
+            if (items.Length > 2 || ratio.Length > 2 || (i > 0 && ratio.Length == 1)
+                || !double.TryParse(ratio[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out number)
+                || (ratio.Length == 2 && (!double.TryParse(ratio[1], NumberStyles.None, CultureInfo.CurrentCulture, out denominator) || denominator == 0.0)))
+                return false;
+            value += (items[0].StartsWith("-") ? -Math.Abs(number) : number) / denominator;
+        }
+        return items.Length > 0;
+    }
+
+    // Feet are marked with ' and inches with " ("5'3 1/2\"", "5'-3\"", "63 1/2"); feet-inch mode gives inches
+    // (63.5), feet mode feet (5.2917). An unmarked number is inches in feet-inch mode and feet in feet mode.
+    internal static unsafe bool StringToObject(char* text, bool bDimensionFactorOn, int iPrecision, eInputMode inputMode, int iFlags, double* value)
+    {
+        if (text == null)
+            return false;
+        string input = new string(text).Trim();
+        if (inputMode != eInputMode.FEET_MP_INCH && inputMode != eInputMode.FEET)
+            return ParseFraction(input, out *value);
+
+        int feetMark = input.IndexOf('\'');
+        bool unmarkedFeet = feetMark < 0 && inputMode == eInputMode.FEET && input.IndexOf('"') < 0;
+        string feetText = feetMark >= 0 ? input.Substring(0, feetMark) : (unmarkedFeet ? input : string.Empty);
+        string inchText = feetMark >= 0 ? input.Substring(feetMark + 1).Trim().TrimStart('-') : (unmarkedFeet ? string.Empty : input);
+        inchText = inchText.Trim().TrimEnd('"').Trim();
+        double feet = 0.0, inches = 0.0;
+        if ((feetText.Length == 0 && inchText.Length == 0) || (feetText.Length > 0 && !ParseFraction(feetText, out feet))
+            || (inchText.Length > 0 && !ParseFraction(inchText, out inches)))
+            return false;
+        if (feetText.Trim().StartsWith("-"))
+            inches = -inches;
+        *value = inputMode == eInputMode.FEET ? feet + inches / 12.0 : feet * 12.0 + inches;
+        return true;
+    }
 
     internal static unsafe bool AlgebraicStringToDouble(char* text, bool bIgnoreDimFactor, double* value) => ParseDouble(text, value);
 

@@ -9,7 +9,8 @@ public enum _GeneratedImageIdEnum { eGeneratedImage_Example_1, eGeneratedImage_E
 public enum _MeasurementUnitTypeEnum { iUnitTypeLongitudinalMM, iUnitTypeLongitudinalCM, iUnitTypeLongitudinalDM, iUnitTypeLongitudinalM, iUnitTypeLongitudinalKM, iUnitTypeLongitudinalINCH, iUnitTypeLongitudinalFEET, iUnitTypeAreaMM, iUnitTypeAreaCM, iUnitTypeAreaDM, iUnitTypeAreaM, iUnitTypeAreaKM, iUnitTypeAreaINCH, iUnitTypeAreaFEET, iUnitTypeVolumeMM, iUnitTypeVolumeCM, iUnitTypeVolumeDM, iUnitTypeVolumeM, iUnitTypeVolumeKM, iUnitTypeVolumeINCH, iUnitTypeVolumeFEET, iUnitTypeAngleDEG, iUnitTypeAngleRAD, iUnitTypeAngleGON, iUnitTypeGradientAngle, iUnitTypeGradientRatio, iUnitTypeGradientPercent, iUnitTypeGradientPromille }
 public enum bzpkt_positionen { BZPKT_NONE, BZPKT_TOP_LEFT, BZPKT_TOP_CENTER, BZPKT_TOP_RIGHT, BZPKT_CENTER_LEFT, BZPKT_CENTER, BZPKT_CENTER_RIGHT, BZPKT_BOTTOM_LEFT, BZPKT_BOTTOM_CENTER, BZPKT_BOTTOM_RIGHT }
 public enum eInputMode { DECIMAL, FEET_MP_INCH, FEET, eInputModeFitPrecision }
-public enum iProjType { eAXONO, eNODRAW, eFRONT0, eGIVEN360, eGIVEN180, eABOVE, eFROMFILE, eBACK0, eLEFT0, eRIGHT0, eUSER, eBELOW }
+// iProjType has the host's numbers, which UniDataViewControl.SetViewFromInt and Module1.GetProjectionResourceId read.
+public enum iProjType { eGIVEN360 = -3, eGIVEN180, eABOVE, eAXONO = 1, eFROMFILE, eBACK0, eLEFT0, eRIGHT0, eUSER, eFRONT0, eBELOW, eNODRAW }
 namespace Dormerio.DataGeneral.ArrayLocking
 {
     public enum UnlockType { ReadWriteAndMenuBar }

@@ -248,7 +248,16 @@ internal partial class Module1
     internal static unsafe void apli(Dormerio.Formatter.DimensionSettings* p0) { }
     internal static unsafe void aplj(Dormerio.Formatter.DimensionSettings* p0) { }
     internal static unsafe void aplk(Dormerio.Formatter.DimensionSettings* p0) { }
-    internal static unsafe double apln(double value, bool p1, bool p2, double p3, bool p4, bool p5, double p6, Dormerio.Formatter.DimensionSettings* settings) => value;
+    // The host's clamp of a value to [min, max] (each bound checked or not, included or not): a value beyond an
+    // included bound becomes the bound; beyond an open bound it stays, as the step inside it is the host's.
+    internal static unsafe double apln(double value, bool checkMin, bool minIncluded, double min, bool checkMax, bool maxIncluded, double max, Dormerio.Formatter.DimensionSettings* settings)
+    {
+        if (checkMin && minIncluded && value < min)
+            return min;
+        if (checkMax && maxIncluded && value > max)
+            return max;
+        return value;
+    }
     internal static bool CheckRoundingSettings(IntPtr settings) => settings != IntPtr.Zero;
     internal static void DeInitFrameworkProviders() { }
     internal static unsafe void DestroyCadData(CadData* p0) { }
@@ -373,6 +382,14 @@ internal partial class Module1
     internal static unsafe void aowx(void* p0) { }
     internal static unsafe void aoyy(Dormerio.DataGeneral.ArrayLocking.cra* p0, Dormerio.DataGeneral.ArrayLocking.UnlockType p1) { }
     internal static unsafe Dormerio.DataGeneral.ArrayLocking.cdf* aoyz(Dormerio.DataGeneral.ArrayLocking.cdf* p0) => p0;
+    // The host's array lock guards, MFC's CSingleLock::Unlock and the host's dump stream (native functions of the
+    // C++/CLI module, declared extern there): nothing is locked or written here.
+    internal static unsafe Dormerio.DataGeneral.ArrayLocking.cda* InitArrayUnlockGuard(Dormerio.DataGeneral.ArrayLocking.cda* guard, Dormerio.DataGeneral.ArrayLocking.UnlockType unlockType) => guard;
+    internal static unsafe void ReleaseArrayLockGuard(Dormerio.DataGeneral.ArrayLocking.cda* guard) { }
+    internal static unsafe void DestroyUnlockGuardCore(Dormerio.DataGeneral.ArrayLocking.cra* p0) { }
+    internal static unsafe void DestroyArrayLock(Dormerio.DataGeneral.ArrayLocking.cdf* p0) { }
+    internal static unsafe int NativeUnlockSingleLock(CSingleLock* singleLock) => 0;
+    internal static unsafe void NativeFlushDumpStream(Dormerio.Diagnostic.DumpStream* stream) { }
     internal static void aozx(std2.regex_constants.error_type p0) { }
     internal static unsafe void aozz(SuppressLangDllErrorMessages* p0) { }
     internal static void apai(ulong p0) { }
