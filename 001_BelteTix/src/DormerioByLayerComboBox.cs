@@ -129,10 +129,6 @@ public abstract class DormerioByLayerComboBox : WPFInPlaceList, IWpfControlInitO
     }
 
     /// <summary>
-    /// Needs an init object for this control, because pInit is used without a check; a converted id
-    /// disables the control but never enables it again.
-    /// </summary>
-    /// <summary>
     /// Shows the items as they look on the given layer: with isUsedByLayer the by-layer item takes
     /// the layer's value. The items are redrawn once the control has its init object.
     /// </summary>
@@ -145,6 +141,10 @@ public abstract class DormerioByLayerComboBox : WPFInPlaceList, IWpfControlInitO
             InvalidateVisualBecauseOfByLayer();
     }
 
+    /// <summary>
+    /// Needs an init object for this control, because pInit is used without a check; a converted id
+    /// disables the control but never enables it again.
+    /// </summary>
     public void InvalidateVisualBecauseOfByLayer()
     {
         WpfControlInitObject pInit = DormerioDialog.GetWpfControlInitObject(this);

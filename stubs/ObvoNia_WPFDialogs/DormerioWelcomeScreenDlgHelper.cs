@@ -1,5 +1,6 @@
 // Stand-in for the host's welcome screen (ObvoNia_WPFDialogs assembly): a plain window that shows the load
-// progress and the information lines that 001's Module1 welcome-screen functions hand it.
+// progress and the information lines that 001's Module1 welcome-screen functions hand it. It has no connect
+// link and keeps nothing in the registry, so those two settings are ignored.
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -13,9 +14,10 @@ namespace DormerioWpfDialogs
         private static TextBlock s_Info;
         private static ProgressBar s_Progress;
         private static IntPtr s_Parent;
-        private static bool s_EnableConnectLink;
 
-        public void SetEnableConnectLink(bool enable) => s_EnableConnectLink = enable;
+        public void SetEnableConnectLink(bool enable)
+        {
+        }
 
         public void ShowWelcomeScreenOnInit(int middleX, int middleY, bool devState, int welcomeScreenMode, string customerGroup)
         {
@@ -30,7 +32,7 @@ namespace DormerioWpfDialogs
             var panel = new StackPanel { Margin = new Thickness(12) };
             panel.Children.Add(s_Info);
             panel.Children.Add(s_Progress);
-            s_Window = new Window { Width = 400, Height = 120, WindowStyle = WindowStyle.None, Content = panel, Tag = s_EnableConnectLink };
+            s_Window = new Window { Width = 400, Height = 120, WindowStyle = WindowStyle.None, Content = panel };
             s_Window.Left = middleX - s_Window.Width / 2;
             s_Window.Top = middleY - s_Window.Height / 2;
             if (s_Parent != IntPtr.Zero)

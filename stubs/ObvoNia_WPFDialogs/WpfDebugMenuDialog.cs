@@ -10,10 +10,8 @@ namespace DormerioWpfDialogs
     {
         public Window WindowToDebug
         {
-            get => Tag as Window;
             set
             {
-                Tag = value;
                 var list = new ListBox();
                 AddTree(list, value, 0);
                 Content = list;

@@ -1,6 +1,5 @@
 namespace BelteTix
 {
-    using System;
     using System.Globalization;
     using System.Windows;
     using System.Windows.Controls;
@@ -62,12 +61,12 @@ namespace BelteTix
         }
 
         /// <summary>
-        /// The number shown in the row at the given raw index; 0 for no such row or a row that
-        /// shows no number.
+        /// The number shown in the row at the given raw index; 0 for -1 (no selection) or a row
+        /// that shows no number.
         /// </summary>
         public double GetDoubleValueAt(int index)
         {
-            if (index < 0 || index >= Items.Count || Items[index] == null)
+            if (index < 0)
                 return 0.0;
             double value;
             if (!double.TryParse(Items[index].ToString(), NumberStyles.Float, CultureInfo.CurrentCulture, out value))

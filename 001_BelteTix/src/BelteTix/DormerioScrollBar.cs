@@ -145,7 +145,7 @@ namespace BelteTix
 		}
 
 		/// <summary>
-		/// Applies the typed value only when the edit box reports its content as DATACORRECT; other
+		/// Applies the typed value only when the edit box reports its content as Content_IsOk; other
 		/// content is left unapplied.
 		/// </summary>
 		private void OnLostKeyboardFocusHandler(object sender, KeyboardFocusChangedEventArgs e)

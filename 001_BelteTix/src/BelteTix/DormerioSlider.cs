@@ -152,7 +152,7 @@ namespace BelteTix
             if (null != pTextBox)
             {
                 // Applies the typed value only when the edit box reports its content as
-                // DATACORRECT.
+                // Content_IsOk.
                 if (DormerioEditBox.ControlContentStatusEnum.Content_IsOk == pTextBox.GetControlContentStatus())
                 {
 					// Set Value to slider

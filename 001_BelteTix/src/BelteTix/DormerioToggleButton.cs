@@ -1,6 +1,5 @@
 namespace BelteTix
 {
-    using System;
     using System.Windows;
     using System.Windows.Controls.Primitives;
 

@@ -40,14 +40,6 @@ namespace BelteTix
     protected const uint WS_CLIPSIBLINGS = 0x04000000;
 
     /// <summary>
-    /// Set by the view frame: the host function that gives the key shortcut texts for the tooltips.
-    /// </summary>
-    unsafe public void SetKeyShortcutCallback(std2.KeyShortcutCallback * keyShortcutCallback)
-    {
-      m_pKeyShortcutCallback = keyShortcutCallback;
-    }
-
-    /// <summary>
     /// The toolbar window is a child of the view window, hidden until Show, sized to the toolbar.
     /// </summary>
     unsafe protected virtual void createHwndSource(IHwndSourceWrapper hwndSource, WindowHandle * parentHwnd,

@@ -1243,14 +1243,10 @@ using EvleVio;
 
         /// <summary>
         /// Resolves the marshaller for native data. Native data carries no
-        /// MarshallerClassLocationAttribute, so the caller's fallback is used. Null data yields null.
+        /// MarshallerClassLocationAttribute, so the caller's fallback is used.
         /// </summary>
         internal static unsafe IElsatraNativeDataMarshaller ResolveMarshaller(IDialogControllerData* pNativeData, IElsatraNativeDataMarshaller pFallbackMarshaller)
         {
-            if (pNativeData == null)
-            {
-                return null;
-            }
             return pFallbackMarshaller;
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 using DoubleType = System.Double;
 using IntType = System.Int32;

@@ -1,4 +1,3 @@
-using System;
 using System.Windows;
 using System.Windows.Data;
 
@@ -18,8 +17,6 @@ namespace BelteTix
 		/// </summary>
 		public static void byLayerUpdate(DormerioByLayerComboBox combo, bool bByDefaultIsEnabled, bool bLayerColumnHasCheckBox, DormerioGridControlDataItem data)
 		{
-			if (combo == null || data == null)
-				return;
 			bool isUsedByLayer = !bLayerColumnHasCheckBox || data.LayerNumberCheck;
 			combo.UpdateItemUpToSelectedLayer(data.LayerNumber, isUsedByLayer);
 			if (!combo.IsConvertedID)

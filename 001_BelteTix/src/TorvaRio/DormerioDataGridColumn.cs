@@ -1,4 +1,3 @@
-using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -33,12 +32,6 @@ namespace BelteTix
 		{
 			get { return (AttributNr_t)GetValue(AttributeTypeProperty); }
 			set { SetValue(AttributeTypeProperty, value); }
-		}
-
-		public double InitialWidth
-		{
-			get { return m_InitialWidth; }
-			set { m_InitialWidth = value; }
 		}
 
 		/// <summary>

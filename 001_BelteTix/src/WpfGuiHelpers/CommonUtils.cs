@@ -26,8 +26,6 @@ namespace WpfGuiHelpers
         // Copies at most count - 1 chars of str and a terminating null char into buffer.
         static unsafe void SystemString2Wchar(char* buffer, string str, ulong count)
         {
-            if (count == 0)
-                return;
             ulong i = 0;
             for (; (i + 1 < count) && (i < (ulong)str.Length); i++)
                 buffer[i] = str[(int)i];

@@ -211,6 +211,9 @@ namespace WpfGuiHelpers
     }
     public void OnBeforeAttachPalette()
     {
+      // The map of original captions is created on the first attach and reused afterwards.
+      if (m_OriginalButtonTextsMap == null)
+        m_OriginalButtonTextsMap = new Dictionary<DormerioStandardDialogBar.SDBButtonType, string>();
       // Captions left renamed from an earlier attach are restored before the palette is attached
       // again.
       resetRenamedButtonTexts();
@@ -459,8 +462,7 @@ namespace WpfGuiHelpers
     }
     FileOpenSaveDialog m_FileOpenSaveDialog;
     bool m_IsDefaultFileOpenSaveDialogRequired = true;
-    // Created with the adapter, so a detach or a requery before the first attach finds it empty.
-    Dictionary<DormerioStandardDialogBar.SDBButtonType, string> m_OriginalButtonTextsMap = new Dictionary<DormerioStandardDialogBar.SDBButtonType, string>();
+    Dictionary<DormerioStandardDialogBar.SDBButtonType, string> m_OriginalButtonTextsMap;
     DormerioStandardDialogBar m_DialogBarWrapped;
   }
 }

@@ -21,15 +21,9 @@ namespace WpfGuiHelpers
         public static readonly DependencyProperty SpinArrowDirectionProperty = DependencyProperty.RegisterAttached("SpinArrowDirection", typeof(eSpinArrowDirection), typeof(DormerioStyles), new PropertyMetadata(eSpinArrowDirection.eUp));
 
         public static bool GetHasVariableValue(DependencyObject element) { return (bool)element.GetValue(HasVariableValueProperty); }
-        public static void SetHasVariableValue(DependencyObject element, bool value) { element.SetValue(HasVariableValueProperty, value); }
-
-        public static bool GetHasInvalidValue(DependencyObject element) { return (bool)element.GetValue(HasInvalidValueProperty); }
-        public static void SetHasInvalidValue(DependencyObject element, bool value) { element.SetValue(HasInvalidValueProperty, value); }
 
         public static bool GetIsDisabledEffectAllowed(DependencyObject element) { return (bool)element.GetValue(IsDisabledEffectAllowedProperty); }
-        public static void SetIsDisabledEffectAllowed(DependencyObject element, bool value) { element.SetValue(IsDisabledEffectAllowedProperty, value); }
 
-        public static eSpinArrowDirection GetSpinArrowDirection(DependencyObject element) { return (eSpinArrowDirection)element.GetValue(SpinArrowDirectionProperty); }
         public static void SetSpinArrowDirection(DependencyObject element, eSpinArrowDirection value) { element.SetValue(SpinArrowDirectionProperty, value); }
     }
 }

@@ -18,7 +18,7 @@ namespace WpfGuiHelpers
                 text = GetDormerioText(textId);
             }
 
-            if (text == null)
+            if (string.IsNullOrEmpty(text))
             {
                 return Hint ?? string.Empty;
             }

@@ -1,4 +1,3 @@
-using System;
 using System.Reflection;
 
 namespace WpfGuiHelpers
@@ -11,7 +10,7 @@ namespace WpfGuiHelpers
     {
         public static object Read(object obj, string memberName)
         {
-            if (obj == null || String.IsNullOrEmpty(memberName))
+            if (obj == null)
                 return null;
             PropertyInfo property = obj.GetType().GetProperty(memberName, BindingFlags.Public | BindingFlags.Instance);
             if (property != null && property.CanRead)
@@ -24,7 +23,7 @@ namespace WpfGuiHelpers
 
         public static void Write(object obj, string memberName, object value)
         {
-            if (obj == null || String.IsNullOrEmpty(memberName))
+            if (obj == null)
                 return;
             PropertyInfo property = obj.GetType().GetProperty(memberName, BindingFlags.Public | BindingFlags.Instance);
             if (property != null && property.CanWrite)
@@ -43,7 +42,7 @@ namespace WpfGuiHelpers
         /// </summary>
         public static object CallMemberFunctionWithPackedParams(object obj, string functionName, object[] args)
         {
-            if (obj == null || String.IsNullOrEmpty(functionName))
+            if (obj == null)
                 return null;
             int argCount = (args != null) ? args.Length : 0;
             foreach (MethodInfo method in obj.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))

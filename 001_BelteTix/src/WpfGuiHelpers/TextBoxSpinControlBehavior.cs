@@ -205,14 +205,11 @@ namespace WpfGuiHelpers
         // An int box steps by the rounded step, any other box by the step in base units.
         private void stepAdornedValue(double direction)
         {
-            if (m_AdornedTextBox != null)
-            {
-                double step = direction * GetIncrementalStepAttached(m_AdornedTextBox);
-                if (m_AdornedTextBox.EditBoxType == DormerioEditBox.EditBoxTypeEnum.IntVal)
-                    m_AdornedTextBox.SetIntValue(m_AdornedTextBox.GetIntValue() + (int)Math.Round(step));
-                else
-                    m_AdornedTextBox.SetDoubleValue(m_AdornedTextBox.GetDoubleValue() + step);
-            }
+            double step = direction * GetIncrementalStepAttached(m_AdornedTextBox);
+            if (m_AdornedTextBox.EditBoxType == DormerioEditBox.EditBoxTypeEnum.IntVal)
+                m_AdornedTextBox.SetIntValue(m_AdornedTextBox.GetIntValue() + (int)Math.Round(step));
+            else
+                m_AdornedTextBox.SetDoubleValue(m_AdornedTextBox.GetDoubleValue() + step);
 
             GC.KeepAlive(this);
         }

@@ -510,7 +510,7 @@ namespace WpfGuiPersistence
       WindowSetting runtimeSetting = m_RuntimeSettingsOfLoadingWindow;
       // The next window being loaded starts settings of its own.
       m_RuntimeSettingsOfLoadingWindow = null;
-      if((pWindow == null) || (runtimeSetting == null) || string.IsNullOrEmpty(runtimeSetting.ContainerUid))
+      if((runtimeSetting == null) || string.IsNullOrEmpty(runtimeSetting.ContainerUid))
       {
         GC.KeepAlive(this);
         return;
@@ -585,7 +585,7 @@ namespace WpfGuiPersistence
     {
       Window pWindow = sender as Window;
       m_SizeInPixelsOnClosing = System.Drawing.Rectangle.Empty;
-      if((pWindow == null) || e.Cancel)
+      if(e.Cancel)
       {
         GC.KeepAlive(this);
         return;

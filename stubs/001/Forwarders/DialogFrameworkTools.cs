@@ -60,17 +60,7 @@ namespace DialogFrameworkTools
 
         // The host rewrites the printf format for the attribute within size characters and returns its
         // precision; the format stays as it is here and the precision is read from it ("%.2f" gives 2).
-        internal static int setNemFormat(char* format, int attributNr, ulong size)
-        {
-            string text = new string(format);
-            int dot = text.IndexOf('.');
-            int precision = 0;
-            for (int i = dot + 1; dot >= 0 && i < text.Length && char.IsDigit(text[i]); i++)
-            {
-                precision = precision * 10 + (text[i] - '0');
-            }
-            return precision;
-        }
+        internal static int setNemFormat(char* format, int attributNr, ulong size) => global::Module1.FormatPrecision(new string(format), 0);
 
         internal static void FreeChar(char* text)
         {

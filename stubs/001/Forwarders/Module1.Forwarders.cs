@@ -98,15 +98,20 @@ internal partial class Module1
 
     internal static unsafe bool AlgebraicStringToDouble(char* text, bool bIgnoreDimFactor, double* value) => ParseDouble(text, value);
 
+    // The precision of a printf format ("%.2f" gives 2), or the given default when it names none.
+    internal static int FormatPrecision(string format, int defaultPrecision)
+    {
+        int dot = format.IndexOf('.');
+        int precision = 0, i = dot + 1;
+        for (; dot >= 0 && i < format.Length && char.IsDigit(format[i]); i++)
+            precision = precision * 10 + (format[i] - '0');
+        return i > dot + 1 ? precision : defaultPrecision;
+    }
+
     // printf "%f" / "%.Nf" (6 decimals unless N is given).
     internal static unsafe void FormatDouble(char* format, double value, bool bIgnoreDimFactor, char* buffer, int size)
     {
-        string f = new string(format);
-        int dot = f.IndexOf('.');
-        int precision = 6;
-        if (dot >= 0 && dot + 1 < f.Length && char.IsDigit(f[dot + 1]))
-            precision = f[dot + 1] - '0';
-        CopyToBuffer(value.ToString("F" + precision, CultureInfo.CurrentCulture), buffer, size);
+        CopyToBuffer(value.ToString("F" + FormatPrecision(new string(format), 6), CultureInfo.CurrentCulture), buffer, size);
     }
 
     internal static unsafe bool StringToDouble_MmOrInch(char* text, double* value) => ParseDouble(text, value);

@@ -289,7 +289,7 @@ internal partial class Module1
     internal static unsafe void aaew(std2.DereferencedValue* p0) { }
     internal static unsafe std2.DereferencedValue* aasl(std2.DereferencedValue* p0, std2.DereferencedValue* p1) => p0;
     internal static unsafe void aauj(ALLWIN_DlgItemTemplate* p0) { }
-    internal static unsafe ALLWIN_DlgItemTemplate* aauk(ALLWIN_DlgItemTemplate* p0, ALLWIN_DlgItemTemplate* p1) => p0;
+    internal static unsafe ALLWIN_DlgItemTemplate* aauk(ALLWIN_DlgItemTemplate* p0, ALLWIN_DlgItemTemplate* p1) { *p0 = *p1; return p0; }
     internal static unsafe void abcg(std2.TreeNodeBase* p0) { }
     internal static unsafe void abch(std2.TreeNodeHead* p0) { }
     internal static unsafe void abci(std2.NativeBase* p0) { }
@@ -355,7 +355,7 @@ internal partial class Module1
     internal static void akqe(ulong p0) { }
     internal static unsafe sbyte akqs(int p0, sbyte* p1, int p2) => 0;
     internal static unsafe void aktd(CDialogFrameworkBinder* p0, uint p1) { }
-    internal static unsafe ALLWIN_TransferActionData* akvy(ALLWIN_TransferActionData* p0, ALLWIN_TransferActionData* p1) => p0;
+    internal static unsafe ALLWIN_TransferActionData* akvy(ALLWIN_TransferActionData* p0, ALLWIN_TransferActionData* p1) { *p0 = *p1; return p0; }
     internal static unsafe void alck(std2.BbmHandle* p0, void* p1, ALLWIN_DlgItemTemplate* p2) { }
     internal static unsafe void alic(std2.NativeRecord025* p0) { }
     internal static unsafe void aljv(std2.BaiBuffer* p0, ulong p1) { }
@@ -384,8 +384,6 @@ internal partial class Module1
     internal static unsafe Dormerio.DataGeneral.ArrayLocking.cdf* aoyz(Dormerio.DataGeneral.ArrayLocking.cdf* p0) => p0;
     // The host's array lock guards, MFC's CSingleLock::Unlock and the host's dump stream (native functions of the
     // C++/CLI module, declared extern there): nothing is locked or written here.
-    internal static unsafe Dormerio.DataGeneral.ArrayLocking.cda* InitArrayUnlockGuard(Dormerio.DataGeneral.ArrayLocking.cda* guard, Dormerio.DataGeneral.ArrayLocking.UnlockType unlockType) => guard;
-    internal static unsafe void ReleaseArrayLockGuard(Dormerio.DataGeneral.ArrayLocking.cda* guard) { }
     internal static unsafe void DestroyUnlockGuardCore(Dormerio.DataGeneral.ArrayLocking.cra* p0) { }
     internal static unsafe void DestroyArrayLock(Dormerio.DataGeneral.ArrayLocking.cdf* p0) { }
     internal static unsafe int NativeUnlockSingleLock(CSingleLock* singleLock) => 0;

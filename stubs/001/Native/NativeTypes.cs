@@ -295,7 +295,6 @@ namespace CrtImplementationDetails
 namespace Dormerio.DataGeneral.ArrayLocking
 {
     public struct ArrayReadWriteAndMenuBarUnlockGuard { }
-    public struct cda { }
     public struct cdf { }
     public struct cra { }
 }

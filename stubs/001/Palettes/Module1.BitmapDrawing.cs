@@ -34,8 +34,6 @@ internal partial class Module1
     private static extern int GdiStretchBlt(IntPtr dest, int x, int y, int width, int height, IntPtr source, int sx, int sy, int swidth, int sheight, uint rop);
     [DllImport("gdi32.dll", EntryPoint = "PatBlt")]
     private static extern int GdiPatBlt(IntPtr hdc, int x, int y, int width, int height, uint rop);
-    [DllImport("gdi32.dll", EntryPoint = "GetObjectW")]
-    private static extern int GdiGetObject(IntPtr gdiObject, int size, out BITMAP bitmap);
     [DllImport("user32.dll", EntryPoint = "LoadImageW", CharSet = CharSet.Unicode)]
     private static extern IntPtr UserLoadImage(IntPtr instance, string name, uint type, int width, int height, uint flags);
 
@@ -89,7 +87,7 @@ internal partial class Module1
         if (bitmap == IntPtr.Zero)
             return false;
         BITMAP info;
-        GdiGetObject(bitmap, Marshal.SizeOf(typeof(BITMAP)), out info);
+        GetObjectW((void*)bitmap, sizeof(BITMAP), &info);
         IntPtr sourceDC = GdiCreateCompatibleDC((IntPtr)dc);
         IntPtr oldBitmap = GdiSelectObject(sourceDC, bitmap);
         bool drawn = 0 != GdiStretchBlt((IntPtr)dc, 0, 0, width, height, sourceDC, 0, 0, info.bmWidth, info.bmHeight, SRCCOPY);

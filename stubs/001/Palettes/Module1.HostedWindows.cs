@@ -3,8 +3,8 @@
 // control (CUniDataViewControl) behind LanveNix.WpfUniDataViewControl. IsWindow, SetFocus and the window functions
 // are the real Win32 imports. The helper is a plain child window whose block keeps the two handler slots the
 // native helper has (Module1.10's ForwardedMessageHandle / NotifyHandle functions); the 3-D view is a plain child
-// window that keeps the camera, render type, projection, data and toolbar settings it is given, so they read back.
-// There is no 3-D drawing without the host.
+// window that keeps the camera, render type and projection it is given, so they read back. There is no 3-D drawing
+// without the host, so the data to draw and the view's toolbar settings are not kept.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -82,8 +82,6 @@ internal partial class Module1
         internal double[] Camera = new double[6];
         internal ulong RenderType;
         internal int Projection;
-        internal IntPtr Data;
-        internal readonly HashSet<WpfCustomControls.ToggleButton> HiddenToolbarControls = new HashSet<WpfCustomControls.ToggleButton>();
     }
     private static readonly Dictionary<IntPtr, UniDataViewState> UniDataViews = new Dictionary<IntPtr, UniDataViewState>();
 
@@ -125,7 +123,7 @@ internal partial class Module1
         MoveWindow(*(WindowHandle**)control, left, top, width, height, repaint ? 1 : 0);
     }
 
-    internal static unsafe void SetData(CUniDataViewControl* control, ArrayData* arrayData) => UniDataViews[(IntPtr)control].Data = (IntPtr)arrayData;
+    internal static unsafe void SetData(CUniDataViewControl* control, ArrayData* arrayData) { }
     internal static unsafe void SetProjection(CUniDataViewControl* control, int projection) => UniDataViews[(IntPtr)control].Projection = projection;
     internal static unsafe int GetProjection(CUniDataViewControl* control) => UniDataViews[(IntPtr)control].Projection;
     internal static unsafe void SetRenderType(CUniDataViewControl* control, ulong renderType) => UniDataViews[(IntPtr)control].RenderType = renderType;
@@ -145,12 +143,5 @@ internal partial class Module1
         viewX = camera[3]; viewY = camera[4]; viewZ = camera[5];
     }
 
-    internal static unsafe void SetToolbarControlVisible(CUniDataViewControl* control, WpfCustomControls.ToggleButton controlType, bool visibility)
-    {
-        HashSet<WpfCustomControls.ToggleButton> hidden = UniDataViews[(IntPtr)control].HiddenToolbarControls;
-        if (visibility)
-            hidden.Remove(controlType);
-        else
-            hidden.Add(controlType);
-    }
+    internal static unsafe void SetToolbarControlVisible(CUniDataViewControl* control, WpfCustomControls.ToggleButton controlType, bool visibility) { }
 }
