@@ -26,7 +26,7 @@ using WpfGuiHelpers;
         }
 
         /// <summary>
-        /// A real-value template makes a double box (its limits when the template gives a range),
+        /// A real-value template makes a double box (its limits when the template gives a range, its value as default),
         /// any other a string box; the box's dimension factor stays off.
         /// </summary>
         private unsafe void _initializeEditBoxType(BelteTix.DormerioEditBox pEditBox, ALLWIN_DlgItemTemplate* pDlgItem)
@@ -35,7 +35,7 @@ using WpfGuiHelpers;
                 {
                         bool hasRange = pDlgItem->MaxValue > pDlgItem->MinValue ;
                         pEditBox.InitDormerioEditBoxForDoubleValue(0, 2, hasRange ? (object)(double)pDlgItem->MinValue : null,
-                                hasRange ? (object)(double)pDlgItem->MaxValue : null, null, BelteTix.DormerioEditBox.DisplayFormatTypeEnum.Undefined,
+                                hasRange ? (object)(double)pDlgItem->MaxValue : null, (object)(double)pDlgItem->Value, BelteTix.DormerioEditBox.DisplayFormatTypeEnum.Undefined,
                                 false, false, BelteTix.DormerioEditBox.DimensionFactorTypeEnum.DimensionFactorType_Undefined,
                                 false, BelteTix.DormerioEditBox.DisplayedUnitTypeEnum.UnitType_Undefined, string.Empty, string.Empty, string.Empty, false) ;
                 }
@@ -88,6 +88,8 @@ using WpfGuiHelpers;
                 Canvas pOwningParent = _getCanvasToAddControlInto(m_pItemToProcess) ;
 
                 BelteTix.CNemMaskeWpfWindow.AssignData(pAdaptiveListBox, m_pItemToProcess) ;
+                // Item templates make an adaptive list box only for the double list box.
+                pAdaptiveListBox.ListBoxType = BelteTix.DormerioAdaptiveListBox.ListBoxTypeEnum.SingleDouble ;
 
                 pOwningParent.Children.Add(pAdaptiveListBox);
                 GC.KeepAlive(this) ;

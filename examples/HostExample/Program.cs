@@ -19,15 +19,17 @@ internal static unsafe class Program
         window.SetIsCreatedFromXaml(true);
 
         ALLWIN_DlgItemTemplate edit = Template(AllWIN_TypeItem.T_REAL, 1, 10, 10, "12.5");
-        ALLWIN_DlgItemTemplate button = Template(AllWIN_TypeItem.TYPE_BUTTON, 2, 10, 50, "OK");
+        ALLWIN_DlgItemTemplate button = Template(AllWIN_TypeItem.ALLWIN_LABEL, 2, 10, 50, "OK");
         Module1.AddDialogItemTemplate(null, &edit);
         Module1.AddDialogItemTemplate(null, &button);
         Module1.CompleteDialogItems(null);
 
+        // Each action the user takes is printed; the wait answers 0 once the dialog is closed.
         ALLWIN_TransferActionData action;
-        int result = Module1.WaitForNextDialogAction(null, &action);
-        Console.WriteLine("{0}: {1} on item {2}", result, action.ActionType, action.AblaufNr);
-        window.Close();
+        while (Module1.WaitForNextDialogAction(null, &action) == 1)
+        {
+            Console.WriteLine("{0} on item {1}, value {2}", action.ActionType, action.AblaufNr, action.Value);
+        }
         return 0;
     }
 

@@ -12,6 +12,9 @@ namespace Tests.BelteTix
         {
             var data = new DormerioGridControlData(300017, 41, new GridForwarder());
             data.Add(new DormerioGridControlDataItem(data));
+            // A text cell never set reads empty, also after its check flag was written back.
+            data[0].CharfeldCheck = false;
+            Assert.Equal(string.Empty, data[0].Charfeld);
             data[0].Color = 5;
             data[0].Charfeld = "A";
             data[0].ColorCheck = false;

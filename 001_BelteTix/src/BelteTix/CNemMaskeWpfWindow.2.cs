@@ -220,6 +220,9 @@ namespace BelteTix
                 ToggleButton pToggleButton = pControl as ToggleButton;
                 if (pToggleButton != null)
                     actionData.Value = pToggleButton.IsChecked == true ? 1 : 0;
+                // List boxes, tab and view controls answer only the selected-index value type.
+                else if (pControl is DormerioListBox || pControl is DormerioTabControl || pControl is UniDataViewControl)
+                    actionData.Value = Module1.GetControlValue(pControl, 1441792);
                 else
                     actionData.Value = Module1.GetControlValue(pControl, 65536);
 

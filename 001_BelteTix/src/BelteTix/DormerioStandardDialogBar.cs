@@ -67,9 +67,9 @@ namespace BelteTix
             {
                 ButtonBase button;
                 if (type == SDBButtonType.eCUSTOM_ICON_TOGGLE_BUTTON)
-                    button = new ToggleButton();
+                    button = new DormerioToggleButton();
                 else
-                    button = new Button();
+                    button = new DormerioButton();
 
                 if (isIconButton(type))
                     button.Content = new DormerioImage();
@@ -80,10 +80,9 @@ namespace BelteTix
                 button.Margin = new Thickness(4.0, 0.0, 0.0, 0.0);
                 button.Visibility = Visibility.Collapsed;
                 CNemMaskeWpfWindow.SetAblaufNum(button, (int)type);
+                // The buttons' own click handler takes the click to a mask window like that of any
+                // other button; in palettes the standard dialog bar adapter handles it.
                 CNemMaskeWpfWindow.SetBereichNum(button, DialogBarBereichNum);
-                // Inside a mask window the click goes to the window like that of any other button;
-                // in palettes the standard dialog bar adapter handles it.
-                button.Click += CWPFWindowHelper.OnBtnClick;
 
                 // The custom icon buttons sit on the left, all others on the right.
                 bool isLeft = (type == SDBButtonType.eCUSTOM_ICON_BUTTON || type == SDBButtonType.eCUSTOM_ICON_BUTTON_2 || type == SDBButtonType.eCUSTOM_ICON_TOGGLE_BUTTON);

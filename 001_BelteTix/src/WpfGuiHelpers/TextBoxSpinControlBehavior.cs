@@ -187,19 +187,21 @@ namespace WpfGuiHelpers
         }
 
         /// <summary>
-        /// Raises the value of the adorned box by its IncrementalStepAttached.
+        /// Raises the value of the adorned box by its IncrementalStepAttached and tells the box's spin handlers.
         /// </summary>
         protected void OnButtonUp_Click(object sender, RoutedEventArgs e)
         {
             stepAdornedValue(1.0);
+            m_AdornedTextBox.Send_SpinButtonUpClickedEvent();
         }
 
         /// <summary>
-        /// Lowers the value of the adorned box by its IncrementalStepAttached.
+        /// Lowers the value of the adorned box by its IncrementalStepAttached and tells the box's spin handlers.
         /// </summary>
         protected void OnButtonDown_Click(object sender, RoutedEventArgs e)
         {
             stepAdornedValue(-1.0);
+            m_AdornedTextBox.Send_SpinButtonDownClickedEvent();
         }
 
         // An int box steps by the rounded step, any other box by the step in base units.

@@ -63,7 +63,7 @@ internal partial class Module1
             string[] ratio = items[i].Split('/');
             double number, denominator = 1.0;
             if (items.Length > 2 || ratio.Length > 2 || (i > 0 && ratio.Length == 1)
-                || !double.TryParse(ratio[0], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out number)
+                || !double.TryParse(ratio[0], NumberStyles.Float, CultureInfo.CurrentCulture, out number)
                 || (ratio.Length == 2 && (!double.TryParse(ratio[1], NumberStyles.None, CultureInfo.CurrentCulture, out denominator) || denominator == 0.0)))
                 return false;
             value += (items[0].StartsWith("-") ? -Math.Abs(number) : number) / denominator;
@@ -312,7 +312,8 @@ internal partial class Module1
         GridCell cell;
         s_GridCells.TryGetValue((dialogHandle, ctrlId, row, type), out cell);
         *bSelected = cell.Selected;
-        return (char*)cell.Text;
+        // A cell that was never set holds an empty text.
+        return cell.Text != IntPtr.Zero ? (char*)cell.Text : (char*)s_EmptyString;
     }
 
     internal static unsafe void updateGridControlStructData(IDialogDraw* dialogDraw, int dialogHandle, int ctrlId, int row, int type, void* values, bool bSelected)
