@@ -19,8 +19,8 @@ internal partial class Module1
     internal static unsafe object ConvertFromNativeData(IDialogControllerData* pNativeData, IElsatraNativeDataMarshaller pFallbackMarshaller)
     {
         if (pNativeData == null) return null;
-        // Native data names no marshaller of its own, so ResolveMarshaller returns the fallback
-        // passed in.
+        // The resolved marshaller is chosen from the data itself, with the fallback passed in for
+        // ResolveMarshaller to use.
         IElsatraNativeDataMarshaller marshaller = ResolveMarshaller(pNativeData, pFallbackMarshaller);
         if (marshaller != null) return marshaller.ConvertFromNative(pNativeData);
         return null;

@@ -11,30 +11,21 @@ namespace ObvoNia.Essentials
     public sealed class PropertyObserver : IDisposable
     {
         private readonly string _propertyName;
-        private readonly Func<object, object> _getter;
         private readonly Action _onChanged;
         private INotifyPropertyChanged _source;
 
-        private PropertyObserver(string propertyName, Func<object, object> getter, Action onChanged)
+        private PropertyObserver(string propertyName, Action onChanged)
         {
             _propertyName = propertyName;
-            _getter = getter;
             _onChanged = onChanged;
         }
-
-        /// <summary>The value read at the last evaluation.</summary>
-        public object Value { get; private set; }
 
         /// <summary>One observer per member access of the expression, outermost first.</summary>
         public static IEnumerable<PropertyObserver> FromExpression(LambdaExpression expression, object caller, Action onChanged)
         {
             for (var member = expression.Body as MemberExpression; member != null; member = member.Expression as MemberExpression)
             {
-                var owner = Expression.Parameter(typeof(object));
-                var read = Expression.Lambda<Func<object, object>>(
-                    Expression.Convert(Expression.MakeMemberAccess(Expression.Convert(owner, member.Member.DeclaringType), member.Member), typeof(object)),
-                    owner).Compile();
-                yield return new PropertyObserver(member.Member.Name, read, onChanged);
+                yield return new PropertyObserver(member.Member.Name, onChanged);
             }
         }
 
@@ -51,14 +42,9 @@ namespace ObvoNia.Essentials
             return this;
         }
 
-        /// <summary>Reads the current value at once when <paramref name="immediate"/> is set.</summary>
+        /// <summary>The observer keeps no value, so an immediate evaluation has nothing to read.</summary>
         public PropertyObserver Evaluate(bool immediate)
         {
-            if (immediate && _source != null)
-            {
-                Value = _getter(_source);
-            }
-
             return this;
         }
 
@@ -75,7 +61,6 @@ namespace ObvoNia.Essentials
         {
             if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == _propertyName)
             {
-                Value = _getter(sender);
                 _onChanged();
             }
         }

@@ -9,9 +9,21 @@ namespace Tests.BelteTix
     /// </summary>
     public class DialogFrameworkConfigTests
     {
+        private const string KeyPath = @"Software\Dormebex\Configuration\DialogFramework_DesignTime";
+
         [Fact]
         public void ASetPathGoesToTheFrontOfItsHistoryOnce()
         {
+            // The first key of the settings path that is not there yet is created by the test and removed after it.
+            string createdKey = null;
+            foreach (string path in new[] { @"Software\Dormebex", @"Software\Dormebex\Configuration", KeyPath })
+            {
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(path))
+                {
+                    if (key == null && createdKey == null)
+                        createdKey = path;
+                }
+            }
             DialogFrameworkConfig.ConfigPathWithHistory setting = DialogFrameworkConfig.Instance().ResourceHeaderSetting;
             try
             {
@@ -24,10 +36,15 @@ namespace Tests.BelteTix
             }
             finally
             {
-                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\Dormebex\Configuration\DialogFramework_DesignTime", true))
+                if (createdKey != null)
+                    Registry.CurrentUser.DeleteSubKeyTree(createdKey, false);
+                else
                 {
-                    if (key != null)
-                        key.DeleteValue("IconsHeaderPathHistory", false);
+                    using (RegistryKey key = Registry.CurrentUser.OpenSubKey(KeyPath, true))
+                    {
+                        if (key != null)
+                            key.DeleteValue("IconsHeaderPathHistory", false);
+                    }
                 }
             }
         }

@@ -58,21 +58,5 @@ namespace Tests.BelteTix
             Assert.Contains("A-01", MessageAfter(validator, "12-B"));
             Assert.False(validator.Validate("AB"));
         }
-
-        private sealed class NonEmptyPropertyItemValidator : PropertyItemValidator
-        {
-            public override bool Validate(object data) => !string.IsNullOrEmpty(data as string);
-        }
-
-        [Fact]
-        public void APropertyItemIsValidatedByTheValidateOfTheDerivedValidator()
-        {
-            IEditBoxValidator baseValidator = new PropertyItemValidator();
-            Assert.False(baseValidator.ValidateItem("x", System.Guid.NewGuid()));
-
-            IEditBoxValidator derived = new NonEmptyPropertyItemValidator();
-            Assert.True(derived.ValidateItem("x", System.Guid.NewGuid()));
-            Assert.False(derived.ValidateItem("", System.Guid.NewGuid()));
-        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using System.Linq;
 using System.Threading;
 using WpfGuiHelpers;
@@ -32,6 +33,7 @@ namespace Tests.BelteTix
             DormerioConfigResources.Instance.TimeInitExcMsgBox = true;
             PerfCountHelper helper = PerfCountHelper.instance();
 
+            var whole = Stopwatch.StartNew();
             for (int i = 0; i < 2; i++)
             {
                 helper.StartDistributed("init visitor");
@@ -39,10 +41,12 @@ namespace Tests.BelteTix
                 helper.StopDistributed("init visitor");
                 Thread.Sleep(100);
             }
+            whole.Stop();
             PerfCountHelper.PerfCountSection section = helper.ExistingSections.Single(s => s.Name == "init visitor");
 
+            // The parts add up: at least the time slept inside them, less than the whole loop.
             Assert.Equal(2, section.AccumulationsCount);
-            Assert.InRange(section.Duration, 35.0, 200.0);
+            Assert.InRange(section.Duration, 40.0, whole.Elapsed.TotalMilliseconds - 100.0);
         }
 
         [Fact]

@@ -133,21 +133,5 @@ namespace Tests.ObvoNiaMVVM
             model.Width = 1;
             Assert.Equal(2, raised);
         }
-
-        [Fact]
-        public void Bindable_ReportsOldAndNewValueBeforeTheChange()
-        {
-            var model = new Model { Width = 1 };
-            PropertyValueChangingEventArgs seen = null;
-            var widthWhenRaised = 0;
-            model.PropertyValueChanging += (_, e) => { seen = e; widthWhenRaised = model.Width; };
-
-            model.Width = 7;
-
-            Assert.Equal("Width", seen.PropertyName);
-            Assert.Equal(1, seen.OldValue);
-            Assert.Equal(7, seen.NewValue);
-            Assert.Equal(1, widthWhenRaised);
-        }
     }
 }

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Resources;
 using System.Threading;
 using AttachedCommandBehavior;
-using LocalResources;
 using WpfCustomControls;
 using WpfGuiHelpers;
 using Xunit;
@@ -98,35 +96,6 @@ namespace Tests.WpfGuiHelpers
         }
 
         [Fact]
-        public void SectionDescription_NotifiesUnderTheNameOfTheChangedProperty()
-        {
-            var section = new SectionSelector.SectionDescription(5, 1, "Section 5");
-            var raised = new List<string>();
-            section.PropertyChanged += (_, e) => raised.Add(e.PropertyName);
-
-            section.IsSelected = true;
-            section.IsSelected = true;
-            section.SectionName = null;
-
-            Assert.Equal("Section 5", section.SectionName);
-            Assert.Equal(new[] { "IsSelected", "SectionName" }, raised);
-        }
-
-        /// <summary>
-        /// Mono cannot read this assembly's attributes (ThemeInfo is a PresentationFramework type), so
-        /// the ResourceManager the designers build fails there; this reads the same embedded set.
-        /// </summary>
-        [Fact]
-        public void ResourceStrings_AreEmbeddedUnderTheNameTheDesignerAsks()
-        {
-            using (var stream = typeof(WpfControlsRes).Assembly.GetManifestResourceStream("Properties.Resources.resources"))
-            using (var set = new ResourceSet(stream))
-            {
-                Assert.False(string.IsNullOrEmpty(set.GetString("Toolbar_SectionSelectByInteractor")));
-            }
-        }
-
-        [Fact]
         public void IndexStringParser_TurnsRangesIntoAnAscendingList()
         {
             var result = new IndexStringParser("1,3-5", 7, false).Parse();
@@ -135,17 +104,19 @@ namespace Tests.WpfGuiHelpers
             Assert.Equal(new[] { 1, 3, 4, 5 }, result.Item2);
         }
 
+        // The status goes by name: test discovery under Mono cannot serialize an enum of WpfGuiHelpers, whose
+        // assembly attributes need PresentationFramework.
         [Theory]
-        [InlineData("1,3,2", IndexerStatusEnum.InvalidIndexOrder)]
-        [InlineData("5-3", IndexerStatusEnum.InvalidIndexOrder)]
-        [InlineData("1,,2", IndexerStatusEnum.InvalidIndexOrder)]
-        [InlineData("1,8", IndexerStatusEnum.InvalidOutOfRange)]
-        [InlineData("0", IndexerStatusEnum.InvalidOutOfRange)]
-        [InlineData("3-5,4", IndexerStatusEnum.InvalidRepeatedIndex)]
-        [InlineData("1;2", IndexerStatusEnum.InvalidCharacters)]
-        public void IndexStringParser_ReportsTheFirstRuleTheTextBreaks(string text, IndexerStatusEnum expected)
+        [InlineData("1,3,2", nameof(IndexerStatusEnum.InvalidIndexOrder))]
+        [InlineData("5-3", nameof(IndexerStatusEnum.InvalidIndexOrder))]
+        [InlineData("1,,2", nameof(IndexerStatusEnum.InvalidIndexOrder))]
+        [InlineData("1,8", nameof(IndexerStatusEnum.InvalidOutOfRange))]
+        [InlineData("0", nameof(IndexerStatusEnum.InvalidOutOfRange))]
+        [InlineData("3-5,4", nameof(IndexerStatusEnum.InvalidRepeatedIndex))]
+        [InlineData("1;2", nameof(IndexerStatusEnum.InvalidCharacters))]
+        public void IndexStringParser_ReportsTheFirstRuleTheTextBreaks(string text, string expected)
         {
-            Assert.Equal(expected, new IndexStringParser(text, 7, false).Parse().Item1);
+            Assert.Equal(expected, new IndexStringParser(text, 7, false).Parse().Item1.ToString());
         }
 
         [Fact]

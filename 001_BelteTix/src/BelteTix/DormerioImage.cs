@@ -150,25 +150,18 @@ namespace BelteTix
                 return null;
 
             BitmapSource result = null;
-            IntPtr hdc = CreateCompatibleDC(IntPtr.Zero);
-            BITMAPINFOHEADER header = new BITMAPINFOHEADER();
-            header.biSize = Marshal.SizeOf(typeof(BITMAPINFOHEADER));
-            header.biWidth = pixelWidth;
-            header.biHeight = -pixelHeight;
-            header.biPlanes = 1;
-            header.biBitCount = 32;
-            IntPtr bits;
-            IntPtr hBitmap = CreateDIBSection(hdc, ref header, 0, out bits, IntPtr.Zero, 0);
-            if (hBitmap != IntPtr.Zero)
+            unsafe
             {
-                IntPtr oldBitmap = SelectObject(hdc, hBitmap);
-                bool drawn = m_ImageDrawer.DrawItem(hdc, pixelWidth, pixelHeight, this);
-                SelectObject(hdc, oldBitmap);
-                if (drawn)
-                    result = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
-                DeleteObject(hBitmap);
+                CDC* dc = Module1.CreateCompatibleCDC();
+                CBitmap* bitmap = Module1.CreateCBitmapInDC(dc, pixelWidth, pixelHeight);
+                if (bitmap != null)
+                {
+                    if (m_ImageDrawer.DrawItem((IntPtr)dc, pixelWidth, pixelHeight, this))
+                        result = Imaging.CreateBitmapSourceFromHBitmap((IntPtr)bitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    Module1.DeleteCBitmap(dc, bitmap);
+                }
+                DeleteDC((IntPtr)dc);
             }
-            DeleteDC(hdc);
             return result;
         }
 
@@ -184,36 +177,11 @@ namespace BelteTix
 
         #region Win32
 
-        [StructLayout(LayoutKind.Sequential)]
-        private struct BITMAPINFOHEADER
-        {
-            public int biSize;
-            public int biWidth;
-            public int biHeight;
-            public short biPlanes;
-            public short biBitCount;
-            public int biCompression;
-            public int biSizeImage;
-            public int biXPelsPerMeter;
-            public int biYPelsPerMeter;
-            public int biClrUsed;
-            public int biClrImportant;
-        }
-
         [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
         private static extern IntPtr GetModuleHandle(string lpModuleName);
 
         [DllImport("user32.dll", CharSet = CharSet.Unicode)]
         private static extern IntPtr LoadImage(IntPtr hInst, IntPtr name, uint type, int cx, int cy, uint fuLoad);
-
-        [DllImport("gdi32.dll")]
-        private static extern IntPtr CreateCompatibleDC(IntPtr hdc);
-
-        [DllImport("gdi32.dll")]
-        private static extern IntPtr CreateDIBSection(IntPtr hdc, ref BITMAPINFOHEADER pbmi, uint usage, out IntPtr ppvBits, IntPtr hSection, uint offset);
-
-        [DllImport("gdi32.dll")]
-        private static extern IntPtr SelectObject(IntPtr hdc, IntPtr h);
 
         [DllImport("gdi32.dll")]
         private static extern bool DeleteObject(IntPtr ho);

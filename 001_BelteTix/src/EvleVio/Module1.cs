@@ -1242,11 +1242,13 @@ using EvleVio;
         }
 
         /// <summary>
-        /// Resolves the marshaller for native data. Native data carries no
-        /// MarshallerClassLocationAttribute, so the caller's fallback is used.
+        /// Resolves the marshaller for native data from the location the host gives for it. As for
+        /// managed data, the caller's fallback is used when there is none or creation produced no
+        /// instance.
         /// </summary>
         internal static unsafe IElsatraNativeDataMarshaller ResolveMarshaller(IDialogControllerData* pNativeData, IElsatraNativeDataMarshaller pFallbackMarshaller)
         {
-            return pFallbackMarshaller;
+            char* location = GetMarshallerClassLocation(pNativeData);
+            return (location != null ? CreateMarshallerFromLocation(new string(location)) : null) ?? pFallbackMarshaller;
         }
     }

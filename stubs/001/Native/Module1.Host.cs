@@ -400,6 +400,8 @@ internal partial class Module1
     internal static unsafe void apjd(AKENNER* p0, AKENNER* p1) { }
     internal static unsafe CBitmap* apjr(void* p0) => null;
     internal static unsafe void AssignDialogControllerData(DialogControllerDataWrapper* p0, DialogControllerDataWrapper* p1) { }
+    // The native data's own marshaller location ("module!class"); no host data names one here.
+    internal static unsafe char* GetMarshallerClassLocation(IDialogControllerData* p0) => null;
     internal static unsafe void AssignDlgItemTemplate(ALLWIN_DlgItemTemplate* p0, ALLWIN_DlgItemTemplate* p1) { *p0 = *p1; }
     internal static unsafe void AssignPathValue(std2.DereferencedValue* p0, std2.DereferencedValue* p1) { }
     internal static unsafe bool* awjp(boost.any* p0) => null;

@@ -1,4 +1,4 @@
-// Stand-ins for the CAD host's MFC/GDI drawing behind the owner-drawn bitmaps (WpfGuiHelpers.BitmapFileDrawer,
+// Stand-ins for the CAD host's MFC/GDI drawing behind the owner-drawn bitmaps (BelteTix.DormerioImage, WpfGuiHelpers.BitmapFileDrawer,
 // ArrayDataDrawer, BackgroundDrawingService). An MFC CDC* here is the device context handle it wraps and a CBitmap*
 // the bitmap handle, so the plain GDI calls do the work: memory DC, 32-bit DIB, bitmap file scaled into the DC,
 // copy between DCs, default image (white). Drawing the CAD array data needs the host's drawing engine: without a
