@@ -476,6 +476,25 @@ namespace BelteTix
 
         }
 
+        protected sealed override DependencyObject CreateItem(int ID)
+        {
+            DormerioItemsControlLayerItem item = new DormerioItemsControlLayerItem();
+
+            item.ID = ID;
+            if (ItemHeight > 0)
+                item.Height = ItemHeight;
+
+            // The names are the document's; before the control has its init object the item has none.
+            WpfControlInitObject pInitObject = DormerioDialog.GetWpfControlInitObject(this);
+            if (pInitObject != null)
+            {
+                item.ShortName = m_pLooselyCoupledCaller.GetLayerShortName(pInitObject.DormerioDocID, ID);
+                item.LongName = m_pLooselyCoupledCaller.GetLayerLongName(pInitObject.DormerioDocID, ID);
+            }
+
+            return item;
+        }
+
         #endregion
 
         #region Private Methods

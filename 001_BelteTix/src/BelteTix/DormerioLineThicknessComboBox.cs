@@ -219,6 +219,20 @@ namespace BelteTix
         return base.shouldNotifyOldMasksLogicOnSelectionChanged();
     }
 
+    protected override DependencyObject CreateItem(int ID)
+    {
+      var item = new DormerioItemsControlLineThicknessItem();
+
+      item.ID = ID;
+      if (ItemHeight > 0)
+        item.Height = ItemHeight;
+      item.SetColorPenCoupling(ColorPenCoupling);
+
+      SetByLayerBindings(item);
+
+      return item;
+    }
+
     #endregion
 
   }

@@ -131,6 +131,19 @@ namespace BelteTix
         return base.shouldNotifyOldMasksLogicOnSelectionChanged();
     }
 
+    protected override DependencyObject CreateItem(int ID)
+    {
+      var item = new DormerioItemsControlLineTypeItem();
+
+      item.ID = ID;
+      if (ItemHeight > 0)
+        item.Height = ItemHeight;
+
+      SetByLayerBindings(item);
+
+      return item;
+    }
+
     /// <summary>
     /// Items are not explicitly filled but referred to shared resources.
     /// Add items with respect to MaxLineTypes

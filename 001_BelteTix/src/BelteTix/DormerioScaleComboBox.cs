@@ -90,6 +90,18 @@ namespace BelteTix
       ItemsSource = items;
     }
 
+    protected sealed override DependencyObject CreateItem(int ID)
+    {
+      var item = new DormerioItemsControlTextItem();
+
+      item.ID = ID;
+      item.Text = ID.ToString();
+      if (ItemHeight > 0)
+        item.Height = ItemHeight;
+
+      return item;
+    }
+
     #endregion
   }
 }

@@ -463,6 +463,21 @@ namespace NativeCallForwarders
         }
 
         /// <summary>
+        /// The short and the long name of a layer of the document; null when the host gives none.
+        /// </summary>
+        public unsafe string GetLayerShortName(int docID, int layerID)
+        {
+            char* pName = Module1.GetLayerShortName(docID, layerID);
+            return pName != null ? new string(pName) : null;
+        }
+
+        public unsafe string GetLayerLongName(int docID, int layerID)
+        {
+            char* pName = Module1.GetLayerLongName(docID, layerID);
+            return pName != null ? new string(pName) : null;
+        }
+
+        /// <summary>
         /// The IDs of the document's resources of one type (line types, pens, hatchings, …).
         /// </summary>
         public System.Collections.Generic.List<int> GetComboListFromResourses(int resourceType, int docID)

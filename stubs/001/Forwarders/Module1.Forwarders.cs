@@ -234,6 +234,8 @@ internal partial class Module1
     internal static int klgaln() => 0;
     internal static int GetLayerCount(int docID) => 0;
     internal static int GetLayerIdAt(int docID, int index) => 0;
+    internal static unsafe char* GetLayerShortName(int docID, int layerID) => null;
+    internal static unsafe char* GetLayerLongName(int docID, int layerID) => null;
     internal static int GetResourceCount(int resourceType, int docID) => 0;
     internal static int GetResourceIdAt(int resourceType, int docID, int index) => 0;
     internal static int GetScaleComboItemAt(int itemIndex) => 0;
