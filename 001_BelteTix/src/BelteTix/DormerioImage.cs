@@ -160,34 +160,25 @@ namespace BelteTix
                         result = Imaging.CreateBitmapSourceFromHBitmap((IntPtr)bitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
                     Module1.DeleteCBitmap(dc, bitmap);
                 }
-                DeleteDC((IntPtr)dc);
+                Module1.GdiDeleteDC((IntPtr)dc);
             }
             return result;
         }
 
         private static BitmapSource loadBitmap(int bitmapId)
         {
-            IntPtr hBitmap = LoadImage(GetModuleHandle(null), new IntPtr(bitmapId), 0 /* IMAGE_BITMAP */, 0, 0, 0x2000 /* LR_CREATEDIBSECTION */);
+            IntPtr hBitmap = LoadImage(Module1.GetModuleHandleW(null), new IntPtr(bitmapId), 0 /* IMAGE_BITMAP */, 0, 0, 0x2000 /* LR_CREATEDIBSECTION */);
             if (hBitmap == IntPtr.Zero)
                 return null;
             BitmapSource source = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
-            DeleteObject(hBitmap);
+            Module1.GdiDeleteObject(hBitmap);
             return source;
         }
 
         #region Win32
 
-        [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
-        private static extern IntPtr GetModuleHandle(string lpModuleName);
-
         [DllImport("user32.dll", CharSet = CharSet.Unicode)]
         private static extern IntPtr LoadImage(IntPtr hInst, IntPtr name, uint type, int cx, int cy, uint fuLoad);
-
-        [DllImport("gdi32.dll")]
-        private static extern bool DeleteObject(IntPtr ho);
-
-        [DllImport("gdi32.dll")]
-        private static extern bool DeleteDC(IntPtr hdc);
 
         #endregion
     }

@@ -12,7 +12,7 @@ using System.Runtime.InteropServices;
 internal partial class Module1
 {
     [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
-    private static extern IntPtr GetModuleHandleW(string moduleName);
+    internal static extern IntPtr GetModuleHandleW(string moduleName);
 
     private static unsafe void CopyToBuffer(string text, char* buffer, int size)
     {

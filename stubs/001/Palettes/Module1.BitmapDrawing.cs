@@ -19,13 +19,13 @@ internal partial class Module1
     [DllImport("gdi32.dll", EntryPoint = "CreateCompatibleDC")]
     private static extern IntPtr GdiCreateCompatibleDC(IntPtr hdc);
     [DllImport("gdi32.dll", EntryPoint = "DeleteDC")]
-    private static extern int GdiDeleteDC(IntPtr hdc);
+    internal static extern int GdiDeleteDC(IntPtr hdc);
     [DllImport("gdi32.dll", EntryPoint = "CreateDIBSection")]
     private static extern IntPtr GdiCreateDIBSection(IntPtr hdc, ref BITMAPINFOHEADER header, uint usage, out IntPtr bits, IntPtr section, uint offset);
     [DllImport("gdi32.dll", EntryPoint = "SelectObject")]
     private static extern IntPtr GdiSelectObject(IntPtr hdc, IntPtr gdiObject);
     [DllImport("gdi32.dll", EntryPoint = "DeleteObject")]
-    private static extern int GdiDeleteObject(IntPtr gdiObject);
+    internal static extern int GdiDeleteObject(IntPtr gdiObject);
     [DllImport("gdi32.dll", EntryPoint = "GetStockObject")]
     private static extern IntPtr GdiGetStockObject(int stockObject);
     [DllImport("gdi32.dll", EntryPoint = "BitBlt")]
