@@ -24,7 +24,7 @@ internal partial class Module1
 
     private static unsafe bool ParseDouble(char* text, double* value)
     {
-        return text != null && double.TryParse(new string(text), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out *value);
+        return text != null && double.TryParse(new string(text), NumberStyles.Float, CultureInfo.CurrentCulture, out *value);
     }
 
     // ---- unit bridge and string conversion ----
