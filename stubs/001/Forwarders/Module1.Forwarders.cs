@@ -123,8 +123,8 @@ internal partial class Module1
 
     internal static unsafe double StringToDouble(char* text, bool bLocalized)
     {
-        double value = 0.0;
-        return ParseDouble(text, &value) ? value : 0.0;
+        double value;
+        return text != null && double.TryParse(new string(text), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out value) ? value : 0.0;
     }
 
     // ---- native strings, text pool, language ----
