@@ -22,9 +22,9 @@ internal partial class Module1
         buffer[length] = '\0';
     }
 
-    private static unsafe bool ParseDouble(char* text, double* value)
+    private static unsafe bool ParseDouble(char* text, double* value, NumberStyles styles = NumberStyles.Float)
     {
-        return text != null && double.TryParse(new string(text), NumberStyles.Float, CultureInfo.CurrentCulture, out *value);
+        return text != null && double.TryParse(new string(text), styles, CultureInfo.CurrentCulture, out *value);
     }
 
     // ---- unit bridge and string conversion ----
@@ -123,8 +123,8 @@ internal partial class Module1
 
     internal static unsafe double StringToDouble(char* text, bool bLocalized)
     {
-        double value;
-        return text != null && double.TryParse(new string(text), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out value) ? value : 0.0;
+        double value = 0.0;
+        return ParseDouble(text, &value, NumberStyles.Float | NumberStyles.AllowThousands) ? value : 0.0;
     }
 
     // ---- native strings, text pool, language ----
