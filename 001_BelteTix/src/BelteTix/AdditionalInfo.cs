@@ -697,7 +697,7 @@ namespace BelteTix
 					GC.KeepAlive(this);
 					return (Flag_Disabled);
 				}
-				if (dp.Name == "Flag_Pressed")
+				if (dp.Name == "Pressed")
 				{
 					GC.KeepAlive(this);
 					return (Flag_Pressed);
