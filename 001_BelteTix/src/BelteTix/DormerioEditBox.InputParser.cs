@@ -391,7 +391,7 @@ namespace BelteTix {
 
                 case BoundaryRestrictionTypeEnum.BRT_GreatThanZero: {
                     // A non-zero minimum is a real limit; a zero minimum means the value only has
-                    // to be at least zero.
+                    // to be at least zero, or above zero for BRT_GreatThanZero.
                     if (Math.Abs(minValue) > 0.0) {
                         if ((minValue - converted_double_value) > 0.0) {
                             etWarning = true;
@@ -400,7 +400,7 @@ namespace BelteTix {
                     else if (-0.0 > converted_double_value) {
                         etWarning = true;
                     }
-                    else if ((BoundaryRestrictionType == BoundaryRestrictionTypeEnum.BRT_GreatThanZero) && (converted_double_value < 0.0))
+                    else if ((BoundaryRestrictionType == BoundaryRestrictionTypeEnum.BRT_GreatThanZero) && (converted_double_value <= 0.0))
                     {
                         etWarning = true;
                     }
