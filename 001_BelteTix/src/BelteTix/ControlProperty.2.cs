@@ -522,12 +522,12 @@ namespace BelteTix
             btnTxtPointer = m_pControlPropertyForwarder.UpdateButtonTextStruct(this, btnTxtPointer);
 
 
-            // The pointer returned by the forwarder is not used further. This method always
-            // returns false, whatever the forwarder did.
+            // The pointer returned by the forwarder is not used further. A non-null pointer
+            // means the structure was updated.
             if (btnTxtPointer != IntPtr.Zero) btnTxtPointer.ToPointer();
 
             GC.KeepAlive(this);
-            return false;
+            return btnTxtPointer != IntPtr.Zero;
         }
 
         /// <summary>
