@@ -49,7 +49,7 @@ namespace BelteTix
         ///<summary>Text alignment left, right, center for input and output text.</summary>
         public static readonly DependencyProperty TextAlignmentTypeProperty = DependencyProperty.Register("TextAlignmentType", typeof(TextAlignment), typeof(ControlProperty), new PropertyMetadata(TextAlignment.Center));
         ///<summary>Bounded Keys specifies a group of parameters that represent an interface for method management.</summary>
-        public static readonly DependencyProperty BoundedMethodsKeyProperty = DependencyProperty.Register("BoundedMethodsKey", typeof(int[]), typeof(ControlProperty), new PropertyMetadata(new int[] { }));
+        public static readonly DependencyProperty BoundedMethodsKeyProperty = DependencyProperty.Register("BoundedMethodsKey", typeof(int[]), typeof(ControlProperty), new PropertyMetadata(new int[] { }, OnBoundedMethodKeyChanged));
         /// <summary>
         /// BMK_Length and the BMK_ properties below are filled from the positions of a bounded
         /// methods key by OnBoundedMethodKeyChanged. BMK_Length also marks whether that split has
@@ -64,7 +64,7 @@ namespace BelteTix
         public static readonly DependencyProperty BMK_TimeValidityIndexProperty = DependencyProperty.Register("BMK_TimeValidityIndex", typeof(int), typeof(ControlProperty), new PropertyMetadata(0));
         public static readonly DependencyProperty BMK_FunctionRunTypeNrProperty = DependencyProperty.Register("BMK_FunctionRunTypeNr", typeof(int), typeof(ControlProperty), new PropertyMetadata(0));
         ///<summary>Draw method number for tile popup list.</summary>
-        public static readonly DependencyProperty BMK_DrawMethodNumberProperty = DependencyProperty.Register("BMK_DrawMethodNumber", typeof(int), typeof(ControlProperty), new PropertyMetadata(0, OnBoundedMethodKeyChanged));
+        public static readonly DependencyProperty BMK_DrawMethodNumberProperty = DependencyProperty.Register("BMK_DrawMethodNumber", typeof(int), typeof(ControlProperty), new PropertyMetadata(0));
         ///<summary>A character or behaviour is assigned to a button with this parameter.</summary>
         public static readonly DependencyProperty ButtonAttributeProperty = DependencyProperty.Register("ButtonAttribute", typeof(ControlProperty.ButtonAttrEnum), typeof(ControlProperty), new PropertyMetadata(ControlProperty.ButtonAttrEnum.ATTRNR_DEFAULT));
         ///<summary>The button attribute number, if it is not one of the defined button attributes.</summary>
@@ -604,7 +604,7 @@ namespace BelteTix
 
             // Clearing the key and setting BMK_Length to 0 allows the next key to be split again
             // by OnBoundedMethodKeyChanged.
-            this.BoundedMethodsKey = null;
+            this.ClearValue(ControlProperty.BoundedMethodsKeyProperty);
             this.BMK_Length = 0;
             // The reset uses BMK_DataType_Empty, while the registered default is
             // BMK_DataType_Undefined, so a reset instance can be told apart from one that was
