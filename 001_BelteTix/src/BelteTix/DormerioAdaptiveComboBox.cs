@@ -417,6 +417,11 @@ namespace BelteTix
             // the constructor.
             object pObject = GetTemplateChild("PART_EditableTextBox");
             m_TextBox = pObject as TextBox;
+            if (m_TextBox != null)
+            {
+                m_TextBox.TextChanged -= DormerioAdaptiveComboBox_TextChanged;
+                m_TextBox.TextChanged += DormerioAdaptiveComboBox_TextChanged;
+            }
 
             ItemTemplate = m_pItemTemplate;
         }
