@@ -334,9 +334,12 @@ namespace BelteTix
             {                
                 this.ToolTip = m_LocalizedTooltip.ProvideValue(null);
             }
-            // Content is cleared on every refresh, so TYPE_COMMON ends with no content and any
-            // text set earlier is dropped.
-            this.Content = null;
+            // Content is cleared on every refresh except for TYPE_COMMON, which keeps the content
+            // it was given.
+            if (Type != TypeButton_Type.TYPE_COMMON)
+            {
+                this.Content = null;
+            }
             this.HorizontalContentAlignment = HorizontalAlignment.Center;
             this.VerticalContentAlignment   = VerticalAlignment.Center;
 
