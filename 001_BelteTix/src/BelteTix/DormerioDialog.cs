@@ -293,6 +293,7 @@ namespace BelteTix
         //-----------------------------------------------------------------------------------
         protected override unsafe void OnActivated(EventArgs e)
         {
+            base.OnActivated(e);
             ++m_IsAnyWpfDialogActive;
             m_pActiveWpfDialog = this;
 
@@ -334,6 +335,7 @@ namespace BelteTix
         //-----------------------------------------------------------------------------------
         protected override unsafe void OnDeactivated(EventArgs e)
         {
+            base.OnDeactivated(e);
             --m_IsAnyWpfDialogActive;
             // The active dialog reference is only cleared when no activation is left outstanding.
             // An unbalanced deactivate would make the counter negative.
