@@ -410,8 +410,8 @@ namespace BelteTix
                                     }
                                     break;
                                 }
-                            // Only cost currency looks at CurrencyUnitType. Cash currency has no
-                            // case in this switch and reaches the default throw at 392.
+                            // Only cost currency looks at CurrencyUnitType. Cash currency shows
+                            // the application currency, as in default mode.
                             case DimensionFactorTypeEnum.DimensionFactorType_Currency:
                                 {
                                     switch (CurrencyUnitType)
@@ -457,8 +457,18 @@ namespace BelteTix
                                         DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_Stkm;
                                     break;
                                 }
-                            // Cash currency, and any factor type without a case above, throws in
-                            // user-defined mode.
+                            case DimensionFactorTypeEnum.DimensionFactorType_CurrencyForCash:
+                                {
+                                    DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_CurrencyFromDormerio;
+                                    break;
+                                }
+                            case DimensionFactorTypeEnum.DimensionFactorType_Undefined:
+                            case DimensionFactorTypeEnum.DimensionFactorType_Value:
+                                {
+                                    DisplayedUnitType = DisplayedUnitTypeEnum.UnitType_Undefined;
+                                    break;
+                                }
+                            // Any factor type without a case above throws in user-defined mode.
                             default: throw new NotSupportedException("DormerioEditBox.DimensionFactorTypeEnum unknown !");
                         }
                     }
