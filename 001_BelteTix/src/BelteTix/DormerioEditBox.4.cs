@@ -334,7 +334,7 @@ namespace BelteTix
 
                                 case Angle_UnitTypeEnum.AUT_Goniometric:
                                     // fix angle in goniometric values
-                                    m_DimensionFactor = 400 / Math.PI;
+                                    m_DimensionFactor = 200 / Math.PI;
                                     break;
 
                                 default:
