@@ -1,6 +1,7 @@
 using System;
 using Microsoft.Win32;
 using System.Linq;
+using System.Globalization;
 using System.Timers;
 using System.ComponentModel;
 using System.Windows;
@@ -637,7 +638,7 @@ namespace BelteTix
                                         control.MaxValue = Convert.ToInt32(myValue); // try to cast an integer to check the value
                                     else
                                         if (control.EditBoxType == EditBoxTypeEnum.DoubleVal)
-                                            control.MaxValue = Convert.ToDouble(myValue);// try to cast a double to check the value
+                                            control.MaxValue = Convert.ToDouble(myValue, CultureInfo.InvariantCulture);// try to cast a double to check the value
                                         else
                                         {
                                             control.m_TooltipExtensionRequiredInRunTime = false;
@@ -676,7 +677,7 @@ namespace BelteTix
                                     control.MinValue = Convert.ToInt32(myValue); // try to cast an integer to check the value
                                 else
                                     if (control.EditBoxType == EditBoxTypeEnum.DoubleVal)
-                                        control.MinValue = Convert.ToDouble(myValue);// try to cast a double to check the value
+                                        control.MinValue = Convert.ToDouble(myValue, CultureInfo.InvariantCulture);// try to cast a double to check the value
                                     else
                                     {
                                         control.m_TooltipExtensionRequiredInRunTime = false;
@@ -785,7 +786,7 @@ namespace BelteTix
                                         control.MinValue = Convert.ToInt32(myValue); // try to cast an integer to check the value
                                     else
                                         if (control.EditBoxType == EditBoxTypeEnum.DoubleVal)
-                                            control.MinValue = Convert.ToDouble(myValue);// try to cast a double to check the value
+                                            control.MinValue = Convert.ToDouble(myValue, CultureInfo.InvariantCulture);// try to cast a double to check the value
                                         else
                                         {
                                             control.m_TooltipExtensionRequiredInRunTime = false;
@@ -825,7 +826,7 @@ namespace BelteTix
                                     control.MaxValue = Convert.ToInt32(myValue); // try to cast an integer to check the value
                                 else
                                     if (control.EditBoxType == EditBoxTypeEnum.DoubleVal)
-                                        control.MaxValue = Convert.ToDouble(myValue);// try to cast a double to check the value
+                                        control.MaxValue = Convert.ToDouble(myValue, CultureInfo.InvariantCulture);// try to cast a double to check the value
                                     else
                                     {
                                         control.m_TooltipExtensionRequiredInRunTime = false;
