@@ -398,12 +398,12 @@ namespace BelteTix
                         }
                         if (!this.CallExternalIEditBoxValidator(bUpdateOriginalValue, ref out_of_range, ref flag1))
                             return flag1;
-                        // Unlike the other branches, this records DefaultValue as the original
-                        // value rather than the parsed number. When bUpdateOriginalValue is set,
+                        // Like the other branches, this records the parsed number as the original
+                        // value. When bUpdateOriginalValue is set,
                         // this happens only if the text was actually edited.
                         if (bUpdateOriginalValue && this.m_bIsTextEdited || !this.m_IsOrigValueInitialized)
                         {
-                            this.SetOriginalValue(this.DefaultValue);
+                            this.SetOriginalValue(o);
                             break;
                         }
                         break;
