@@ -157,7 +157,7 @@ namespace BelteTix
                     --lDelta;
                 } while (minimum <= d1);
                 
-                if (lDelta != 0)
+                if (lDelta != 0 && minimum <= d1)
                 {
                     double d2 = Module1.apln(d1, useMin, minEqual, minimum, useMax, maxEqual, maximum, dimSettings);
                     
