@@ -539,7 +539,7 @@ namespace BelteTix
             double storedMaxValue;
             double storedDefaultValue;
             /* ++++++++++++++++++++++++++++++++++++++++++++++*/
-            storedDefaultValue = 0;
+            storedDefaultValue = (defaultValue != null) ? System.Convert.ToDouble(defaultValue) : 0;
             // Limits are applied only when both min and max are given. A reversed pair is swapped,
             // so MinValue <= MaxValue always holds afterwards.
             if ((minValue != null) && (maxValue != null))
