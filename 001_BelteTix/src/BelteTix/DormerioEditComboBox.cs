@@ -1156,7 +1156,7 @@ namespace BelteTix
 
 					// In palette mode Return is consumed here, so enclosing handlers such as a
 					// dialog's default button do not see it.
-					if (ComboEditPart.IsPaletteKeyDownBehavior == true)
+					if ((ComboEditPart != null) && (ComboEditPart.IsPaletteKeyDownBehavior == true))
 					{
 						e.Handled = true;
 					}
