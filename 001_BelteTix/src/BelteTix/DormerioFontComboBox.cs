@@ -122,7 +122,8 @@ namespace BelteTix
                             String text = "ID";
                             if (compare.CompareTo(text) == 0)
                             {
-                                init_value_id = Convert.ToInt32(this.SelectedValue);
+                                if (this.SelectedValue != null)
+                                    init_value_id = Convert.ToInt32(this.SelectedValue);
                                 // Searches backwards, so if an ID appears twice the later item
                                 // wins; when nothing matches, i ends at -1 and the index is left
                                 // alone.
