@@ -92,6 +92,7 @@ namespace BelteTix
       }
 
       // add the items from core
+      if (pNewValue != null)
       foreach (int layer in new WpfComboForwarder().
                               GetComboListFromResourses(ResourceTypeEnum.HatchingResource,
                                                         pNewValue.DormerioDocID))
@@ -131,7 +132,9 @@ namespace BelteTix
       foreach (var item in this.Items)
       {
         // The cast gives null for items that are not hatching items, such as the extra item.
-        refreshItemProperties(item as DormerioItemsControlHatchingItem, initObject);
+        var hatchingItem = item as DormerioItemsControlHatchingItem;
+        if (hatchingItem != null)
+          refreshItemProperties(hatchingItem, initObject);
       }
 
       GC.KeepAlive(this);
