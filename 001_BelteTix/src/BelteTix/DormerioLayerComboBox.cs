@@ -459,7 +459,10 @@ namespace BelteTix
         protected sealed override void refreshItemProperties(DependencyObject pItem, WpfControlInitObject initObject)
         {
             DormerioItemsControlLayerItem layerItem = pItem as DormerioItemsControlLayerItem;
-            layerItem.SetInitObject(initObject);
+            if (layerItem != null)
+            {
+                layerItem.SetInitObject(initObject);
+            }
         }
 
         /// <summary>
