@@ -154,7 +154,7 @@ namespace BelteTix
     public static void ColorPenCouplingChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
       // Items that are not line thickness items, such as the extra item, cast to null here and are
-      // then called on.
+      // skipped.
       var control = d as DormerioLineThicknessComboBox;
 
       bool newValue = (bool)e.NewValue;
@@ -165,7 +165,7 @@ namespace BelteTix
       {
         var itemCtrl = item as DormerioItemsControlLineThicknessItem;
 
-        itemCtrl.SetColorPenCoupling(newValue);
+        itemCtrl?.SetColorPenCoupling(newValue);
       }
 
     }
@@ -197,7 +197,7 @@ namespace BelteTix
     protected override void refreshItemProperties(DependencyObject pItem,
                                          WpfControlInitObject initObject)
     {
-        (pItem as DormerioItemsControlLineThicknessItem).SetInitObject(initObject);
+        (pItem as DormerioItemsControlLineThicknessItem)?.SetInitObject(initObject);
         GC.KeepAlive(this);
     }
 
