@@ -161,10 +161,11 @@ namespace BelteTix
       }
 
       var wpfForwarder = new WpfComboForwarder();
-      // The document ID is read from the dialog's current init object; if there is none, the
-      // dereference below throws.
+      // The document ID is read from the dialog's current init object; if there is none, no
+      // resource items are added.
       WpfControlInitObject initObj = DormerioDialog.GetWpfControlInitObject(this);
       // add the items from resources
+      if (initObj != null)
       foreach (int layer in wpfForwarder.GetComboListFromResourses(ResourceTypeEnum.LineTypeResource, initObj.DormerioDocID))
       {
         int MaxLine_Types = m_MaxLineTypes;
