@@ -258,7 +258,10 @@ namespace BelteTix
                         // + 1 = 8, which is BottomCenter.
                         int new_pos = i2 * 3 + i1 + 1;// add 1 due to MFC constants. The 0 value (None) is no longer available in the UI
 
-                        SetCurrentValue(RefPointPositionProperty, (RefPoint_Position)new_pos);
+                        if (IsCorrectPosition((RefPoint_Position)new_pos))
+                        {
+                            SetCurrentValue(RefPointPositionProperty, (RefPoint_Position)new_pos);
+                        }
                         m_MouseDownInside = false;
                     }
                 }
