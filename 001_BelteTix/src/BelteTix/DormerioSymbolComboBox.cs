@@ -434,7 +434,7 @@ namespace BelteTix
 
                         // Starts at 1 because an ID already at position 0 is in place. If it
                         // matches, the loop breaks with i inside the range, so the insert below is
-                        // skipped.
+                        // skipped; the insert is also skipped when the ID is already at position 0.
                         for (i = 1; i < m_LRUList.Count; ++i)
                         {
                             if (m_LRUList[i] == symbolItem.ID)
@@ -448,7 +448,7 @@ namespace BelteTix
                             }
                         }
 
-                        if (i >= m_LRUList.Count)
+                        if (i >= m_LRUList.Count && (m_LRUList.Count == 0 || m_LRUList[0] != symbolItem.ID))
                         {
                             m_LRUList.Insert(0, symbolItem.ID);
                             DependencyObject DepItem = CreateItem(symbolItem.ID);
