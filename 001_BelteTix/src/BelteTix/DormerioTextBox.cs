@@ -94,8 +94,7 @@ namespace BelteTix
 
             if (null != ControlProperties)
             {
-                // When settings exist but are not yet initialized, nothing in this method runs,
-                // and that includes base.OnInitialized.
+                // When settings exist but are not yet initialized, only base.OnInitialized runs.
                 if (ControlProperties.IsInitialized)
                 {
                     m_InitFromDormerio = true;
@@ -115,6 +114,10 @@ namespace BelteTix
                         ConfigureEditBoxUpToProperties(false);
                     }
                     m_bIsCheckOn = true;
+                }
+                else
+                {
+                    base.OnInitialized( e);
                 }
             }
             else
@@ -201,8 +204,8 @@ namespace BelteTix
                              }
 
                         // This puts back the edited flag saved before the forced event. If
-                        // FireEventToDormerio already cleared the flag, it is set again here.
-                        if (dormerioTextBox.IsForcedEventByEnterOn)
+                        // FireEventToDormerio already cleared the flag, it stays cleared.
+                        if (dormerioTextBox.IsForcedEventByEnterOn && dormerioTextBox.GetTextEditationInfo())
                         {
                             dormerioTextBox.SetTextEditationInfo(TextEdited);
                         }
