@@ -111,6 +111,7 @@ namespace BelteTix
         /// </summary>
         public void ShowMenu(FrameworkElement parent)
         {
+            _selectedItem = null;
             RegisterClickHandler(Items);
             this.PlacementTarget = parent;
             this.IsOpen = true;
