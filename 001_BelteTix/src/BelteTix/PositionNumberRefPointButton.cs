@@ -125,6 +125,7 @@ namespace BelteTix
             // MiddleCenter (5) reads the sixth. Reordering entries changes which image each
             // position shows.
             m_BitmapIDs = new int[] {
+              20199 ,   		        // 5, leave alias of middle center for now
               20195 ,   		// 1
               20203 ,   		// 2
               20189 ,   		// 3
@@ -134,7 +135,6 @@ namespace BelteTix
               20191 ,   		// 7
               20197 ,   		// 8
               20187 ,   		// 9
-              20199   		        // 5, leave alias of middle center for now
 
             };
         }
