@@ -318,8 +318,8 @@ namespace BelteTix
                     }
                     else
                     {
-                        // Switching between Animation and Hidden keeps the 3D control's projection
-                        // and render type; only entering 3D from wire frame sets them again.
+                        // Switching between Animation and Hidden keeps the 3D control's projection;
+                        // only entering 3D from wire frame sets it again.
                         if ((viewType == UniDataViewControl.ViewTypeEnum.Animation && value == UniDataViewControl.ViewTypeEnum.Hidden) || (viewType == UniDataViewControl.ViewTypeEnum.Hidden && value == UniDataViewControl.ViewTypeEnum.Animation))
                         {
                             num = 1;
@@ -339,12 +339,15 @@ namespace BelteTix
                         {
                             m_AnimControl.Visibility = Visibility.Visible;
                         }
-                        if (!flag2 && m_AnimControlInitialized == flag && !flag1)
+                        if (!flag2 && m_AnimControlInitialized == flag)
                         {
                             WpfUniDataViewControl animControl = m_AnimControl;
                             iProjType projection = ViewDirection;
                             int projType = (int)projection;
-                            animControl.SetProjection(projType);
+                            if (!flag1)
+                            {
+                                animControl.SetProjection(projType);
+                            }
                             WpfUniDataViewControl unidataControl = m_AnimControl;
                             // The render type sent to the 3D control is the enum value, so 1 is
                             // Hidden and 2 is Animation.
