@@ -152,6 +152,7 @@ namespace BelteTix
     /// <param name="A">DialogRuntimeSettings.</param>    
     public DialogRuntimeSettings op_Assign(DialogRuntimeSettings A)
     {
+      this.LeavingFlag = A.LeavingFlag;
       this.ExitFlag = A.ExitFlag;
       this.EvaluateFlag = A.EvaluateFlag;
       this.EventOrderFlag = A.EventOrderFlag;
