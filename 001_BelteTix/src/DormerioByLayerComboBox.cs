@@ -143,7 +143,7 @@ public abstract class DormerioByLayerComboBox : WPFInPlaceList, IWpfControlInitO
 
     /// <summary>
     /// Needs an init object for this control, because pInit is used without a check; a converted id
-    /// disables the control but never enables it again.
+    /// disables the control, otherwise it is enabled.
     /// </summary>
     public void InvalidateVisualBecauseOfByLayer()
     {
@@ -154,6 +154,8 @@ public abstract class DormerioByLayerComboBox : WPFInPlaceList, IWpfControlInitO
         IsConvertedID = hasConvertedID;
         if (hasConvertedID)
             this.IsEnabled = false;
+        else
+            this.IsEnabled = true;
 
         IntPtr ptrArrayData = pInit.DormerioArrayDataPointer;
         ConvertedID = GetConvertedID(ptrArrayData);
