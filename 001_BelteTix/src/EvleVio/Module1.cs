@@ -881,7 +881,7 @@ using EvleVio;
 
         internal static unsafe int CheckRectEqual(CRect* rectangle, tagRECT* rect)
         {
-            return EqualRect((tagRECT*)rectangle, rect) == 0 ? 1 : 0;
+            return EqualRect((tagRECT*)rectangle, rect) != 0 ? 1 : 0;
         }
 
         internal static unsafe int UnionRectInto(CRect* rectangle, tagRECT* lpRect1, tagRECT* lpRect2)
