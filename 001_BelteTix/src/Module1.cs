@@ -752,13 +752,14 @@ internal partial class Module1
 
     internal static unsafe int AddInt32Checked(int* ptResult, int tLeft, int tRight)
     {
-        // Checks the room left above tLeft. With tLeft int.MaxValue - 1, tRight 2 reports overflow
-        // and tRight 1 stores int.MaxValue.
-        if (int.MaxValue - tLeft < tRight)
+        // Widening to 64 bits makes the sum exact before the range test. With tLeft int.MaxValue - 1,
+        // tRight 2 reports overflow and tRight 1 stores int.MaxValue.
+        long sum = (long)tLeft + tRight;
+        if (sum > int.MaxValue || sum < int.MinValue)
         {
             return ArithmeticOverflowResult;
         }
-        *ptResult = tLeft + tRight;
+        *ptResult = (int)sum;
         return 0;
     }
 
