@@ -151,10 +151,10 @@ namespace WpfGuiHelpers
 					break;
 				}
 
-				// A child that is not a FrameworkElement, such as text content, ends the search at
-				// this level. Later siblings are then not visited.
+				// A child that is not a FrameworkElement, such as text content, is skipped. Later
+				// siblings are still visited.
 				if (child is FrameworkElement == false)
-					break;
+					continue;
 
 				// Depth-first: the whole subtree of each child is searched before its next
 				// sibling.
@@ -187,10 +187,10 @@ namespace WpfGuiHelpers
 					break;
 				}
 
-				// A child that is not a FrameworkElement ends the search at this level, and
-				// remaining siblings are not visited.
+				// A child that is not a FrameworkElement is skipped, and remaining siblings are
+				// still visited.
 				if (child is FrameworkElement == false)
-					break;
+					continue;
 
 				childStandardDialogBar = FindDescendantDialogBar(child as FrameworkElement);
 
@@ -222,9 +222,9 @@ namespace WpfGuiHelpers
 				}
 
 				// Any Panel-derived type is not matched here, only Canvas. A child that is not a
-				// FrameworkElement stops this level.
+				// FrameworkElement is skipped.
 				if (child is FrameworkElement == false)
-					break;
+					continue;
 
 				childCanvas = FindDescendantCanvas(child as FrameworkElement);
 
@@ -287,7 +287,9 @@ namespace WpfGuiHelpers
 
 					// VisualTreeHelper, da sonst z.B. ein Page in einem Fenster nicht als Parent gefunden wird (Beim mci81-Befehl-Dialog zwischen
 					// <ControlTemplate.Resources> und der Page der einzelnen Tabs dazwischen ist Window).
-					var_currParentobj = VisualTreeHelper.GetParent(var_currParentobj);
+					var_currParentobj = (var_currParentobj is Visual || var_currParentobj is System.Windows.Media.Media3D.Visual3D)
+						? VisualTreeHelper.GetParent(var_currParentobj)
+						: LogicalTreeHelper.GetParent(var_currParentobj);
 				} while (var_currParentobj != null);
 			}
 
@@ -344,10 +346,10 @@ namespace WpfGuiHelpers
 					break;
 				}
 
-				// A child that is not a FrameworkElement stops the search at this level, and later
-				// siblings are not examined.
+				// A child that is not a FrameworkElement is skipped, and later siblings are still
+				// examined.
 				if (child is FrameworkElement == false)
-					break;
+					continue;
 
 				childElement = FindDescendantAdaptiveListBox(child as FrameworkElement);
 
@@ -378,9 +380,9 @@ namespace WpfGuiHelpers
 					break;
 				}
 
-				// A child that is not a FrameworkElement stops the search at this level.
+				// A child that is not a FrameworkElement is skipped.
 				if (child is FrameworkElement == false)
-					break;
+					continue;
 
 				childElement = FindDescendantEditBox(child as FrameworkElement);
 
@@ -411,9 +413,9 @@ namespace WpfGuiHelpers
 					break;
 				}
 
-				// A child that is not a FrameworkElement stops the search at this level.
+				// A child that is not a FrameworkElement is skipped.
 				if (child is FrameworkElement == false)
-					break;
+					continue;
 
 				childElement = FindDescendantAllplanCheckBox(child as FrameworkElement);
 
@@ -447,7 +449,7 @@ namespace WpfGuiHelpers
 				}
 
 				if (child is FrameworkElement == false)
-					break;
+					continue;
 
 				childElement = FindDescendantPanel(child as FrameworkElement);
 
@@ -536,9 +538,9 @@ namespace WpfGuiHelpers
 					break;
 				}
 
-				// A child that is not a FrameworkElement stops the search at this level.
+				// A child that is not a FrameworkElement is skipped.
 				if (child is FrameworkElement == false)
-					break;
+					continue;
 
 				childElement = FindDescendantInPlaceList(child as FrameworkElement);
 
@@ -570,9 +572,9 @@ namespace WpfGuiHelpers
 					break;
 				}
 
-				// A child that is not a FrameworkElement stops the search at this level.
+				// A child that is not a FrameworkElement is skipped.
 				if (child is FrameworkElement == false)
-					break;
+					continue;
 
 				childElement = FindDescendantCheckBox(child as FrameworkElement);
 
@@ -602,9 +604,9 @@ namespace WpfGuiHelpers
 					break;
 				}
 
-				// A child that is not a FrameworkElement stops the search at this level.
+				// A child that is not a FrameworkElement is skipped.
 				if (child is FrameworkElement == false)
-					break;
+					continue;
 
 				childElement = FindDescendantDataGridTextBlock(child as FrameworkElement);
 
@@ -634,9 +636,9 @@ namespace WpfGuiHelpers
 					break;
 				}
 
-				// A child that is not a FrameworkElement stops the search at this level.
+				// A child that is not a FrameworkElement is skipped.
 				if (child is FrameworkElement == false)
-					break;
+					continue;
 
 				childElement = FindDescendantDataGridImage(child as FrameworkElement);
 
@@ -667,9 +669,9 @@ namespace WpfGuiHelpers
 					break;
 				}
 
-				// A child that is not a FrameworkElement stops the search at this level.
+				// A child that is not a FrameworkElement is skipped.
 				if (child is FrameworkElement == false)
-					break;
+					continue;
 
 				childElement = FindDescendantTextBox(child as FrameworkElement);
 
