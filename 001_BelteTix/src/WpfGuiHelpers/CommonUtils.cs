@@ -115,7 +115,7 @@ namespace WpfGuiHelpers
         {
             bool isMetric = Module1.apaq(Module1.apar());
             Double dbl = (Double)value;
-            if (isMetric)
+            if (!isMetric)
             {
                 // 0.453592 is kilograms per pound; for example, 10 divided by 0.453592 gives about
                 // 22.05.
@@ -133,7 +133,7 @@ namespace WpfGuiHelpers
         {
             bool isMetric = Module1.apaq(Module1.apar());
             Double dbl = (Double)value;
-            if (isMetric)
+            if (!isMetric)
             {
                 // The reverse factor; for example, 22.05 times 0.453592 gives about 10.
                 return dbl * 0.453592;
