@@ -136,8 +136,12 @@ namespace WpfGuiHelpers
               AdornerLayer layer = AdornerLayer.GetAdornerLayer(pTarget);
               if (layer != null)
               {
-                  TextBoxCleanUpBehavior adorner = new TextBoxCleanUpBehavior(pTarget);
-                  layer.Add(adorner);
+                  Adorner[] existing = layer.GetAdorners(pTarget);
+                  if (existing == null || !existing.OfType<TextBoxCleanUpBehavior>().Any())
+                  {
+                      TextBoxCleanUpBehavior adorner = new TextBoxCleanUpBehavior(pTarget);
+                      layer.Add(adorner);
+                  }
                   // Ensure that visibility of adorner is always the same as the adorned TextBox
                   layer.Visibility = pTarget.Visibility;
 
