@@ -7,6 +7,7 @@ using System;
 using BelteTix;
 using System.Collections.Generic;
 using System.Windows.Automation.Peers;
+using System.Windows.Data;
 
 namespace WpfGuiHelpers
 {
@@ -232,16 +233,21 @@ namespace WpfGuiHelpers
                 AdornerLayer layer = AdornerLayer.GetAdornerLayer(pTarget);
                 if (pTarget != null && (layer != null))
                 {
+                    Adorner[] existing = layer.GetAdorners(pTarget);
+                    if (existing != null && Array.Exists(existing, a => a is TextBoxSpinControlBehavior))
+                    {
+                        return;
+                    }
                     // Associate the spin edit functionality with the TextBox by adding a new TextBoxSpinControlBehavior to the adorner
                     TextBoxSpinControlBehavior adorner = new TextBoxSpinControlBehavior(pTarget);
-                    // A new adorner is added on every Loaded event, so a box that is unloaded and
-                    // loaded again gets another one.
+                    // A new adorner is added only when the box has none in this layer yet, so a box
+                    // that is unloaded and loaded again keeps its existing one.
                     layer.Add(adorner);
                     // Ensure that visibility of adorner is always the same as the adorned TextBox
-                    layer.Visibility = pTarget.Visibility;
+                    adorner.UpdateVisibility();
 
                     // Stop the empty behavior - add adorner have to be within the Adorners collection for normal behavior
-                    layer.IsEnabled = pTarget.IsEnabled;
+                    adorner.SetBinding(UIElement.IsEnabledProperty, new Binding("IsEnabled") { Source = pTarget });
                 }
             }
         }
