@@ -161,6 +161,17 @@ namespace WpfGuiHelpers
               AdornerLayer pLayer = AdornerLayer.GetAdornerLayer(pTarget);
               if (pLayer != null)
               {
+                  Adorner[] aExisting = pLayer.GetAdorners(pTarget);
+                  if (aExisting != null)
+                  {
+                      foreach (Adorner pOld in aExisting)
+                      {
+                          if (pOld is WindowDebugMenuAdorner)
+                          {
+                              pLayer.Remove(pOld);
+                          }
+                      }
+                  }
                   WindowDebugMenuAdorner pDebugAdorner = new WindowDebugMenuAdorner(pTarget);
                   // The owner window is stored after construction; it is the Owner of the debug
                   // dialog and the window passed to it.
@@ -220,9 +231,9 @@ namespace WpfGuiHelpers
                   // empty.
                   if(oSect.Name == "Whole dialog time")
                   {
-                      // Assumes the tooltip was set in the constructor; if no owner window was
-                      // found it is null and this line throws.
-                      string strDialogPart = m_YellowMenuPanel.ToolTip.ToString();
+                      // The tooltip is set in the constructor; if no owner window was
+                      // found it is null and gives an empty dialog part.
+                      string strDialogPart = Convert.ToString(m_YellowMenuPanel.ToolTip);
                       strDialogPart = strDialogPart.Replace("Dialog ", string.Empty);
                       // Example: tooltip "Dialog 12/3" and 250.7 ms give "12/3, 250ms"; the cast
                       // truncates.
