@@ -56,12 +56,13 @@ namespace Tests.ObvoNiaMVVM
                 collection.ItemsCleared += (_, _) => events.Add("cleared");
                 collection.CollectionChanged += (_, e) => events.Add(e.Action.ToString());
 
-                collection.AddRange(new[] { "a", "b", "c" });
+                collection.AddRange(new[] { "a", "a", "b", "c" });
                 collection.RemoveRange(new[] { "b", "x" });
+                Assert.Equal(new[] { "a", "a", "c" }, collection);
                 collection.Reset(new[] { "d" });
 
                 Assert.Equal(new[] { "d" }, collection);
-                Assert.Equal(new[] { "added a,b,c", "Reset", "removed b", "Reset", "cleared", "added d", "Reset" }, events);
+                Assert.Equal(new[] { "added a,a,b,c", "Reset", "removed b", "Reset", "cleared", "added d", "Reset" }, events);
                 Assert.Equal(7, dispatcher.Calls);
             }
             finally

@@ -142,10 +142,9 @@ namespace ObvoNia.MVVM.Collections
                 return;
             }
 
-            // Except is also distinct, so rebuilding from it removes every copy of a removed item
-            // and also collapses duplicates of the items that stay. For example, [a, a, b] minus
-            // [b] becomes [a].
-            T[] subset = Items.Except(items).ToArray();
+            // Rebuilding from a filter removes every copy of a removed item and keeps duplicates
+            // of the items that stay. For example, [a, a, b] minus [b] becomes [a, a].
+            T[] subset = Items.Where(item => !items.Contains(item)).ToArray();
             // The inner list is cleared directly, which bypasses ClearItems, so no Cleared event
             // is raised here.
             Items.Clear();
