@@ -83,6 +83,14 @@ namespace WpfCustomControls
             return Math.Ceiling(widthOrHeight / discreteSizeIncrement) * discreteSizeIncrement;
         }
 
+        private double getContentWidth(UIElement child)
+        {
+            var element = child as FrameworkElement;
+            if (element == null)
+                return child.DesiredSize.Width;
+            return child.DesiredSize.Width - element.Margin.Left - element.Margin.Right;
+        }
+
         private Rect[] getChildrenRects()
         {
             var rects = new Rect[InternalChildren.Count];
@@ -96,7 +104,7 @@ namespace WpfCustomControls
                 // children then keep their desired widths.
                 if (sizingRequired.Count() > 0)
                 {
-                    newWidth = sizingRequired.Max(child => child.DesiredSize.Width);
+                    newWidth = sizingRequired.Max(child => getContentWidth(child));
                     newWidth = getDiscreteRoundUp(newWidth, AllChildrenSizingIncrement);
                     // The clamp runs after rounding, so the result can fall off-step. For example,
                     // 310 rounds to 325 and is then capped to 300.
@@ -112,7 +120,7 @@ namespace WpfCustomControls
                     rects[i].Y = 0.0;
                     rects[i].Height = child.DesiredSize.Height;
                     if (GetNoSizingRequired(child))
-                        rects[i].Width = child.DesiredSize.Width;
+                        rects[i].Width = getContentWidth(child);
                     else
                         rects[i].Width = newWidth;
 
@@ -140,11 +148,11 @@ namespace WpfCustomControls
                     var childIncrement = GetSizingIncrement(child);
                     if (GetNoSizingRequired(child) || (GetSizingIncrement(child) == SizingIncrementNotSetValue))
                     {
-                        rects[i].Width = child.DesiredSize.Width;
+                        rects[i].Width = getContentWidth(child);
                     }
                     else
                     {
-                        rects[i].Width = getDiscreteRoundUp(child.DesiredSize.Width, GetSizingIncrement(child));
+                        rects[i].Width = getDiscreteRoundUp(getContentWidth(child), GetSizingIncrement(child));
                         rects[i].Width = Math.Max(rects[i].Width, DefaultMinButtonWidth);
                         rects[i].Width = Math.Min(rects[i].Width, DefaultMaxButtonWidth);
                     }
