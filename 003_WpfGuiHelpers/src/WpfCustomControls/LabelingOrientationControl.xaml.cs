@@ -43,7 +43,7 @@ namespace WpfCustomControls
 
         /// <summary>
         /// The view model starts at 360, not at this value. A default raises no change callback, so
-        /// the view model only receives a tolerance once the property is set.
+        /// the constructor hands this value to the view model.
         /// </summary>
         private static readonly int DefaultLabelTextTippingTolerance = 3 ;
 
@@ -88,6 +88,7 @@ namespace WpfCustomControls
             this.InitializeComponent();
 
             m_ViewModel = new LabelingOrientationControl_ViewModel() ;
+            m_ViewModel.LabelTextTippingTolerance = LabelTextTippingTolerance ;
             m_ViewModel.PropertyChanged += onViewModelPropertyChanged;
 
             // The view model has no access to the element, so capture and hover checks are handed
