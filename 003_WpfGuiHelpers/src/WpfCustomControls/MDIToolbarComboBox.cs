@@ -36,9 +36,9 @@ namespace WpfCustomControls
 			popup.PlacementTarget = this;
 			// Zero, the default, means no cap. Example: a constraint of 300 with a box 22 high
 			// gives a list height of at most 248. A constraint smaller than the box height plus 30
-			// gives a negative maximum.
+			// gives a maximum of zero.
 			if (HeightConstraint > 0)
-				popup.MaxHeight = HeightConstraint - ActualHeight - m_AdditionalHeightConstraintGap;
+				popup.MaxHeight = System.Math.Max(0.0, HeightConstraint - ActualHeight - m_AdditionalHeightConstraintGap);
 		}
 		
 		#endregion
@@ -56,13 +56,14 @@ namespace WpfCustomControls
 		#region Methods
 
 		/// <summary>
-		/// The base method is not called, so no key reaches the combo box and its selection cannot
+		/// Every key is marked handled here, so none reaches the combo box and its selection cannot
 		/// change from the keyboard.
 		/// </summary>
 		protected override void OnPreviewKeyDown(KeyEventArgs e)
 		{
 			//no processing of key inputs allowed, since we don't want to allow
 			//user inputs in the combobox.
+			e.Handled = true;
 		}
 		
 		public void SetCaret(int position)
