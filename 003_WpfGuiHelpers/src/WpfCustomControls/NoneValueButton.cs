@@ -255,6 +255,8 @@ namespace WpfCustomControls
         /// <param name="makeVisibleToHitTesting"></param>
         private void makeAdornerButtonsHitTestVisibile(bool makeVisibleToHitTesting)
         {
+            if (m_ResetAdorner == null || m_SetAdorner == null)
+                return;
             // to communicate Drag/Drop-window to None-Value button provide update button, because Slider or UpDown-Numeric takes the mouse events away
             if (!makeVisibleToHitTesting)
             {
