@@ -265,9 +265,9 @@ namespace WpfCustomControls
         {
             iMinutes = (int)(dMilliSeconds / 60000);
             iSeconds = (int)((dMilliSeconds - iMinutes * 60000) / 1000);
-            // Adding 0.5 before rounding pushes the hundredths up: 1234 ms gives 0 min, 1 s,
-            // Round(0.5 + 23.4) = 24.
-            iThousands = (int)Math.Round((0.5 + (dMilliSeconds - iMinutes * 60000 - iSeconds * 1000) / 10), 0);
+            // Hundredths are rounded to the nearest value: 1234 ms gives 0 min, 1 s,
+            // Round(23.4) = 23.
+            iThousands = (int)Math.Round(((dMilliSeconds - iMinutes * 60000 - iSeconds * 1000) / 10), 0);
             // The rounding can reach 100 near a full second; it is capped at 99 instead of
             // carrying into the seconds.
             if (iThousands == 100)
@@ -647,6 +647,7 @@ namespace WpfCustomControls
             // can change.
             bool oldLock = m_LockTotalTime;
             m_LockTotalTime = false;
+            Sliders[index + 1].Maximum = Math.Max(Sliders[index + 1].Maximum, m_TotalTime + seconds * 1000 - (Sliders[index + 1].Value - Sliders[index].Value));
             if (index == Intervals.Count - 1)
             {
                 // last one, so the total time changed
