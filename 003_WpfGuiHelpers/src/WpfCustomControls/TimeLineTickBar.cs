@@ -86,7 +86,7 @@ namespace WpfCustomControls
             bool firstDraw = true;
 
             //draw tick lines
-            for (double i = this.Minimum; i < w; i += WertAbstand)
+            for (double i = this.Minimum; i < this.Maximum; i += WertAbstand)
             {
                 if (i == this.Minimum)
                     xPos = 0;
