@@ -36,12 +36,21 @@ namespace WpfGuiHelpers.Behaviors
         throw new System.ArgumentException("DropTargetMarker.ShowsMarker supports FrameworkElements only");
 
       FrameworkElement fe = d as FrameworkElement;
-      if (fe != null)
+      if (fe != null && e.NewValue != null)
       {
-        // Each change of IsScope adds another pair of lambda handlers and they are never removed,
-        // so a scope can be registered more than once.
-        fe.Loaded += (object sender, RoutedEventArgs args) => { onScopeElementLoaded (fe); };
-        fe.Unloaded += (object sender, RoutedEventArgs args) => { onScopeElementUnloaded (fe); };
+        // Handlers are attached while IsScope is true and detached when it turns false,
+        // so a scope is registered at most once.
+        fe.Loaded -= onScopeElement_Loaded;
+        fe.Unloaded -= onScopeElement_Unloaded;
+        if ((bool) e.NewValue)
+        {
+          fe.Loaded += onScopeElement_Loaded;
+          fe.Unloaded += onScopeElement_Unloaded;
+          if (fe.IsLoaded)
+            onScopeElementLoaded (fe);
+        }
+        else if (fe.IsLoaded)
+          onScopeElementUnloaded (fe);
       }
     }
     #endregion
@@ -91,6 +100,20 @@ namespace WpfGuiHelpers.Behaviors
     #endregion
 
     #region event-triggered private methods
+    private static void onScopeElement_Loaded (object sender, RoutedEventArgs e)
+    {
+      FrameworkElement fe = sender as FrameworkElement;
+      if (fe != null)
+        onScopeElementLoaded (fe);
+    }
+
+    private static void onScopeElement_Unloaded (object sender, RoutedEventArgs e)
+    {
+      FrameworkElement fe = sender as FrameworkElement;
+      if (fe != null)
+        onScopeElementUnloaded (fe);
+    }
+
     /// <summary>
     /// Preview events tunnel, so the scope sees drags over any of its descendants before they
     /// handle them.
