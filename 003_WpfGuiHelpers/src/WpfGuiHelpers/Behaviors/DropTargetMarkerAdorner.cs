@@ -23,6 +23,7 @@ namespace WpfGuiHelpers.Behaviors
 
     public DropTargetMarkerAdorner (UIElement adornedElement) : base (adornedElement)
     {
+      this.IsHitTestVisible = false;
       this.Initialized += DropTargetMarkerAdorner_Initialized;
     }
 
@@ -33,7 +34,10 @@ namespace WpfGuiHelpers.Behaviors
     private void DropTargetMarkerAdorner_Initialized (object sender, System.EventArgs e)
     {
       if (_rootElement == null)
+      {
         _rootElement = new Control();
+        AddVisualChild (_rootElement);
+      }
 
       _rootElement.Template = this.CustomTemplate;
     }
