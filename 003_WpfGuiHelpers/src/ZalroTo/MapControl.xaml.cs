@@ -51,12 +51,13 @@ namespace ZalroTo
 
             var m = d as MapControl;
             m.searchMarker.ToolTip = null;
-            // Before Loaded, centering is queued on the dispatcher instead of running during
+            // Before Loaded, centering waits for the Loaded event instead of running during
             // property setup.
             if (!m.IsLoaded)
             {
-                m.Dispatcher.BeginInvoke(
-                    new Action(() => m.ZoomToSelectedPosition(Size.Empty)));
+                RoutedEventHandler onLoaded = null;
+                onLoaded = (s, a) => { m.Loaded -= onLoaded; m.ZoomToSelectedPosition(Size.Empty); };
+                m.Loaded += onLoaded;
             }
             else
             {
@@ -84,8 +85,9 @@ namespace ZalroTo
             m.searchMarker.ToolTip = null;
             if (!m.IsLoaded)
             {
-                m.Dispatcher.BeginInvoke(
-                    new Action(() => m.ZoomToSelectedPosition(Size.Empty)));
+                RoutedEventHandler onLoaded = null;
+                onLoaded = (s, a) => { m.Loaded -= onLoaded; m.ZoomToSelectedPosition(Size.Empty); };
+                m.Loaded += onLoaded;
             }
             else
             {
