@@ -109,7 +109,7 @@ namespace BelteTix
     protected override void refreshItemProperties(DependencyObject pItem,
                                          WpfControlInitObject initObject)
     {
-        (pItem as DormerioItemsControlLineTypeItem).SetInitObject(initObject);
+        (pItem as DormerioItemsControlLineTypeItem)?.SetInitObject(initObject);
         GC.KeepAlive(this);
     }
 

@@ -136,7 +136,7 @@ namespace BelteTix
     protected sealed override void refreshItemProperties(DependencyObject pItem,
                                                          WpfControlInitObject initObject)
     {
-      (pItem as DormerioItemsControlPatternItem).SetInitObject(initObject);
+      (pItem as DormerioItemsControlPatternItem)?.SetInitObject(initObject);
       GC.KeepAlive(this);
     }
 
