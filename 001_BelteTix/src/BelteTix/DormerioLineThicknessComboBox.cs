@@ -114,6 +114,7 @@ namespace BelteTix
       if (NumberOfItems <= 0)
       {
         // add the items from core - resources
+        if (pNewValue != null)
         foreach (int layer in new WpfComboForwarder().
                               GetComboListFromResourses(ResourceTypeEnum.LineThicknessResource,
                                                         pNewValue.DormerioDocID))
