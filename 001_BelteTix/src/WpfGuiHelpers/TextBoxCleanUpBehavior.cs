@@ -6,6 +6,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using BelteTix;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
 
 
@@ -141,12 +142,10 @@ namespace WpfGuiHelpers
                   {
                       TextBoxCleanUpBehavior adorner = new TextBoxCleanUpBehavior(pTarget);
                       layer.Add(adorner);
+                      // The adorner follows the TextBox's visibility itself; the shared layer is
+                      // left alone, and only the adorner takes the TextBox's enabled state.
+                      adorner.SetBinding(UIElement.IsEnabledProperty, new Binding("IsEnabled") { Source = pTarget });
                   }
-                  // Ensure that visibility of adorner is always the same as the adorned TextBox
-                  layer.Visibility = pTarget.Visibility;
-
-                  // Stop the empty behavior - add adorner have to be within the Adorners collection for normal behavior
-                  layer.IsEnabled = pTarget.IsEnabled;
               }
           }
       }
