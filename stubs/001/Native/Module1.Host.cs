@@ -12,7 +12,7 @@ using System.Windows.Media;
 
 internal partial class Module1
 {
-    // Module globals of the native module (Module1.Native.cs, Module1.9.cs).
+    // Module globals of the native module (Module1.Native.cs, Module1.ControlCollectors.cs).
     internal static unsafe WindowHandle* hwndCNemMaskeWpfWindow;
     internal static unsafe WindowHandle* DialogFramework_hDormerioMainWnd;
     internal static int DialogFramework_DormerioGUIThreadId;

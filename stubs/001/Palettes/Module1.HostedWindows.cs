@@ -2,7 +2,7 @@
 // FunctionProxy): the MFC hosting helper window (HwndHostingHelperWnd) that an HwndHost owns, and the native 3-D view
 // control (CUniDataViewControl) behind LanveNix.WpfUniDataViewControl. IsWindow, SetFocus and the window functions
 // are the real Win32 imports. The helper is a plain child window whose block keeps the two handler slots the
-// native helper has (Module1.10's ForwardedMessageHandle / NotifyHandle functions); the 3-D view is a plain child
+// native helper has (Module1.ItemSelection.cs's ForwardedMessageHandle / NotifyHandle functions); the 3-D view is a plain child
 // window that keeps the camera, render type and projection it is given, so they read back. There is no 3-D drawing
 // without the host, so the data to draw and the view's toolbar settings are not kept.
 using System;
