@@ -235,7 +235,7 @@ internal sealed unsafe partial class CElsatraWpfUpdateControlVisitor
     {
         UpdateControlProperty(pButton);
         updateContentControl(pButton);
-        if (CNemMaskeWpfWindow.GetBereichNum(pButton) == 65535)
+        if (CNemMaskeWpfWindow.GetBereichNum(pButton) == DormerioStandardDialogBar.DialogBarBereichNum)
             updateStandardDialogBarButton(pButton, m_pItemToProcess->Hidden == 0);
         GC.KeepAlive(this);
     }

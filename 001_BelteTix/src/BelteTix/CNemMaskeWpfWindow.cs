@@ -1092,7 +1092,7 @@ namespace BelteTix
                                     // Buttons in bereich 65535 whose ablauf number is a defined
                                     // dialog bar button type are skipped, so business logic cannot
                                     // focus them.
-                                    if (GetBereichNum(control) == 65535)
+                                    if (GetBereichNum(control) == DormerioStandardDialogBar.DialogBarBereichNum)
                                     {
                                         ValueType valueType = (DormerioStandardDialogBar.SDBButtonType)iAblaufNum;
                                         if (Enum.IsDefined(typeof(DormerioStandardDialogBar.SDBButtonType), valueType))

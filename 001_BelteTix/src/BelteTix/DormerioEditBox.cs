@@ -344,7 +344,7 @@ namespace BelteTix
                         // The value is compared as a double before Convert.ToInt32 is called, so a
                         // number such as 3000000000 is reported as out of range rather than
                         // throwing an OverflowException.
-                        if (Convert.ToDouble(objectFromString) > 2147483647.0 || Convert.ToDouble(objectFromString) < -2147483648.0)
+                        if (Convert.ToDouble(objectFromString) > int.MaxValue || Convert.ToDouble(objectFromString) < int.MinValue)
                         {
                             out_of_range = true;
                             return false;

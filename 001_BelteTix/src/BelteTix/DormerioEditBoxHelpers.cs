@@ -153,7 +153,7 @@ namespace BelteTix
                 // back up by one turn.
                 do
                 {
-                    d1 -= 6.2831853071795862;
+                    d1 -= 2 * Math.PI;
                     --lDelta;
                 } while (minimum <= d1);
                 
@@ -171,11 +171,11 @@ namespace BelteTix
 
             while (minimum > d1)
             {
-                d1 += 6.2831853071795862;
+                d1 += 2 * Math.PI;
                 ++lDelta;
 
                 // Clamps early only when the value is still below minimum by at most half a turn.
-                if (lDelta != 0 && minimum > d1 && (minimum - d1) <= 3.1415926535897931)
+                if (lDelta != 0 && minimum > d1 && (minimum - d1) <= Math.PI)
                 {
                     double d2 = Module1.apln(d1, useMin, minEqual, minimum, useMax, maxEqual, maximum, dimSettings);
 

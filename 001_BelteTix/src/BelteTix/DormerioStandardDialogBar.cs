@@ -56,7 +56,7 @@ namespace BelteTix
             eRGB_BUTTON
         }
 
-        private const int DialogBarBereichNum = 65535;
+        internal const int DialogBarBereichNum = 65535;
 
         private readonly Dictionary<SDBButtonType, ButtonBase> m_Buttons = new Dictionary<SDBButtonType, ButtonBase>();
 
