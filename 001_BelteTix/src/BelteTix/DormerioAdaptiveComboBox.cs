@@ -389,12 +389,11 @@ namespace BelteTix
         {            
             if (e.Key == Key.Return)
             {
-                bool invalid_string = false;
+                bool out_of_range = false;
                 int converted_int_value = 0;
                 double converted_double_value = 0.0;
 
-                // The variable named invalid_string actually receives the out-of-range flag here.
-                if (this.IsCorrectValue_ConvertString((sender as ComboBox).Text,ref invalid_string, ref converted_int_value, ref converted_double_value))
+                if (this.IsCorrectValue_ConvertString((sender as ComboBox).Text,ref out_of_range, ref converted_int_value, ref converted_double_value))
                 {
                     // The converted decimal is passed for every type; AddItem drops it unless the
                     // combo is in decimal mode and the dimension factor is not ignored.

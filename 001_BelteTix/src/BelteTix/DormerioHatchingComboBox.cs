@@ -93,11 +93,11 @@ namespace BelteTix
 
       // add the items from core
       if (pNewValue != null)
-      foreach (int layer in new WpfComboForwarder().
+      foreach (int resourceId in new WpfComboForwarder().
                               GetComboListFromResourses(ResourceTypeEnum.HatchingResource,
                                                         pNewValue.DormerioDocID))
       {
-        var item = CreateItem(layer) as DormerioItemsControlItemBase;
+        var item = CreateItem(resourceId) as DormerioItemsControlItemBase;
         if (item != null)
           items.Add(item);
       }

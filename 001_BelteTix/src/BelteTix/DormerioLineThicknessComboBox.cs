@@ -115,11 +115,11 @@ namespace BelteTix
       {
         // add the items from core - resources
         if (pNewValue != null)
-        foreach (int layer in new WpfComboForwarder().
+        foreach (int resourceId in new WpfComboForwarder().
                               GetComboListFromResourses(ResourceTypeEnum.LineThicknessResource,
                                                         pNewValue.DormerioDocID))
         {
-          var item = CreateItem(layer) as DormerioItemsControlItemBase;
+          var item = CreateItem(resourceId) as DormerioItemsControlItemBase;
           if (item != null)
             items.Add(item);
         }

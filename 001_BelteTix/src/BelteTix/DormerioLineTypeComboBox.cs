@@ -166,18 +166,18 @@ namespace BelteTix
       WpfControlInitObject initObj = DormerioDialog.GetWpfControlInitObject(this);
       // add the items from resources
       if (initObj != null)
-      foreach (int layer in wpfForwarder.GetComboListFromResourses(ResourceTypeEnum.LineTypeResource, initObj.DormerioDocID))
+      foreach (int resourceId in wpfForwarder.GetComboListFromResourses(ResourceTypeEnum.LineTypeResource, initObj.DormerioDocID))
       {
         int MaxLine_Types = m_MaxLineTypes;
         // With a positive limit, resource IDs greater than the limit are skipped; resource order
         // is kept.
         if(MaxLine_Types > 0)
         {
-            if (layer > MaxLine_Types)
+            if (resourceId > MaxLine_Types)
                 continue;
         }
 
-        var item = CreateItem(layer) as DormerioItemsControlItemBase;
+        var item = CreateItem(resourceId) as DormerioItemsControlItemBase;
         if (item != null)
           items.Add(item);
       }

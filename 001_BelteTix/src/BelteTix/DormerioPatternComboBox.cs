@@ -94,11 +94,11 @@ namespace BelteTix
         }
 
         // add the items from core
-        foreach (int layer in new WpfComboForwarder().
+        foreach (int resourceId in new WpfComboForwarder().
                               GetComboListFromResourses(ResourceTypeEnum.PatternResource,
                                                         pNewValue.DormerioDocID))
         {
-          var item = CreateItem(layer) as DormerioItemsControlItemBase;
+          var item = CreateItem(resourceId) as DormerioItemsControlItemBase;
           if (item != null)
             items.Add(item);
         }

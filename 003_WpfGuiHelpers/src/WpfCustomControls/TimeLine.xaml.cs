@@ -232,19 +232,19 @@ namespace WpfCustomControls
 
                 int iMinutes = 0;
                 int iSeconds = 0;
-                double iMilliSeconds = 0;
-                int iThousands = 0;
+                double dSecondsWithFraction = 0;
+                int iHundredths = 0;
                 // validation 
-                if (int.TryParse(arr[0], out iMinutes) && double.TryParse(arr[1], NumberStyles.Any, NumberFormatInfo.InvariantInfo, out iMilliSeconds))
+                if (int.TryParse(arr[0], out iMinutes) && double.TryParse(arr[1], NumberStyles.Any, NumberFormatInfo.InvariantInfo, out dSecondsWithFraction))
                 {
-                    iSeconds = (int)iMilliSeconds;
+                    iSeconds = (int)dSecondsWithFraction;
                     // Hundredths are truncated, not rounded: "1:05.129" gives 5 s and 12
                     // hundredths, 65.12 s in total.
-                    iThousands = (int)((iMilliSeconds - iSeconds) * 100);
+                    iHundredths = (int)((dSecondsWithFraction - iSeconds) * 100);
 
-                    if ((iMinutes > 0 || iSeconds > 0 || iThousands > 0) && (iMinutes < 60 && iSeconds < 60 && iThousands < 100))
+                    if ((iMinutes > 0 || iSeconds > 0 || iHundredths > 0) && (iMinutes < 60 && iSeconds < 60 && iHundredths < 100))
                     {
-                        dSeconds = iMinutes * 60.0 + iSeconds + iThousands / 100.0;
+                        dSeconds = iMinutes * 60.0 + iSeconds + iHundredths / 100.0;
                         return true;
                     }
                 }
@@ -252,48 +252,48 @@ namespace WpfCustomControls
             return false;
         }
 
-        public static void GetTimeValues(double dSeconds, out int iMinutes, out int iSeconds, out int iThousands)
+        public static void GetTimeValues(double dSeconds, out int iMinutes, out int iSeconds, out int iHundredths)
         {
-            GetTimeValues_MS(dSeconds * 1000, out iMinutes, out iSeconds, out iThousands);
+            GetTimeValues_MS(dSeconds * 1000, out iMinutes, out iSeconds, out iHundredths);
         }
 
         /// <summary>
         /// Splits milliseconds into minutes, seconds and hundredths; minutes are not capped, so
         /// values of an hour or more show three digits.
         /// </summary>
-        public static void GetTimeValues_MS(double dMilliSeconds, out int iMinutes, out int iSeconds, out int iThousands)
+        public static void GetTimeValues_MS(double dMilliSeconds, out int iMinutes, out int iSeconds, out int iHundredths)
         {
             iMinutes = (int)(dMilliSeconds / 60000);
             iSeconds = (int)((dMilliSeconds - iMinutes * 60000) / 1000);
             // Hundredths are rounded to the nearest value: 1234 ms gives 0 min, 1 s,
             // Round(23.4) = 23.
-            iThousands = (int)Math.Round(((dMilliSeconds - iMinutes * 60000 - iSeconds * 1000) / 10), 0);
+            iHundredths = (int)Math.Round(((dMilliSeconds - iMinutes * 60000 - iSeconds * 1000) / 10), 0);
             // The rounding can reach 100 near a full second; it is capped at 99 instead of
             // carrying into the seconds.
-            if (iThousands == 100)
-                iThousands = 99;
+            if (iHundredths == 100)
+                iHundredths = 99;
         }
 
         public static string GetTimeString(double seconds)
         {
             int iMinutes = 0;
             int iSeconds = 0;
-            int iThousands = 0;
+            int iHundredths = 0;
 
-            GetTimeValues(seconds, out iMinutes, out iSeconds, out iThousands);
+            GetTimeValues(seconds, out iMinutes, out iSeconds, out iHundredths);
 
-            return iMinutes.ToString("D2") + ":" + iSeconds.ToString("D2") + "." + iThousands.ToString("D2");
+            return iMinutes.ToString("D2") + ":" + iSeconds.ToString("D2") + "." + iHundredths.ToString("D2");
         }
 
         public static string GetTimeString_MS(double milliSeconds)
         {
             int iMinutes = 0;
             int iSeconds = 0;
-            int iThousands = 0;
+            int iHundredths = 0;
 
-            GetTimeValues_MS(milliSeconds, out iMinutes, out iSeconds, out iThousands);
+            GetTimeValues_MS(milliSeconds, out iMinutes, out iSeconds, out iHundredths);
 
-            return iMinutes.ToString("D2") + ":" + iSeconds.ToString("D2") + "." + iThousands.ToString("D2");
+            return iMinutes.ToString("D2") + ":" + iSeconds.ToString("D2") + "." + iHundredths.ToString("D2");
         }
 
         #endregion
