@@ -25,7 +25,7 @@ internal sealed unsafe partial class CElsatraWpfUpdateControlVisitor : INemMaske
             m_InstancesCount = m_InstancesCount - 1;
         }
 
-        public static Boolean IsVisitInProgress { get { return (Boolean)(m_InstancesCount > 0 ? true : false); } }
+        public static Boolean IsVisitInProgress { get { return m_InstancesCount > 0; } }
         private static Int32 m_InstancesCount = 0;
 
         #region Standard Dispose-Pattern

@@ -160,9 +160,8 @@ public abstract class DormerioByLayerComboBox : WPFInPlaceList, IWpfControlInitO
         IntPtr ptrArrayData = pInit.DormerioArrayDataPointer;
         ConvertedID = GetConvertedID(ptrArrayData);
         
-        int temp = ChangeOfThisVariableFiresImageRedraw ? (int)1 : (int)0;
         // Flips the flag on each call so that bound items always see a change and redraw.
-        ChangeOfThisVariableFiresImageRedraw = temp == 0 ? true : false;
+        ChangeOfThisVariableFiresImageRedraw = !ChangeOfThisVariableFiresImageRedraw;
     }
 
     public void InvalidateVisualBecauseOfByLayerWithoutArrayData(int IDPenStrokeColor)
@@ -180,8 +179,7 @@ public abstract class DormerioByLayerComboBox : WPFInPlaceList, IWpfControlInitO
 
         ConvertedID = IDPenStrokeColor;
 
-        int temp = ChangeOfThisVariableFiresImageRedraw ? (int)1 : (int)0;
-        ChangeOfThisVariableFiresImageRedraw = temp == 0 ? true : false;
+        ChangeOfThisVariableFiresImageRedraw = !ChangeOfThisVariableFiresImageRedraw;
     }
 
     /// <summary>
@@ -265,7 +263,7 @@ public abstract class DormerioByLayerComboBox : WPFInPlaceList, IWpfControlInitO
             return false;
         }
         // Layer number 0 counts as having no own by-layer.
-        return GetLayerNumber() != 0 ? true : false;
+        return GetLayerNumber() != 0;
     }
 
     private Boolean m_bHasOwnLayerNumber;

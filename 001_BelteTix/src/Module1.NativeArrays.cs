@@ -739,13 +739,13 @@ internal partial class Module1
     {
         // Returns false for a null candidate. The U1 marshaling makes the result a one-byte
         // boolean for native callers. The other Is... checks behave the same way.
-        return ((candidate as BelteTix.DormerioItemsControlItemBase) != null) ? true : false;
+        return (candidate as BelteTix.DormerioItemsControlItemBase) != null;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsNumberedContextMenuItem(System.Windows.Controls.MenuItem candidate)
     {
-        return ((object)candidate as BelteTix.NumberedContextMenuItem != null) ? true : false;
+        return (candidate as BelteTix.NumberedContextMenuItem) != null;
     }
 
     /// <summary>
@@ -928,25 +928,25 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDormerioLabel(System.Windows.DependencyObject candidate)
     {
-        return ((object)candidate as BelteTix.DormerioLabel != null) ? true : false;
+        return (candidate as BelteTix.DormerioLabel) != null;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDormerioButton(System.Windows.DependencyObject candidate)
     {
-        return ((object)candidate as BelteTix.DormerioButton != null) ? true : false;
+        return (candidate as BelteTix.DormerioButton) != null;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsContentControl(System.Windows.DependencyObject candidate)
     {
-        return ((object)candidate as System.Windows.Controls.ContentControl != null) ? true : false;
+        return (candidate as System.Windows.Controls.ContentControl) != null;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDormerioImage(object candidate)
     {
-        return ((candidate as BelteTix.DormerioImage) != null) ? true : false;
+        return (candidate as BelteTix.DormerioImage) != null;
     }
 
     internal static unsafe int* CastToIntPointerBoa(boost.tuples.IntHolderBoa* self)
@@ -957,31 +957,31 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDormerioColorComboBox(System.Windows.DependencyObject candidate)
     {
-        return ((object)candidate as BelteTix.DormerioColorComboBox != null) ? true : false;
+        return (candidate as BelteTix.DormerioColorComboBox) != null;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDormerioLineTypeComboBox(System.Windows.Controls.ComboBox candidate)
     {
-        return ((object)candidate as BelteTix.DormerioLineTypeComboBox != null) ? true : false;
+        return (candidate as BelteTix.DormerioLineTypeComboBox) != null;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDormerioPatternComboBox(System.Windows.Controls.ComboBox candidate)
     {
-        return ((object)candidate as BelteTix.DormerioPatternComboBox != null) ? true : false;
+        return (candidate as BelteTix.DormerioPatternComboBox) != null;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDormerioHatchingComboBox(System.Windows.Controls.ComboBox candidate)
     {
-        return ((object)candidate as BelteTix.DormerioHatchingComboBox != null) ? true : false;
+        return (candidate as BelteTix.DormerioHatchingComboBox) != null;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDormerioSymbolComboBox(System.Windows.Controls.ComboBox candidate)
     {
-        return ((object)candidate as BelteTix.DormerioSymbolComboBox != null) ? true : false;
+        return (candidate as BelteTix.DormerioSymbolComboBox) != null;
     }
 
     internal static unsafe int* CastToIntPointerBob(boost.tuples.IntHolderBob* self)
@@ -992,13 +992,13 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDormerioAdaptiveListBox(System.Windows.DependencyObject candidate)
     {
-        return ((object)candidate as BelteTix.DormerioAdaptiveListBox != null) ? true : false;
+        return (candidate as BelteTix.DormerioAdaptiveListBox) != null;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDormerioComboBox(System.Windows.DependencyObject candidate)
     {
-        return ((object)candidate as BelteTix.DormerioComboBox != null) ? true : false;
+        return (candidate as BelteTix.DormerioComboBox) != null;
     }
 
     internal static unsafe int* CastToIntPointerBoc(boost.tuples.IntHolderBoc* self)
@@ -1048,7 +1048,7 @@ internal partial class Module1
                 {
                     extractedElements.Add(dormerioGridControl);
                 }
-                if (current != null && ((current as System.Windows.DependencyObject != null) ? true : false))
+                if (current != null && (current as System.Windows.DependencyObject) != null)
                 {
                     CollectGridControlsRecursive((System.Windows.DependencyObject)current, extractedElements);
                 }
@@ -1085,7 +1085,7 @@ internal partial class Module1
                 }
                 // Only DependencyObject children are descended into, so this test matches the one
                 // just above it.
-                if (current != null && ((current as System.Windows.DependencyObject != null) ? true : false))
+                if (current != null && (current as System.Windows.DependencyObject) != null)
                 {
                     CollectDependencyObjectsRecursive((System.Windows.DependencyObject)current, extractedElements);
                 }
@@ -1122,7 +1122,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsDependencyObject(object candidate)
     {
-        return ((candidate as System.Windows.DependencyObject) != null) ? true : false;
+        return (candidate as System.Windows.DependencyObject) != null;
     }
 
     internal static unsafe std2.bfj* PassThroughBfj(std2.bfj* _Arg)

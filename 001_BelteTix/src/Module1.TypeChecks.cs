@@ -20,9 +20,8 @@ internal partial class Module1
     /// <summary>Checks if the dependency object is a mask window.</summary>
     internal static Boolean IsMaskWindow(DependencyObject u)
     {
-        // The cast to object lets the as-test reach CNemMaskeWpfWindow from the DependencyObject
-        // parameter; a null argument yields false.
-        return ((object)u as CNemMaskeWpfWindow) != null;
+        // A null argument yields false.
+        return (u as CNemMaskeWpfWindow) != null;
     }
 
     /// <summary>Checks if the object is a DormerioStandardDialogBar.</summary>

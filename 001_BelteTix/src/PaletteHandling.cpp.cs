@@ -456,7 +456,7 @@ internal unsafe partial class Module1 {
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAllplanPaletteContent(Visual u) {
-        return ((((object)(u as DormerioPaletteContentBase)) != null) ? 1 : 0) != 0;
+        return (u as DormerioPaletteContentBase) != null;
     }
 
     internal static unsafe void ReleaseDimAphBuffer(std2.dim* allocator, std2.TreeLink* _Ptr) {
@@ -656,15 +656,15 @@ internal unsafe partial class Module1 {
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsTextBox(IInputElement u) {
-        return ((((object)(u as TextBox)) != null) ? 1 : 0) != 0;
+        return (u as TextBox) != null;
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsListBoxItem(IInputElement u) {
-        return ((((object)(u as ListBoxItem)) != null) ? 1 : 0) != 0;
+        return (u as ListBoxItem) != null;
     }
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsComboBox(IInputElement u) {
-        return ((((object)(u as ComboBox)) != null) ? 1 : 0) != 0;
+        return (u as ComboBox) != null;
     }
 
     /// <summary>

@@ -1472,7 +1472,7 @@ namespace BelteTix
             // AccordingToTheAblaufNumber and the stored number must be positive.
             return (ExternalValidationType ==
                     DormerioEditBox.ExternalValidationTypeEnum.AccordingToTheAblaufNumber &&
-                    m_AblaufOfParentControl > 0) ? true : false;
+                    m_AblaufOfParentControl > 0);
         }
 
         #region RemoveNativeEvents

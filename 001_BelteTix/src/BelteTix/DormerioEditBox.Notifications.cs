@@ -826,7 +826,7 @@ namespace BelteTix
                     isOkExtern = true;
                     // If the GUID check does not ask for a further call, the step counts as
                     // finished (true).
-                    CallExternalValidation = ValidationAccordingToTheGuid(GetTextFromEditBox()) ? true : false;
+                    CallExternalValidation = ValidationAccordingToTheGuid(GetTextFromEditBox());
 
                     if (!CallExternalValidation)
                         returnValue = true;

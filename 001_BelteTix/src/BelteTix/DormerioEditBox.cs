@@ -549,7 +549,7 @@ namespace BelteTix
             }
             // Keeps this instance reachable until the method returns, because work is handed to
             // the native forwarders during validation.
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
             return flag1;
         }
 

@@ -752,7 +752,7 @@ namespace BelteTix
                         // either.
                         if (header != null && header.Length > 0)
                         {
-                            GridMenuItem gridMenuItem = new GridMenuItem(routedEventHandler, header, (((double)col.ActualWidth) > 0.0) ? true : false, i);
+                            GridMenuItem gridMenuItem = new GridMenuItem(routedEventHandler, header, col.ActualWidth > 0.0, i);
                             m_ContextMenu.Items.Add(gridMenuItem);
                         }
                     }
