@@ -817,7 +817,7 @@ internal unsafe partial class Module1 {
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsWindowEnabledScoped(ScopedDisableWindowImpl* impl, WindowHandle* window) {
-        return ((IsWindowEnabled(window) != 0) ? 1 : 0) != 0;
+        return IsWindowEnabled(window) != 0;
     }
 
     internal static unsafe IScopedDisableWindowImpl* GetScopedDisableWindowImpl(std2.djc* pointer) {
@@ -867,7 +867,7 @@ internal unsafe partial class Module1 {
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool AreIntIteratorsEqual(std2.SizedBlock67* iterator, std2.SizedBlock67* _Right) {
-        return ((*(long*)iterator == *(long*)_Right) ? 1 : 0) != 0;
+        return *(long*)iterator == *(long*)_Right;
     }
 
     internal static unsafe std2.SizedBlock76* InitIntIterator(std2.SizedBlock76* iterator, int* pointer, std2._Container_base0* container) {

@@ -864,7 +864,7 @@ using EvleVio;
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsElsatraMaskeWindow(FrameworkElement element)
         {
-            return element is CNemMaskeWpfWindow != default(bool);
+            return element is CNemMaskeWpfWindow;
         }
 
         [SpecialName]
@@ -932,19 +932,19 @@ using EvleVio;
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsDependencyObjectConsumer(IWpfControlInitObjectConsumer consumer)
         {
-            return consumer is DependencyObject != default(bool);
+            return consumer is DependencyObject;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsDormerioButtonControl(ContentControl control)
         {
-            return control is DormerioButton != default(bool);
+            return control is DormerioButton;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsCanvas(object element)
         {
-            return element is Canvas != default(bool);
+            return element is Canvas;
         }
 
         /// <summary>
@@ -1071,61 +1071,61 @@ using EvleVio;
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsComboBoxItem(object item)
         {
-            return item is ComboBoxItem != default(bool);
+            return item is ComboBoxItem;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsWpfInPlaceList(ComboBox comboBox)
         {
-            return comboBox is WPFInPlaceList != default(bool);
+            return comboBox is WPFInPlaceList;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsDormerioByLayerComboBox(ComboBox comboBox)
         {
-            return comboBox is DormerioByLayerComboBox != default(bool);
+            return comboBox is DormerioByLayerComboBox;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsTextBlock(object element)
         {
-            return element is TextBlock != default(bool);
+            return element is TextBlock;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsDormerioTextItem(object item)
         {
-            return item is BelteTix.DormerioItemsControlTextItem != default(bool);
+            return item is BelteTix.DormerioItemsControlTextItem;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsButton(System.Windows.FrameworkElement element)
         {
-            return element is Button != default(bool);
+            return element is Button;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsStandardDialogBar(DependencyObject element)
         {
-            return element is DormerioStandardDialogBar != default(bool);
+            return element is DormerioStandardDialogBar;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsElsatraMaskeWpfControl(object element)
         {
-            return element is INemMaskeWpfControl != default(bool);
+            return element is INemMaskeWpfControl;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsListBoxItem(object item)
         {
-            return item is ListBoxItem != default(bool);
+            return item is ListBoxItem;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         internal static bool IsElsatraMaskeDependencyObject(INemMaskeWpfControl control)
         {
-            return control is DependencyObject != default(bool);
+            return control is DependencyObject;
         }
 
         internal static unsafe void delete(void* pointer, void* place, db.__clr_placement_new_t tag)
