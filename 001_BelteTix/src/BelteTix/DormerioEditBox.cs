@@ -399,8 +399,8 @@ namespace BelteTix
                         if (!this.CallExternalIEditBoxValidator(bUpdateOriginalValue, ref out_of_range, ref flag1))
                             return flag1;
                         // Like the other branches, this records the parsed number as the original
-                        // value. When bUpdateOriginalValue is set,
-                        // this happens only if the text was actually edited.
+                        // value. When bUpdateOriginalValue is set, this happens only if the text was
+                        // actually edited.
                         if (bUpdateOriginalValue && this.m_bIsTextEdited || !this.m_IsOrigValueInitialized)
                         {
                             this.SetOriginalValue(o);
