@@ -64,14 +64,10 @@ namespace BelteTix
         /// </summary>
         static UniDataViewControl()
         {
-            DependencyProperty property1 = DependencyProperty.Register("ViewType", typeof(UniDataViewControl.ViewTypeEnum), typeof(UniDataViewControl));
-            UniDataViewControl.ViewTypeProperty = property1;
-            DependencyProperty property2 = DependencyProperty.Register("ViewDirection", typeof(int), typeof(UniDataViewControl));
-            UniDataViewControl.ViewDirectionProperty = property2;
-            DependencyProperty property3 = DependencyProperty.Register("ExternalHandling", typeof(bool), typeof(UniDataViewControl));
-            UniDataViewControl.ExternalHandlingProperty = property3;
-            DependencyProperty property4 = DependencyProperty.Register("LibraryPersistence", typeof(bool), typeof(UniDataViewControl));
-            UniDataViewControl.LibraryPersistenceProperty = property4;
+            UniDataViewControl.ViewTypeProperty = DependencyProperty.Register("ViewType", typeof(UniDataViewControl.ViewTypeEnum), typeof(UniDataViewControl));
+            UniDataViewControl.ViewDirectionProperty = DependencyProperty.Register("ViewDirection", typeof(int), typeof(UniDataViewControl));
+            UniDataViewControl.ExternalHandlingProperty = DependencyProperty.Register("ExternalHandling", typeof(bool), typeof(UniDataViewControl));
+            UniDataViewControl.LibraryPersistenceProperty = DependencyProperty.Register("LibraryPersistence", typeof(bool), typeof(UniDataViewControl));
             // The result is null if the resource is not a ControlTemplate; OnInitialized then
             // assigns a null template and no template parts are found.
             UniDataViewControl.m_pControlTemplate = XamlReader.Load(Assembly.GetExecutingAssembly().GetManifestResourceStream("res.UniDataViewControlTemplate.xaml")) as ControlTemplate;
@@ -131,72 +127,52 @@ namespace BelteTix
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
-            string partName = "previewImage";
-            ControlTemplate template = Template;
-            object obj = findNameInControlTemplate(template, partName);
+            object obj = findNameInControlTemplate(Template, "previewImage");
             if (obj != null)
             {
                 DormerioImage previewImagePart = obj as DormerioImage;
                 m_PreviewImage = previewImagePart;
                 if (previewImagePart != null)
                 {
-                    DormerioImage previewImage = m_PreviewImage;
-                    MouseButtonEventHandler buttonEventHandler1 = new MouseButtonEventHandler(OnPreviewImageClick);
-                    previewImage.MouseLeftButtonUp += buttonEventHandler1;
-                    DormerioImage previewImageRef = m_PreviewImage;
-                    MouseButtonEventHandler buttonEventHandler2 = new MouseButtonEventHandler(OnPreviewImageContextMenu);
-                    previewImageRef.MouseRightButtonUp += buttonEventHandler2;
+                    m_PreviewImage.MouseLeftButtonUp += new MouseButtonEventHandler(OnPreviewImageClick);
+                    m_PreviewImage.MouseRightButtonUp += new MouseButtonEventHandler(OnPreviewImageContextMenu);
                 }
             }
-            string partName1 = "animBorder";
-            ControlTemplate template1 = Template;
-            object obj1 = findNameInControlTemplate(template1, partName1);
+            object obj1 = findNameInControlTemplate(Template, "animBorder");
             if (obj1 != null)
             {
                 m_AnimBorder = obj1 as Border;
             }
-            string partName2 = "toolbarWheel";
-            ControlTemplate template2 = Template;
-            object obj2 = findNameInControlTemplate(template2, partName2);
+            object obj2 = findNameInControlTemplate(Template, "toolbarWheel");
             if (obj2 != null)
             {
                 Button wheelButton = obj2 as Button;
                 m_ToolbarWheel = wheelButton;
                 if (wheelButton != null)
                 {
-                    Button toolbarWheel = m_ToolbarWheel;
-                    RoutedEventHandler routedEventHandler1 = new RoutedEventHandler(OnToolbarWheelHover);
-                    toolbarWheel.Click += routedEventHandler1;
+                    m_ToolbarWheel.Click += new RoutedEventHandler(OnToolbarWheelHover);
                 }
             }
-            string partName3 = "wheelImage";
-            ControlTemplate template3 = Template;
-            object obj3 = findNameInControlTemplate(template3, partName3);
+            object obj3 = findNameInControlTemplate(Template, "wheelImage");
             if (obj3 != null)
             {
                 DormerioImage wheelImagePart = obj3 as DormerioImage;
                 m_WheelImage = wheelImagePart;
                 if (wheelImagePart != null)
                 {
-                    DormerioImage wheelImage = m_WheelImage;
                     // The wheel icon follows the current projection; ViewDirection repeats this
                     // whenever it changes.
-                    int num = (int)Module1.GetProjectionResourceId(ViewDirection);
-                    wheelImage.NemBitmapId = num;
+                    m_WheelImage.NemBitmapId = (int)Module1.GetProjectionResourceId(ViewDirection);
                 }
             }
-            string partName4 = "toolbar";
-            ControlTemplate template4 = Template;
-            object obj4 = findNameInControlTemplate(template4, partName4);
+            object obj4 = findNameInControlTemplate(Template, "toolbar");
             if (obj4 != null)
             {
                 WpfPopupWnd toolbarPart = obj4 as WpfPopupWnd;
                 m_Toolbar = toolbarPart;
                 if (toolbarPart != null)
                 {
-                    WpfPopupWnd toolbar = m_Toolbar;
-                    StatusEventHandler statusEventHandler = new StatusEventHandler(OnToolbarStatusChanged);
-                    toolbar.StatusChanged += statusEventHandler;
+                    m_Toolbar.StatusChanged += new StatusEventHandler(OnToolbarStatusChanged);
                     // The toolbar starts hidden and is shown only by the wheel button.
                     m_Toolbar.Visibility = Visibility.Collapsed;
                     // Rotation, orbit, combo and explode buttons are always hidden; only
@@ -215,10 +191,7 @@ namespace BelteTix
                     m_Toolbar.SetToggleButtonVisibility(ToggleButton.eCombo6, false);
                     m_Toolbar.SetToggleButtonVisibility(ToggleButton.eCombo8, false);
                     m_Toolbar.SetToggleButtonVisibility(ToggleButton.eExplode, false);
-                    WpfPopupWnd toolbar1 = m_Toolbar;
-                    iProjType projection = ViewDirection;
-                    int num = (int)projection;
-                    toolbar1.SetProjection(num);
+                    m_Toolbar.SetProjection((int)ViewDirection);
                     // The axonometric button stays hidden in wire-frame mode and is shown again by
                     // the ViewType setter for 3D modes.
                     m_Toolbar.SetToggleButtonVisibility(ToggleButton.eAxono, false);
@@ -238,7 +211,6 @@ namespace BelteTix
         /// </summary>
         public void SetData(IntPtr arrayData, int arrayDataStart, int arrayDataEnd, IntPtr ansichtData)
         {
-            bool flag = true;
             this.m_ArrayData = arrayData;
             this.m_ArrayDataStart = arrayDataStart;
             this.m_ArrayDataEnd = arrayDataEnd;
@@ -256,7 +228,7 @@ namespace BelteTix
                     DrawPreviewData();
                 }
             }
-            else if (!CreateAnimControl() && this.m_AnimControlInitialized == flag)
+            else if (!CreateAnimControl() && this.m_AnimControlInitialized)
             {
                 this.m_AnimControl.SetData(this.m_ArrayData);
             }
@@ -279,15 +251,13 @@ namespace BelteTix
             }
             set
             {
-                bool flag = true;
                 WpfPopupWnd wpfPopupWnd;
                 DormerioImage dormerioImage;
-                int num;
                 // The old value is kept to detect a switch between the two 3D modes.
                 UniDataViewControl.ViewTypeEnum viewType = ViewType;
                 if (ViewType != value)
                 {
-                    SetValue(ViewTypeProperty, (object)value);
+                    SetValue(ViewTypeProperty, value);
                     if (ViewType != UniDataViewControl.ViewTypeEnum.Animation && ViewType != UniDataViewControl.ViewTypeEnum.Hidden)
                     {
                         // With external handling the host redraws after the ChangePreviewView
@@ -296,7 +266,7 @@ namespace BelteTix
                         {
                             DrawPreviewData();
                         }
-                        if (m_AnimControlInitialized == flag)
+                        if (m_AnimControlInitialized)
                         {
                             m_AnimControl.Visibility = Visibility.Collapsed;
                         }
@@ -305,7 +275,7 @@ namespace BelteTix
                         {
                             dormerioImage.Visibility = Visibility.Visible;
                         }
-                        if (ExternalHandling == flag)
+                        if (ExternalHandling)
                         {
                             FireEventInZmaske(AllWIN_ActionType.ChangePreviewView);
                         }
@@ -320,55 +290,39 @@ namespace BelteTix
                     {
                         // Switching between Animation and Hidden keeps the 3D control's projection;
                         // only entering 3D from wire frame sets it again.
-                        if ((viewType == UniDataViewControl.ViewTypeEnum.Animation && value == UniDataViewControl.ViewTypeEnum.Hidden) || (viewType == UniDataViewControl.ViewTypeEnum.Hidden && value == UniDataViewControl.ViewTypeEnum.Animation))
-                        {
-                            num = 1;
-                        }
-                        else
-                        {
-                            num = 0;
-                        }
-                        bool flag1 = (byte)num != 0;
+                        bool switchBetween3DModes = (viewType == UniDataViewControl.ViewTypeEnum.Animation && value == UniDataViewControl.ViewTypeEnum.Hidden) || (viewType == UniDataViewControl.ViewTypeEnum.Hidden && value == UniDataViewControl.ViewTypeEnum.Animation);
                         dormerioImage = m_PreviewImage;
                         if (dormerioImage != null)
                         {
                             dormerioImage.Visibility = Visibility.Collapsed;
                         }
                         bool flag2 = CreateAnimControl();
-                        if (m_AnimControlInitialized == flag)
+                        if (m_AnimControlInitialized)
                         {
                             m_AnimControl.Visibility = Visibility.Visible;
                         }
-                        if (!flag2 && m_AnimControlInitialized == flag)
+                        if (!flag2 && m_AnimControlInitialized)
                         {
-                            WpfUniDataViewControl animControl = m_AnimControl;
-                            iProjType projection = ViewDirection;
-                            int projType = (int)projection;
-                            if (!flag1)
+                            if (!switchBetween3DModes)
                             {
-                                animControl.SetProjection(projType);
+                                m_AnimControl.SetProjection((int)ViewDirection);
                             }
-                            WpfUniDataViewControl unidataControl = m_AnimControl;
                             // The render type sent to the 3D control is the enum value, so 1 is
                             // Hidden and 2 is Animation.
-                            ulong renderType = (ulong)(int)ViewType;
-                            unidataControl.SetRenderType(renderType);
+                            m_AnimControl.SetRenderType((ulong)(int)ViewType);
                         }
                         wpfPopupWnd = m_Toolbar;
                         if (wpfPopupWnd != null)
                         {
-                            WpfPopupWnd toolbarRef = wpfPopupWnd;
-                            UniDataViewControl.ViewTypeEnum viewType1 = ViewType;
-                            int renderType = (int)viewType1;
-                            toolbarRef.SetRenderType(renderType);
+                            wpfPopupWnd.SetRenderType((int)ViewType);
                             m_Toolbar.SetToggleButtonVisibility(ToggleButton.eAxono, true);
                         }
-                        if (ExternalHandling == flag)
+                        if (ExternalHandling)
                         {
                             FireEventInZmaske(AllWIN_ActionType.ChangePreviewView);
                         }
                     }
-                    GC.KeepAlive((object)this);
+                    GC.KeepAlive(this);
                 }
             }
         }
@@ -385,10 +339,9 @@ namespace BelteTix
             }
             set
             {
-                bool flag = true;
                 if (ViewDirection != value)
                 {
-                    SetValue(ViewDirectionProperty, (object)(int)value);
+                    SetValue(ViewDirectionProperty, (int)value);
                     WpfUniDataViewControl animControl;
                     DormerioImage dormerioImage;
                     WpfPopupWnd toolbar = m_Toolbar;
@@ -399,25 +352,20 @@ namespace BelteTix
                     dormerioImage = m_WheelImage;
                     if (dormerioImage != null)
                     {
-                        DormerioImage wheelImage = m_WheelImage;
-                        int num = (int)Module1.GetProjectionResourceId(value);
-                        wheelImage.NemBitmapId = num;
+                        m_WheelImage.NemBitmapId = (int)Module1.GetProjectionResourceId(value);
                     }
                     // In a 3D mode with a ready 3D control only that control is updated and the
                     // method returns, so neither the host event nor the flat redraw happens.
                     if (ViewType == UniDataViewControl.ViewTypeEnum.Animation || ViewType == UniDataViewControl.ViewTypeEnum.Hidden)
                     {
                         animControl = m_AnimControl;
-                        if (animControl != null && m_AnimControlInitialized == flag)
+                        if (animControl != null && m_AnimControlInitialized)
                         {
-                            WpfUniDataViewControl wpfUniDataViewControl = animControl;
-                            iProjType viewDirection = ViewDirection;
-                            int projType = (int)viewDirection;
-                            wpfUniDataViewControl.SetProjection(projType);
+                            animControl.SetProjection((int)ViewDirection);
                             return;
                         }
                     }
-                    if (ExternalHandling == flag)
+                    if (ExternalHandling)
                     {
                         FireEventInZmaske(AllWIN_ActionType.ChangePreviewView);
                     }
@@ -439,7 +387,7 @@ namespace BelteTix
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                SetValue(ExternalHandlingProperty, (object)value);
+                SetValue(ExternalHandlingProperty, value);
             }
         }
 
@@ -453,7 +401,7 @@ namespace BelteTix
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                SetValue(LibraryPersistenceProperty, (object)value);
+                SetValue(LibraryPersistenceProperty, value);
             }
         }
 
@@ -570,7 +518,6 @@ namespace BelteTix
 
         public void Redraw()
         {
-            bool flag = true;
             if (this.ViewType != UniDataViewControl.ViewTypeEnum.Animation && this.ViewType != UniDataViewControl.ViewTypeEnum.Hidden)
             {
                 if (this.ViewType == UniDataViewControl.ViewTypeEnum.WireFrame)
@@ -578,7 +525,7 @@ namespace BelteTix
                     DrawPreviewData();
                 }
             }
-            else if (!CreateAnimControl() && this.m_AnimControlInitialized == flag)
+            else if (!CreateAnimControl() && this.m_AnimControlInitialized)
             {
                 this.m_AnimControl.SetData(this.m_ArrayData);
             }
@@ -646,7 +593,7 @@ namespace BelteTix
             object obj;
             if (controlTemplate != null)
             {
-                obj = controlTemplate.FindName(partName, (FrameworkElement)this);
+                obj = controlTemplate.FindName(partName, this);
             }
             else
             {
@@ -661,8 +608,7 @@ namespace BelteTix
         /// </summary>
         private void OnLoaded(object sender, RoutedEventArgs e)
         {
-            bool flag = true;
-            if (LibraryPersistence == flag)
+            if (LibraryPersistence)
             {
                 ViewType = (ViewTypeEnum)Module1.GetPreviewViewType();
                 ViewDirection = (iProjType)Module1.GetPreviewProjection();
@@ -683,8 +629,7 @@ namespace BelteTix
         /// </summary>
         private void OnUnLoaded(object sender, RoutedEventArgs e)
         {
-            bool flag = true;
-            if (LibraryPersistence == flag)
+            if (LibraryPersistence)
             {
                 Module1.SetPreviewViewType((int)ViewType);
                 Module1.SetPreviewProjection((int)ViewDirection);
@@ -700,9 +645,9 @@ namespace BelteTix
         {
             if (sender is UniDataViewControl)
             {
-                byte num = (byte)((sender as UniDataViewControl).IsVisible ? 1 : 0);
-                this.m_IsVisible = num != (byte)0;
-                if ((int)num == 1)
+                bool isVisible = (sender as UniDataViewControl).IsVisible;
+                this.m_IsVisible = isVisible;
+                if (isVisible)
                 {
                     if ((sender as UniDataViewControl).ViewType != UniDataViewControl.ViewTypeEnum.Animation && (sender as UniDataViewControl).ViewType != UniDataViewControl.ViewTypeEnum.Hidden)
                     {
@@ -720,13 +665,11 @@ namespace BelteTix
                     // the control is hidden.
                     m_Toolbar.Visibility = Visibility.Collapsed;
                     m_ToolbarTimer.Stop();
-                    DispatcherTimer toolbarTimer = m_ToolbarTimer;
-                    EventHandler eventHandler = new EventHandler(OnToolbarTimerTick);
                     // Removing a fresh delegate works because delegates to the same instance
                     // method compare equal, so this detaches the handler added on hover.
-                    toolbarTimer.Tick -= eventHandler;
+                    m_ToolbarTimer.Tick -= new EventHandler(OnToolbarTimerTick);
                 }
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
@@ -739,15 +682,11 @@ namespace BelteTix
             if (m_Toolbar.Visibility == Visibility.Collapsed)
             {
                 m_Toolbar.Visibility = Visibility.Visible;
-                DispatcherTimer toolbarTimer = m_ToolbarTimer;
-                EventHandler eventHandler = new EventHandler(OnToolbarTimerTick);
-                toolbarTimer.Tick += eventHandler;
-                DispatcherTimer timer = m_ToolbarTimer;
-                TimeSpan timeSpan = new TimeSpan(0, 0, 0, 0, 400);
-                timer.Interval = timeSpan;
+                m_ToolbarTimer.Tick += new EventHandler(OnToolbarTimerTick);
+                m_ToolbarTimer.Interval = new TimeSpan(0, 0, 0, 0, 400);
                 m_ToolbarTimer.Start();
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         /// <summary>
@@ -760,18 +699,14 @@ namespace BelteTix
             if (!m_AnyToolbarPopupOpen && !m_Toolbar.IsMouseOver)
             {
                 m_Toolbar.Visibility = Visibility.Collapsed;
-                DispatcherTimer toolbarTimer = m_ToolbarTimer;
-                EventHandler eventHandler = new EventHandler(OnToolbarTimerTick);
-                toolbarTimer.Tick -= eventHandler;
+                m_ToolbarTimer.Tick -= new EventHandler(OnToolbarTimerTick);
             }
             else
             {
-                DispatcherTimer timer = m_ToolbarTimer;
-                TimeSpan timeSpan = new TimeSpan(0, 0, 0, 0, 400);
-                timer.Interval = timeSpan;
+                m_ToolbarTimer.Interval = new TimeSpan(0, 0, 0, 0, 400);
                 m_ToolbarTimer.Start();
             }
-            GC.KeepAlive((object)this);
+            GC.KeepAlive(this);
         }
 
         private void OnPreviewImageClick(object sender, MouseButtonEventArgs e)
@@ -794,11 +729,10 @@ namespace BelteTix
             {
                 m_PreviewImage.IsDPIDependentDrawing = true;
                 ArrayDataDrawer arrayDataDrawer = new ArrayDataDrawer();
-                iProjType projType = ViewDirection;
                 // The projection goes to the drawer as its int value.
-                arrayDataDrawer.SetParams(m_ArrayDataStart, m_ArrayDataEnd, m_ArrayData, m_AnsichtData, (int)projType);
+                arrayDataDrawer.SetParams(m_ArrayDataStart, m_ArrayDataEnd, m_ArrayData, m_AnsichtData, (int)ViewDirection);
                 m_PreviewImage.ImageDrawer = arrayDataDrawer;
-                GC.KeepAlive((object)this);
+                GC.KeepAlive(this);
             }
         }
 
@@ -810,7 +744,7 @@ namespace BelteTix
             CNemMaskeWpfWindow top = CWPFWindowHelper.instance().GetTopWindow();
             if (top != null)
             {
-                top.ClickEventEx((object)this, new RoutedEventArgs(System.Windows.Controls.Primitives.ButtonBase.ClickEvent), actionType);
+                top.ClickEventEx(this, new RoutedEventArgs(System.Windows.Controls.Primitives.ButtonBase.ClickEvent), actionType);
             }
         }
 
