@@ -586,10 +586,6 @@ namespace BelteTix
         public static void OnMaxValueChanged(DependencyObject d,
                                              DependencyPropertyChangedEventArgs e)
         {
-            // bCanBeTrue is a plain true constant. The comparisons against it are the same as
-            // testing the flag directly.
-            const bool bCanBeTrue = true;
-
             if (!DesignerProperties.GetIsInDesignMode(d)) // For Blend
             {
                 var control = d as DormerioEditBox;
@@ -659,7 +655,7 @@ namespace BelteTix
 
                     //////////////////////////////////////////////////////////////////////////////////////////
                     // Some additional information is necessary to check min and max border only it is known ? 
-                    if ((control.m_TooltipExtensionRequiredInRunTime == bCanBeTrue) &&
+                    if ((control.m_TooltipExtensionRequiredInRunTime) &&
                         (control.MinValue as string != null))
                     {
                         var myValue = control.MinValue as string;
@@ -700,7 +696,7 @@ namespace BelteTix
                     // CheckMinMaxRange runs only while the tooltip extension is still wanted. That
                     // requires IsTooltipExtensionRequired to be true and both limits to have
                     // converted to the numeric type of the EditBoxType.
-                    if (control.m_TooltipExtensionRequiredInRunTime == bCanBeTrue)
+                    if (control.m_TooltipExtensionRequiredInRunTime)
                     {
                         var pMaxValue = control.MaxValue;
                         var pMinValue = control.MinValue;
@@ -738,8 +734,6 @@ namespace BelteTix
         public static void OnMinValueChanged(DependencyObject d,
                                              DependencyPropertyChangedEventArgs e)
         {
-            const bool bCanBeTrue = true;
-
             if (!DesignerProperties.GetIsInDesignMode(d)) // For Blend
             {
                 var control = d as DormerioEditBox;
@@ -808,7 +802,7 @@ namespace BelteTix
 
                     //////////////////////////////////////////////////////////////////////////////////////////
                     // Some additional information is necessary to check min and max border only it is known ? 
-                    if ((control.m_TooltipExtensionRequiredInRunTime == bCanBeTrue) &&
+                    if ((control.m_TooltipExtensionRequiredInRunTime) &&
                         (control.MaxValue as string != null))
                     {
                         var myValue = control.MaxValue as string;
@@ -848,7 +842,7 @@ namespace BelteTix
 
                     // The range is checked only when both limits are known and the tooltip
                     // extension is active.
-                    if (control.m_TooltipExtensionRequiredInRunTime == bCanBeTrue)
+                    if (control.m_TooltipExtensionRequiredInRunTime)
                     {
                         var pMaxValue = control.MaxValue;
                         var pMinValue = control.MinValue;
@@ -1530,9 +1524,7 @@ namespace BelteTix
         {
             // Returns only the user part of Text, without the unit string, whether or not a unit
             // is displayed.
-            string tmpReturn = GetUserStringFromTotalStrg(Text);
-
-            return tmpReturn;
+            return GetUserStringFromTotalStrg(Text);
         }
 
         #endregion

@@ -386,13 +386,12 @@ namespace BelteTix
         //--------------------------------------------------------------------------------
         public void ConfigureEditBoxUpToProperties([MarshalAs(UnmanagedType.U1)] bool excludeDefaultValue)
         {
-          bool bValueIsUndefinedIn = true;
           // Edit box is already configured from Dormerio palette so we have to return to avoid fault configuration
           if (m_InitFromDormerio == false)
           {
             // An undefined value only refreshes the variable; range, dimension and default setup
             // are skipped.
-            if (this.IsUndefinedValue == bValueIsUndefinedIn)
+            if (this.IsUndefinedValue)
             {
               SetVariable();
               return;

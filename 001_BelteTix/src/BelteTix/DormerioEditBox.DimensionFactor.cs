@@ -806,8 +806,7 @@ namespace BelteTix
             object box = GetObjectFromString(GetTextFromEditBox());
             if (box != null)
             {
-                string text = Convert.ToString(box);
-                vector = ConvertToVector(text);
+                vector = ConvertToVector(Convert.ToString(box));
             }
 
             return vector;

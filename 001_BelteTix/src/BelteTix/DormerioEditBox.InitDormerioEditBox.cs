@@ -231,9 +231,7 @@ namespace BelteTix {
         /// ApplayFakedStatusToEditBox changes and adopts the look-and-behavior of EditBox as not able to edit but display value and changeable
         /// </summary>     
         private void ApplayFakedStatusToEditBox() {
-            bool isFakedEditBoxOn = true;
-
-            if (IsFakedEditBoxOn == isFakedEditBoxOn) {
+            if (IsFakedEditBoxOn) {
                 // store EditBox orginal state 
                 SaveActualStateOfEditBox();
 

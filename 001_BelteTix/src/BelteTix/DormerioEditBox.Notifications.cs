@@ -43,8 +43,7 @@ namespace BelteTix
                     // that call.
                     if (GetTextFromEditBox().Length > MaxStringLength)
                     {
-                        string text = GetTextFromEditBox();
-                        SetTextToEditBox(text, false);
+                        SetTextToEditBox(GetTextFromEditBox(), false);
                     }
                     break;
                 case EditBoxTypeEnum.IntVal:
@@ -703,9 +702,8 @@ namespace BelteTix
         //*****************************************************************
         protected override void OnMouseDown(MouseButtonEventArgs e)
         {
-            bool focusOn = true;
             // A read-only box ignores the mouse entirely, including the base handling.
-            if (IsReadOnly != focusOn)
+            if (!IsReadOnly)
             {
                 if (e.ChangedButton == MouseButton.Left)
                 {
@@ -724,8 +722,7 @@ namespace BelteTix
         //*****************************************************************
         protected override void OnMouseUp(MouseButtonEventArgs e)
         {
-            bool focusOn = true;
-            if (IsReadOnly != focusOn)
+            if (!IsReadOnly)
             {
                 // The base mouse-up runs first, so the select-all below replaces the caret
                 // position that the base set.

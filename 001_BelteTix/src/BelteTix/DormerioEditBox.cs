@@ -151,12 +151,12 @@ namespace BelteTix
 
         public void Send_SpinButtonDownClickedEvent()
         {
-            this.raise_SpinButtonDownClickedEvent((object)this, new DormerioEditBox.SpinButtonDownClickedEventArgs());
+            this.raise_SpinButtonDownClickedEvent(this, new DormerioEditBox.SpinButtonDownClickedEventArgs());
         }
 
         public void Send_SpinButtonUpClickedEvent()
         {
-            this.raise_SpinButtonUpClickedEvent((object)this, new DormerioEditBox.SpinButtonUpClickedEventArgs());
+            this.raise_SpinButtonUpClickedEvent(this, new DormerioEditBox.SpinButtonUpClickedEventArgs());
         }
 
         public DormerioEditBox()
@@ -186,28 +186,28 @@ namespace BelteTix
             this.m_InitFromDormerio = false;
             this.m_BoundaryRestrictionIsOn = true;
             this.m_KeyToProcess = System.Windows.Input.Key.None;
-            this.m_BaseTooltip = (string)null;
-            this.m_savedStateOfEditBox = (SavedStateOfEditBox)null;
+            this.m_BaseTooltip = null;
+            this.m_savedStateOfEditBox = null;
             this.m_OriginalValue = new object();
-            this.m_OriginalValue = (object)string.Empty;
+            this.m_OriginalValue = string.Empty;
             this.m_IsOrigValueInitialized = false;
             this.m_StopFlag = false;
             this.m_WantsEnterKeyDown = true;
             this.m_WantsEscapeKeyDown = true;
             this.m_savedStateOfEditBox = new SavedStateOfEditBox();
-            this.SetCurrentValue(DormerioEditBox.FrontTextSequenceProperty, (object)null);
-            this.SetCurrentValue(DormerioEditBox.EndTextSequenceProperty, (object)null);
-            this.SetCurrentValue(DormerioEditBox.TailTextProperty, (object)null);
-            this.SetCurrentValue(DormerioEditBox.IllegalCharactersProperty, (object)null);
-            this.SetCurrentValue(DormerioEditBox.ObjectForBindingProperty, (object)null);
+            this.SetCurrentValue(DormerioEditBox.FrontTextSequenceProperty, null);
+            this.SetCurrentValue(DormerioEditBox.EndTextSequenceProperty, null);
+            this.SetCurrentValue(DormerioEditBox.TailTextProperty, null);
+            this.SetCurrentValue(DormerioEditBox.IllegalCharactersProperty, null);
+            this.SetCurrentValue(DormerioEditBox.ObjectForBindingProperty, null);
             this.SetCurrentValue(DormerioEditBox.MinValueProperty, new object());
             this.SetCurrentValue(DormerioEditBox.MaxValueProperty, new object());
             this.SetCurrentValue(DormerioEditBox.DefaultValueProperty, new object());
-            this.SetCurrentValue(DormerioEditBox.EditBoxValidatorProperty, (object)null);
-            this.SetCurrentValue(DormerioEditBox.ExternalValidationTypeProperty, (object)DormerioEditBox.ExternalValidationTypeEnum.NoExternalValidation);
-            this.SetCurrentValue(DormerioEditBox.ConverterGuidProperty, (object)Guid.Empty);
-            this.SetCurrentValue(DormerioEditBox.PropertyItemIdentificatorProperty, (object)Guid.Empty);
-            this.SetCurrentValue(DormerioEditBox.ContentIsVariableProperty, (object)false);
+            this.SetCurrentValue(DormerioEditBox.EditBoxValidatorProperty, null);
+            this.SetCurrentValue(DormerioEditBox.ExternalValidationTypeProperty, DormerioEditBox.ExternalValidationTypeEnum.NoExternalValidation);
+            this.SetCurrentValue(DormerioEditBox.ConverterGuidProperty, Guid.Empty);
+            this.SetCurrentValue(DormerioEditBox.PropertyItemIdentificatorProperty, Guid.Empty);
+            this.SetCurrentValue(DormerioEditBox.ContentIsVariableProperty, false);
             this.InitByDefault(false);
             this.m_TooltipExtensionRequiredInRunTime = this.IsTooltipExtensionRequired;
             this.m_EnterPressed = false;
@@ -230,12 +230,12 @@ namespace BelteTix
         [return: MarshalAs(UnmanagedType.U1)]
         public bool IsCorrectValue_ConvertString(ref bool out_of_range, ref int converted_int_value, ref double converted_double_value, ref bool isValidationAccordingToTheGuidSucceed, [MarshalAs(UnmanagedType.U1)] bool bUpdateOriginalValue)
         {
-            // flag1 starts as true and is passed by ref to the external validators, which may set
+            // isValid starts as true and is passed by ref to the external validators, which may set
             // it to false; its final value is the result for every branch that breaks out of the
             // switch.
-            bool flag1 = true;
-            bool rangeFlag1 = false;
-            bool rangeFlag2 = false;
+            bool isValid = true;
+            bool isLowerBoundaryOutOfRange = false;
+            bool isUpperBoundaryOutOfRange = false;
             // Both out flags are cleared on entry, so a value left over from an earlier call can
             // never leak into this result.
             isValidationAccordingToTheGuidSucceed = false;
@@ -248,23 +248,23 @@ namespace BelteTix
                     // The fixed set of forbidden file-name characters is checked before every
                     // other string rule, so such text is rejected even when the length limits
                     // would accept it.
-                    if (this.IsAvoidIllegalFileNameChars == flag1)
+                    if (this.IsAvoidIllegalFileNameChars)
                     {
                         string textFromEditBox = this.GetTextFromEditBox();
                         // Regex.Escape keeps characters such as backslash and the question mark
                         // literal inside the character class. Any one forbidden character anywhere
                         // in the text rejects it.
-                        if (new Regex(string.Format((IFormatProvider)CultureInfo.InvariantCulture, "[{0}]", new object[1]
+                        if (new Regex(string.Format(CultureInfo.InvariantCulture, "[{0}]", new object[1]
                         {
-                (object) Regex.Escape("<>:\"/\\|?*")
+                Regex.Escape("<>:\"/\\|?*")
                         })).IsMatch(textFromEditBox))
                             return false;
                     }
-                    bool flag2 = false;
+                    bool isEmpty = false;
                     // Emptiness matters only when a minimum length is set. With MinStringLength at
-                    // 0, flag2 stays false and empty text passes the check at 328 instead.
+                    // 0, isEmpty stays false and empty text passes the check at 328 instead.
                     if (this.MinStringLength > 0)
-                        flag2 = this.IsEmptyContent();
+                        isEmpty = this.IsEmptyContent();
                     // IllegalCharacters is applied only when no external validation is configured;
                     // with external validation on, this check is skipped entirely.
                     if (this.IllegalCharacters != null && !string.IsNullOrWhiteSpace(this.IllegalCharacters) && this.ExternalValidationType == DormerioEditBox.ExternalValidationTypeEnum.NoExternalValidation)
@@ -276,9 +276,9 @@ namespace BelteTix
                         // forbidden anywhere in the text.
                         if (!this.IllegalCharacters.Equals("-"))
                         {
-                            if (new Regex(string.Format((IFormatProvider)CultureInfo.InvariantCulture, "[{0}]", new object[1]
+                            if (new Regex(string.Format(CultureInfo.InvariantCulture, "[{0}]", new object[1]
                             {
-                  (object) Regex.Escape(this.IllegalCharacters)
+                  Regex.Escape(this.IllegalCharacters)
                             })).IsMatch(textFromEditBox))
                                 return false;
                         }
@@ -286,10 +286,10 @@ namespace BelteTix
                             return false;
                     }
                     // When external validation returns false, the whole string branch is skipped
-                    // and flag1, as the external check left it, becomes the result.
-                    if (this.CallExternalValidation(flag2, ref flag1, ref isValidationAccordingToTheGuidSucceed))
+                    // and isValid, as the external check left it, becomes the result.
+                    if (this.CallExternalValidation(isEmpty, ref isValid, ref isValidationAccordingToTheGuidSucceed))
                     {
-                        if (flag2)
+                        if (isEmpty)
                         {
                             out_of_range = true;
                             return false;
@@ -299,9 +299,9 @@ namespace BelteTix
                         // With the default limit of 0x7FFFFFFF this test never fires.
                         if (this.GetTextFromEditBox().Length > this.MaxStringLength)
                         {
-                            bool flag3 = this.ExtraTest(this.GetTextFromEditBox());
-                            if (flag3)
-                                return flag3;
+                            bool extraTestPassed = this.ExtraTest(this.GetTextFromEditBox());
+                            if (extraTestPassed)
+                                return extraTestPassed;
                             out_of_range = true;
                             return false;
                         }
@@ -311,16 +311,16 @@ namespace BelteTix
                         if (this.GetTextFromEditBox().Length == 0)
                         {
                             if (!this.m_IsOrigValueInitialized)
-                                this.SetOriginalValue((object)string.Empty);
+                                this.SetOriginalValue(string.Empty);
                             return true;
                         }
-                        // When the IEditboxValidator returns false, its verdict in flag1 is
+                        // When the IEditboxValidator returns false, its verdict in isValid is
                         // returned as it stands, and the original value is left unchanged.
-                        if (!this.CallExternalIEditBoxValidator(bUpdateOriginalValue, ref out_of_range, ref flag1))
-                            return flag1;
+                        if (!this.CallExternalIEditBoxValidator(bUpdateOriginalValue, ref out_of_range, ref isValid))
+                            return isValid;
                         if (bUpdateOriginalValue || !this.m_IsOrigValueInitialized)
                         {
-                            this.SetOriginalValue((object)this.GetTextFromEditBox());
+                            this.SetOriginalValue(this.GetTextFromEditBox());
                             break;
                         }
                         break;
@@ -329,7 +329,7 @@ namespace BelteTix
                 case DormerioEditBox.EditBoxTypeEnum.IntVal:
                     // For integers, empty text is replaced by DefaultValue and is always accepted.
                     // Text that does not parse goes to ExtraTest and never reaches the range test.
-                    if (this.CallExternalValidation(false, ref flag1, ref isValidationAccordingToTheGuidSucceed))
+                    if (this.CallExternalValidation(false, ref isValid, ref isValidationAccordingToTheGuidSucceed))
                     {
                         object objectFromString;
                         if ((objectFromString = this.GetObjectFromString(this.GetTextFromEditBox())) == null)
@@ -352,13 +352,13 @@ namespace BelteTix
                         // converted_int_value is written before the range check, so the caller
                         // receives the parsed number even when the call returns false.
                         converted_int_value = Convert.ToInt32(objectFromString);
-                        if (!this.IsValueInAllowedRange(objectFromString, ref rangeFlag1, ref rangeFlag2))
+                        if (!this.IsValueInAllowedRange(objectFromString, ref isLowerBoundaryOutOfRange, ref isUpperBoundaryOutOfRange))
                         {
                             out_of_range = true;
                             return false;
                         }
-                        if (!this.CallExternalIEditBoxValidator(bUpdateOriginalValue, ref out_of_range, ref flag1))
-                            return flag1;
+                        if (!this.CallExternalIEditBoxValidator(bUpdateOriginalValue, ref out_of_range, ref isValid))
+                            return isValid;
                         if (bUpdateOriginalValue || !this.m_IsOrigValueInitialized)
                         {
                             this.SetOriginalValue(objectFromString);
@@ -370,12 +370,12 @@ namespace BelteTix
                 case DormerioEditBox.EditBoxTypeEnum.DoubleVal:
                     // A box flagged as holding an undefined value accepts its text without parsing
                     // it, and nothing else is checked.
-                    if (this.IsUndefinedValue == flag1)
+                    if (this.IsUndefinedValue)
                         return true;
-                    if (this.CallExternalValidation(false, ref flag1, ref isValidationAccordingToTheGuidSucceed))
+                    if (this.CallExternalValidation(false, ref isValid, ref isValidationAccordingToTheGuidSucceed))
                     {
-                        object o;
-                        if ((o = this.GetObjectFromString(this.GetTextFromEditBox())) == null)
+                        object parsedValue;
+                        if ((parsedValue = this.GetObjectFromString(this.GetTextFromEditBox())) == null)
                         {
                             if (this.GetTextFromEditBox().Length != 0)
                                 return this.ExtraTest(this.GetTextFromEditBox());
@@ -384,33 +384,33 @@ namespace BelteTix
                                 this.SetOriginalValue(this.DefaultValue);
                             return true;
                         }
-                        double d = Convert.ToDouble(o);
+                        double parsedDouble = Convert.ToDouble(parsedValue);
                         // CorrectDoubleValueAccordingToMinMax may replace the parsed value. When
-                        // it does, o is updated so that the range check and the caller both see
-                        // the corrected number.
-                        if (this.CorrectDoubleValueAccordingToMinMax(ref d))
-                            o = (object)d;
-                        converted_double_value = d;
-                        if (!this.IsValueInAllowedRange(o, ref rangeFlag1, ref rangeFlag2))
+                        // it does, parsedValue is updated so that the range check and the caller
+                        // both see the corrected number.
+                        if (this.CorrectDoubleValueAccordingToMinMax(ref parsedDouble))
+                            parsedValue = parsedDouble;
+                        converted_double_value = parsedDouble;
+                        if (!this.IsValueInAllowedRange(parsedValue, ref isLowerBoundaryOutOfRange, ref isUpperBoundaryOutOfRange))
                         {
                             out_of_range = true;
                             return false;
                         }
-                        if (!this.CallExternalIEditBoxValidator(bUpdateOriginalValue, ref out_of_range, ref flag1))
-                            return flag1;
+                        if (!this.CallExternalIEditBoxValidator(bUpdateOriginalValue, ref out_of_range, ref isValid))
+                            return isValid;
                         // Like the other branches, this records the parsed number as the original
                         // value. When bUpdateOriginalValue is set, this happens only if the text was
                         // actually edited.
                         if (bUpdateOriginalValue && this.m_bIsTextEdited || !this.m_IsOrigValueInitialized)
                         {
-                            this.SetOriginalValue(o);
+                            this.SetOriginalValue(parsedValue);
                             break;
                         }
                         break;
                     }
                     break;
                 case DormerioEditBox.EditBoxTypeEnum.DateAs_IntVal:
-                    if (this.CallExternalValidation(false, ref flag1, ref isValidationAccordingToTheGuidSucceed))
+                    if (this.CallExternalValidation(false, ref isValid, ref isValidationAccordingToTheGuidSucceed))
                     {
                         object objectFromString;
                         // The parsed date is read as an int: -1 means the date could not be
@@ -432,18 +432,18 @@ namespace BelteTix
                                 return true;
                             }
                             if (bUpdateOriginalValue || !this.m_IsOrigValueInitialized)
-                                this.SetOriginalValue((object)this.GetTextFromEditBox());
+                                this.SetOriginalValue(this.GetTextFromEditBox());
                         }
                         else
                         {
                             converted_int_value = Convert.ToInt32(objectFromString);
-                            if (!this.IsValueInAllowedRange(objectFromString, ref rangeFlag1, ref rangeFlag2))
+                            if (!this.IsValueInAllowedRange(objectFromString, ref isLowerBoundaryOutOfRange, ref isUpperBoundaryOutOfRange))
                             {
                                 out_of_range = true;
                                 return false;
                             }
-                            if (!this.CallExternalIEditBoxValidator(bUpdateOriginalValue, ref out_of_range, ref flag1))
-                                return flag1;
+                            if (!this.CallExternalIEditBoxValidator(bUpdateOriginalValue, ref out_of_range, ref isValid))
+                                return isValid;
                             if (bUpdateOriginalValue || !this.m_IsOrigValueInitialized)
                             {
                                 this.SetOriginalValue(objectFromString);
@@ -454,17 +454,16 @@ namespace BelteTix
                     }
                     break;
                 case DormerioEditBox.EditBoxTypeEnum.FileName:
-                    string textFromEditBox1 = this.GetTextFromEditBox();
+                    string fileName = this.GetTextFromEditBox();
                     // The set of forbidden characters comes from Path.GetInvalidFileNameChars, so
                     // it follows the platform, and any one of them rejects the name. Length and
                     // range limits do not apply to file names.
-                    string uit = new string(Path.GetInvalidFileNameChars());
                     if (new Regex(string.Concat(new object[3]
                     {
-            (object) "[",
-            (object) Regex.Escape(uit),
-            (object) "]"
-                    })).IsMatch(textFromEditBox1))
+            "[",
+            Regex.Escape(new string(Path.GetInvalidFileNameChars())),
+            "]"
+                    })).IsMatch(fileName))
                         return false;
                     break;
                 case DormerioEditBox.EditBoxTypeEnum.FilePath:
@@ -476,23 +475,23 @@ namespace BelteTix
                         return false;
                     break;
                 case DormerioEditBox.EditBoxTypeEnum.TimeVal:
-                    DateTime result1 = new DateTime();
-                    string textFromEditBox2 = this.GetTextFromEditBox();
+                    DateTime parsedTime = new DateTime();
+                    string timeText = this.GetTextFromEditBox();
                     // Empty text, or text that DateTime.TryParse rejects under the current
                     // culture, is refused. Date parts are ignored, and only the hour and minute
                     // are used.
-                    if (!string.IsNullOrEmpty(textFromEditBox2) && DateTime.TryParse(textFromEditBox2, out result1))
+                    if (!string.IsNullOrEmpty(timeText) && DateTime.TryParse(timeText, out parsedTime))
                     {
                         // The limits are forced into the range 0 to 23.99 and written back to
                         // MinValue and MaxValue. These lasting changes to the properties stay in
                         // effect after this call.
                         if (Convert.ToDouble(this.MinValue) < 0.0)
-                            this.MinValue = (object)Convert.ToDouble(0);
+                            this.MinValue = Convert.ToDouble(0);
                         if (Convert.ToDouble(this.MaxValue) > 23.99)
-                            this.MaxValue = (object)23.99;
+                            this.MaxValue = 23.99;
                         // The time is turned into a double by Module1.HoursMinutesToDoubleTime and
                         // compared with the clamped limits. Both bounds are inclusive.
-                        double doubleTime = Module1.HoursMinutesToDoubleTime(result1.Hour, result1.Minute);
+                        double doubleTime = Module1.HoursMinutesToDoubleTime(parsedTime.Hour, parsedTime.Minute);
                         converted_double_value = doubleTime;
                         if (doubleTime >= Convert.ToDouble(this.MinValue) && doubleTime <= Convert.ToDouble(this.MaxValue))
                         {
@@ -500,32 +499,32 @@ namespace BelteTix
                             // same as in the other branches.
                             if (!bUpdateOriginalValue && this.m_IsOrigValueInitialized)
                                 break;
-                            this.SetOriginalValue((object)doubleTime);
+                            this.SetOriginalValue(doubleTime);
                             break;
                         }
                         return false;
                     }
                     return false;
                 case DormerioEditBox.EditBoxTypeEnum.TimeVal_HMS:
-                    DateTime result2 = new DateTime();
-                    string textFromEditBox3 = this.GetTextFromEditBox();
-                    if (!string.IsNullOrEmpty(textFromEditBox3) && DateTime.TryParse(textFromEditBox3, out result2))
+                    DateTime parsedHmsTime = new DateTime();
+                    string hmsTimeText = this.GetTextFromEditBox();
+                    if (!string.IsNullOrEmpty(hmsTimeText) && DateTime.TryParse(hmsTimeText, out parsedHmsTime))
                     {
                         // Limits are clamped to whole seconds of one day, 0 to 86399 (24*3600-1),
                         // and written back to MinValue and MaxValue.
                         if (Convert.ToInt32(this.MinValue) < 0)
-                            this.MinValue = (object)Convert.ToInt32(0);
+                            this.MinValue = Convert.ToInt32(0);
                         if (Convert.ToInt32(this.MaxValue) > 86399)
-                            this.MaxValue = (object)Convert.ToInt32(86399);
+                            this.MaxValue = Convert.ToInt32(86399);
                         // For example, 01:02:03 gives 3723 seconds when the helper adds
                         // hours*3600, minutes*60 and seconds. The bounds are inclusive.
-                        int seconds = Module1.HoursMinutesSecondsToSeconds(result2.Hour, result2.Minute, result2.Second);
+                        int seconds = Module1.HoursMinutesSecondsToSeconds(parsedHmsTime.Hour, parsedHmsTime.Minute, parsedHmsTime.Second);
                         converted_int_value = seconds;
                         if (seconds >= Convert.ToInt32(this.MinValue) && seconds <= Convert.ToInt32(this.MaxValue))
                         {
                             if (!bUpdateOriginalValue && this.m_IsOrigValueInitialized)
                                 break;
-                            this.SetOriginalValue((object)seconds);
+                            this.SetOriginalValue(seconds);
                             break;
                         }
                         return false;
@@ -535,12 +534,12 @@ namespace BelteTix
                     // Each item separated by a semicolon must convert to something that is not
                     // empty. Empty text, or a trailing ';', produces an empty item that is run
                     // through GetObjectFromString like any other.
-                    foreach (string str in this.GetTextFromEditBox().Split(new char[1]
+                    foreach (string item in this.GetTextFromEditBox().Split(new char[1]
                     {
             ';'
                     }))
                     {
-                        if (this.GetObjectFromString(str).ToString() == "")
+                        if (this.GetObjectFromString(item).ToString() == "")
                             return false;
                     }
                     break;
@@ -550,7 +549,7 @@ namespace BelteTix
             // Keeps this instance reachable until the method returns, because work is handed to
             // the native forwarders during validation.
             GC.KeepAlive(this);
-            return flag1;
+            return isValid;
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
@@ -574,13 +573,13 @@ namespace BelteTix
             // SetMinMax(10, 2) stores 2 to 10. The method always returns true.
             if (min_value <= max_value)
             {
-                this.MinValue = (object)min_value;
-                this.MaxValue = (object)max_value;
+                this.MinValue = min_value;
+                this.MaxValue = max_value;
             }
             else
             {
-                this.MinValue = (object)max_value;
-                this.MaxValue = (object)min_value;
+                this.MinValue = max_value;
+                this.MaxValue = min_value;
             }
             return true;
         }
@@ -590,16 +589,16 @@ namespace BelteTix
         {
             if (min_value <= max_value)
             {
-                this.MinValue = (object)min_value;
-                this.MaxValue = (object)max_value;
+                this.MinValue = min_value;
+                this.MaxValue = max_value;
             }
             else
             {
-                this.MinValue = (object)max_value;
-                this.MaxValue = (object)min_value;
+                this.MinValue = max_value;
+                this.MaxValue = min_value;
             }
             this.CheckMinMaxRange(this.MinValue, this.MaxValue);
-            this.ApplyDimensionFactor(this.MinValue, this.MaxValue, (object)null);
+            this.ApplyDimensionFactor(this.MinValue, this.MaxValue, null);
             return true;
         }
 
@@ -610,17 +609,14 @@ namespace BelteTix
         /// </summary>
         public virtual void TextBox_TextChanged(object sender, TextChangedEventArgs e)
         {
-            bool flag1 = true;
             if (sender is DormerioEditBox)
             {
                 DormerioEditBox dormerioEditBox = sender as DormerioEditBox;
-                if (dormerioEditBox.m_bIsCheckOn == flag1)
+                if (dormerioEditBox.m_bIsCheckOn)
                 {
                     if (dormerioEditBox.IsLoaded)
                         dormerioEditBox.SetTextEditationInfo(true);
-                    bool flag2 = false;
-                    bool flag3 = false;
-                    dormerioEditBox.TestOfControlsContent(flag2, flag3, false);
+                    dormerioEditBox.TestOfControlsContent(false, false, false);
                 }
                 // Cleared on every change, so a keyboard flag that was set stays valid for just
                 // one text change.
@@ -636,7 +632,6 @@ namespace BelteTix
         /// </summary>
         public virtual void TextBox_KeyDown(object sender, KeyEventArgs e)
         {
-            bool flag1 = true;
             if (sender is DormerioEditBox)
             {
                 DormerioEditBox dormerioEditBox = sender as DormerioEditBox;
@@ -651,21 +646,16 @@ namespace BelteTix
                 dormerioEditBox.m_bIsKeyProcessed = true;
                 if (e.Key == System.Windows.Input.Key.Return)
                 {
-                    bool flag2 = true;
-                    bool flag3 = true;
-                    bool flag4 = false;
                     // When the text is invalid, Enter is swallowed and the text is selected for
                     // correction, so nothing is committed and no event fires.
-                    if (!dormerioEditBox.TestOfControlsContent(flag2, flag3, flag4))
+                    if (!dormerioEditBox.TestOfControlsContent(true, true, false))
                     {
-                        bool flag5 = true;
-                        bool flag6 = false;
-                        dormerioEditBox.SelectText(flag5, flag6);
+                        dormerioEditBox.SelectText(true, false);
                         e.Handled = true;
                     }
                     else
                     {
-                        if (dormerioEditBox.IsPaletteKeyDownBehavior == flag1)
+                        if (dormerioEditBox.IsPaletteKeyDownBehavior)
                             dormerioEditBox.m_WantsEnterKeyDown = false;
                         // With forced events, the edited flag is set for a moment so that the
                         // finish event fires even if nothing changed. The earlier flag is saved so
@@ -675,7 +665,7 @@ namespace BelteTix
                             transferEditationInfoTransitoryVariable1 = dormerioEditBox.GetTextEditationInfo();
                             dormerioEditBox.SetTextEditationInfo(true);
                         }
-                        if (dormerioEditBox.IsAutomaticFocusOn == flag1)
+                        if (dormerioEditBox.IsAutomaticFocusOn)
                         {
                             if (DormerioDialog.SetAutomaticFocusAfterTextBoxEditing())
                                 e.Handled = true;
@@ -701,15 +691,13 @@ namespace BelteTix
                     // Escape first restores the original value and selects the text, and only then
                     // decides where focus goes.
                     dormerioEditBox.ReSetValue();
-                    bool flag2 = true;
-                    bool flag3 = false;
-                    dormerioEditBox.SelectText(flag2, flag3);
-                    if (dormerioEditBox.IsPaletteKeyDownBehavior == flag1)
+                    dormerioEditBox.SelectText(true, false);
+                    if (dormerioEditBox.IsPaletteKeyDownBehavior)
                     {
                         Keyboard.ClearFocus();
                         dormerioEditBox.m_WantsEscapeKeyDown = false;
                     }
-                    else if (dormerioEditBox.IsAutomaticFocusOn == flag1)
+                    else if (dormerioEditBox.IsAutomaticFocusOn)
                     {
                         if (DormerioDialog.SetAutomaticFocusAfterTextBoxEditing())
                             e.Handled = true;
@@ -719,7 +707,7 @@ namespace BelteTix
                         dormerioEditBox.FireEvent();
                         // Escape is left unhandled inside data-grid text boxes and combo boxes, so
                         // those hosts can cancel their own editing.
-                        if (!((object)this is DormerioDataGridTextBox) && Module1.FindAncestorComboBox2(dormerioEditBox.Parent) == null)
+                        if (!(this is DormerioDataGridTextBox) && Module1.FindAncestorComboBox2(dormerioEditBox.Parent) == null)
                             e.Handled = true;
                     }
                 }

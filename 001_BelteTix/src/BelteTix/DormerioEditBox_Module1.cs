@@ -395,11 +395,9 @@ namespace BelteTix
                                 do
                                 {
                                     string actualSelectedStg;
-                                    string tmpEndStg;
                                     /* ++++++++++++++++++++++*/
                                     actualSelectedStg = SelectedText;
-                                    tmpEndStg = EndTextSequence.Substring(0, j);
-                                    if (actualSelectedStg.IndexOf(tmpEndStg) > 0)
+                                    if (actualSelectedStg.IndexOf(EndTextSequence.Substring(0, j)) > 0)
                                     {
                                         SetCaretIndex(maxCaret);
                                         SelectText(true, false);
@@ -749,8 +747,7 @@ namespace BelteTix
                                     }
                                     else
                                     {
-                                        int tempVar2 = digitSeqLen + startDigitSeqIndex;
-                                        if (endTailIndex == tempVar2)
+                                        if (endTailIndex == digitSeqLen + startDigitSeqIndex)
                                         {
                                             Text = Text.Insert(endTailIndex, " "); // "Space" is must have 
                                             SetCaretIndex(((endTailIndex)));
@@ -774,7 +771,7 @@ namespace BelteTix
                             {
                                 if ((endEndTextSequenceIndex = Text.IndexOf(EndTextSequence)) > -1)
                                 {
-                                    int tempVar3 = digitSeqLen + startDigitSeqIndex;
+                                    int digitSeqEndIndex = digitSeqLen + startDigitSeqIndex;
                                     {
                                         if (Text.LastIndexOf(EndTextSequence) != endEndTextSequenceIndex)
                                         {
@@ -794,7 +791,7 @@ namespace BelteTix
                                     }
                                     else
                                     {
-                                        if (endEndTextSequenceIndex == tempVar3)
+                                        if (endEndTextSequenceIndex == digitSeqEndIndex)
                                         {
                                             Text = Text.Insert(endEndTextSequenceIndex, " "); // "Space" is must have 
                                             SetCaretIndex(((endEndTextSequenceIndex)));
@@ -823,7 +820,7 @@ namespace BelteTix
                                         }
                                         ;
                                     }
-                                    else if (endEndTextSequenceIndex == tempVar3)
+                                    else if (endEndTextSequenceIndex == digitSeqEndIndex)
                                     {// "Space" is must have !
                                         Text = Text.Insert(endEndTextSequenceIndex, " ");
                                         SetCaretIndex(((endEndTextSequenceIndex)));
@@ -967,28 +964,12 @@ namespace BelteTix
             {
                 {
                     actualStateLogger.m_IsStateSaved = true;
-                    {
-                        bool localvar;
-                        localvar = this.IsReadOnly == true;
-                        m_savedStateOfEditBox.m_IsReadOnly = localvar;
-                    }
-                    {
-                        bool localvar2;
-                        localvar2 = IsSelectionOn == true;
-                        m_savedStateOfEditBox.m_IsSelectionOn = localvar2;
-                    }
-                    {
-                        bool localvar3;
-                        localvar3 = IsAutomaticFocusOn == true;
-                        m_savedStateOfEditBox.m_IsAutomaticFocusOn = localvar3;
-                    }
+                    m_savedStateOfEditBox.m_IsReadOnly = this.IsReadOnly == true;
+                    m_savedStateOfEditBox.m_IsSelectionOn = IsSelectionOn == true;
+                    m_savedStateOfEditBox.m_IsAutomaticFocusOn = IsAutomaticFocusOn == true;
                     m_savedStateOfEditBox.m_BorderThickness = this.BorderThickness;
                     m_savedStateOfEditBox.m_TooltipExtensionRequiredInRunTime = (m_TooltipExtensionRequiredInRunTime);
-                    {
-                        bool localvar4;
-                        localvar4 = IsTooltipExtensionRequired == true;
-                        m_savedStateOfEditBox.m_IsTooltipExtensionRequired = localvar4;
-                    }
+                    m_savedStateOfEditBox.m_IsTooltipExtensionRequired = IsTooltipExtensionRequired == true;
                 }
             }
             else
@@ -1154,16 +1135,14 @@ namespace BelteTix
                 System.ValueType minDoubleValue;
                 // The default limits are the Int32 range, stored as double.
                 minDoubleValue = (System.ValueType)(System.Convert.ToDouble(Int32.MinValue));
-                DependencyProperty tmpVar = MinValueProperty;
-                this.SetCurrentValue(tmpVar, minDoubleValue);
+                this.SetCurrentValue(MinValueProperty, minDoubleValue);
             }
 
             {
                 System.ValueType maxDoubleValue;
 
                 maxDoubleValue = (System.ValueType)(System.Convert.ToDouble(Int32.MaxValue));
-                DependencyProperty tmpVar2 = MaxValueProperty;
-                this.SetCurrentValue(tmpVar2, maxDoubleValue);
+                this.SetCurrentValue(MaxValueProperty, maxDoubleValue);
             }
             this.SetCurrentValue(IsRemoveEndingZeroOnProperty, false);
 
@@ -1271,29 +1250,15 @@ namespace BelteTix
         {
             bool bUseLocalizeStg = false;
 			{
-                int indexVar1;
-                int indexVar2;
-                string localvar;
+                int xamlSyntaxIndex;
+                int localizeIdIndex;
                 /*---------*/
-
-                string localvar2 = "USEXAMLELEMENTSYNTAX";
 
                 // Both markers are matched case-insensitively through ToUpper, and either one is
                 // enough.
-                localvar = strg.ToUpper();
-                indexVar1 = localvar.IndexOf(localvar2);
-                {
-                    string localvar3;
-
-                    localvar3 = strg.ToUpper();
-                    {
-                        string localvar4;
-
-                        localvar4 = "LOCALIZE ID";
-                        indexVar2 = localvar3.IndexOf(localvar4);
-                    }
-                }
-                if ((indexVar1 > -1) || (indexVar2 > -1))
+                xamlSyntaxIndex = strg.ToUpper().IndexOf("USEXAMLELEMENTSYNTAX");
+                localizeIdIndex = strg.ToUpper().IndexOf("LOCALIZE ID");
+                if ((xamlSyntaxIndex > -1) || (localizeIdIndex > -1))
                 {
                     bUseLocalizeStg = true;
                 }
@@ -1341,8 +1306,7 @@ namespace BelteTix
                         newStrg = newStrg.TrimEnd(delChrArr);
                         if (newStrg.Length > 0)
                         {
-                            char[] tmpVar2 = new char[] { ' ' };
-                            newStrg = newStrg.TrimStart(tmpVar2);
+                            newStrg = newStrg.TrimStart(new char[] { ' ' });
                         }
                     }
                     ;
@@ -1376,12 +1340,8 @@ namespace BelteTix
             if (string.IsNullOrEmpty(FrontTextSequence) == false)
             {
                 {
-                    string tmpStg;
-                    char[] tmpVar1 = new char[] { ' ' };
-                    char[] tmpVar2 = new char[] { ' ' };
-                    FrontTextSequence = FrontTextSequence.TrimStart(tmpVar1);
-                    tmpStg = FrontTextSequence;
-                    FrontTextSequence = tmpStg.TrimEnd(tmpVar2);
+                    FrontTextSequence = FrontTextSequence.TrimStart(new char[] { ' ' });
+                    FrontTextSequence = FrontTextSequence.TrimEnd(new char[] { ' ' });
                     FrontTextSequence = FrontTextSequence + blankStg;
                 }
             }
@@ -1389,13 +1349,8 @@ namespace BelteTix
             if (string.IsNullOrEmpty(TailText) == false)
             {
                 {
-                    string tmpStg;
-
-                    char[] tmpVar1 = new char[] { ' ' };
-                    char[] tmpVar2 = new char[] { ' ' };
-                    TailText = TailText.TrimStart(tmpVar1);
-                    tmpStg = TailText;
-                    TailText = tmpStg.TrimEnd(tmpVar2);
+                    TailText = TailText.TrimStart(new char[] { ' ' });
+                    TailText = TailText.TrimEnd(new char[] { ' ' });
                     TailText = blankStg + TailText;
                 }
             }
@@ -1403,13 +1358,8 @@ namespace BelteTix
             if (string.IsNullOrEmpty(EndTextSequence) == false)
             {
                 {
-                    string tmpStg;
-
-                    char[] tmpVar1 = new char[] { ' ' };
-                    char[] tmpVar2 = new char[] { ' ' };
-                    EndTextSequence = EndTextSequence.TrimStart(tmpVar1);
-                    tmpStg = EndTextSequence;
-                    EndTextSequence = tmpStg.TrimEnd(tmpVar2);
+                    EndTextSequence = EndTextSequence.TrimStart(new char[] { ' ' });
+                    EndTextSequence = EndTextSequence.TrimEnd(new char[] { ' ' });
                     EndTextSequence = blankStg + EndTextSequence;
                 }
             }
