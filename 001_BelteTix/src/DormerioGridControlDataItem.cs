@@ -21,8 +21,7 @@ public partial class DormerioGridControlDataItem : INotifyPropertyChanged
 		bool result = default(bool);
 		// The row is looked up again on every call, so an item that moves within the grid data
 		// reads the row it is at now.
-		int num = Row();
-		result = m_gridData.RowIsEmpty(num);
+		result = m_gridData.RowIsEmpty(Row());
 		GC.KeepAlive(this);
 		return result;
 	}
@@ -369,9 +368,9 @@ public partial class DormerioGridControlDataItem : INotifyPropertyChanged
 	private string getSimpleAttribute(int index)
 	{
 		AttributNr_t ifnr;
-		int num = Row();
+		int rowIndex = Row();
 		ifnr = (AttributNr_t)m_gridData.getSimpleAttributeId(index);
-		string simpleAttribute = m_gridData.getSimpleAttribute(num, ifnr);
+		string simpleAttribute = m_gridData.getSimpleAttribute(rowIndex, ifnr);
 		GC.KeepAlive(this);
 		return simpleAttribute;
 	}
@@ -383,9 +382,9 @@ public partial class DormerioGridControlDataItem : INotifyPropertyChanged
 	{
 		AttributNr_t ifnr;
 		string attributeName;
-		int num = Row();
+		int rowIndex = Row();
 		ifnr = (AttributNr_t)m_gridData.getSimpleAttributeId(index);
-		m_gridData.setSimpleAttribute(num, ifnr, Value);
+		m_gridData.setSimpleAttribute(rowIndex, ifnr, Value);
 		attributeName = getAttributeName(ifnr);
 		RaisePropertyChanged(this, new PropertyChangedEventArgs(attributeName));
 	}
@@ -510,8 +509,7 @@ public partial class DormerioGridControlDataItem : INotifyPropertyChanged
 	}
 	protected int getIntAttribute(AttributNr_t ifnr)
 	{
-		int num = Row();
-		int gridControlData = m_gridData.getGridControlData(num, ifnr);
+		int gridControlData = m_gridData.getGridControlData(Row(), ifnr);
 		GC.KeepAlive(this);
 		return gridControlData;
 	}
@@ -521,8 +519,7 @@ public partial class DormerioGridControlDataItem : INotifyPropertyChanged
 	protected void setIntAttribute(AttributNr_t ifnr, int value)
 	{
 		string attributeName;
-		int num = Row();
-		m_gridData.updateGridControlData(num, ifnr, value, true);
+		m_gridData.updateGridControlData(Row(), ifnr, value, true);
 		attributeName = getAttributeName(ifnr);
 		RaisePropertyChanged(this, new PropertyChangedEventArgs(attributeName));
 	}
@@ -530,8 +527,7 @@ public partial class DormerioGridControlDataItem : INotifyPropertyChanged
 	protected bool getIntAttributeCheck(AttributNr_t ifnr)
 	{
 		bool gridControlDataCheck = default(bool);
-		int num = Row();
-		gridControlDataCheck = m_gridData.getGridControlDataCheck(num, ifnr);
+		gridControlDataCheck = m_gridData.getGridControlDataCheck(Row(), ifnr);
 		GC.KeepAlive(this);
 		return gridControlDataCheck;
 	}
@@ -540,18 +536,17 @@ public partial class DormerioGridControlDataItem : INotifyPropertyChanged
 	/// </summary>
 	protected void setIntAttributeCheck(AttributNr_t ifnr, [MarshalAs(UnmanagedType.U1)] bool bValue)
 	{
-		int num = Row();
+		int rowIndex = Row();
 		string attributeName;
-		int gridControlData = m_gridData.getGridControlData(num, ifnr);
-		m_gridData.updateGridControlData(num, ifnr, gridControlData, bValue);
+		int gridControlData = m_gridData.getGridControlData(rowIndex, ifnr);
+		m_gridData.updateGridControlData(rowIndex, ifnr, gridControlData, bValue);
 		attributeName = getAttributeName(ifnr);
 		RaisePropertyChanged(this, new PropertyChangedEventArgs(attributeName));
 	}
 	protected unsafe string getStringAttribute(AttributNr_t ifnr)
 	{
 		bool bSelected = false;
-		int num = Row();
-		string gridControlStringData = m_gridData.getGridControlStringData(num, ifnr, &bSelected);
+		string gridControlStringData = m_gridData.getGridControlStringData(Row(), ifnr, &bSelected);
 		GC.KeepAlive(this);
 		return gridControlStringData;
 	}
@@ -559,8 +554,7 @@ public partial class DormerioGridControlDataItem : INotifyPropertyChanged
 	protected unsafe bool getStringAttributeCheck(AttributNr_t ifnr)
 	{
 		bool bSelected = false;
-		int num = Row();
-		m_gridData.getGridControlStringData(num, ifnr, &bSelected);
+		m_gridData.getGridControlStringData(Row(), ifnr, &bSelected);
 		GC.KeepAlive(this);
 		return bSelected;
 	}
@@ -571,17 +565,16 @@ public partial class DormerioGridControlDataItem : INotifyPropertyChanged
 	{
 		bool bSelected = false;
 		string attributeName;
-		int num = Row();
-		string gridControlStringData = m_gridData.getGridControlStringData(num, ifnr, &bSelected);
-		m_gridData.updateGridControlStringData(num, ifnr, gridControlStringData, bValue);
+		int rowIndex = Row();
+		string gridControlStringData = m_gridData.getGridControlStringData(rowIndex, ifnr, &bSelected);
+		m_gridData.updateGridControlStringData(rowIndex, ifnr, gridControlStringData, bValue);
 		attributeName = getAttributeName(ifnr);
 		RaisePropertyChanged(this, new PropertyChangedEventArgs(attributeName));
 	}
 	protected void setStringAttribute(AttributNr_t ifnr, string Value)
 	{
 		string attributeName;
-		int num = Row();
-		m_gridData.updateGridControlStringData(num, ifnr, Value, true);
+		m_gridData.updateGridControlStringData(Row(), ifnr, Value, true);
 		attributeName = getAttributeName(ifnr);
 		RaisePropertyChanged(this, new PropertyChangedEventArgs(attributeName));
 	}
@@ -703,8 +696,7 @@ public partial class DormerioGridControlDataItem : INotifyPropertyChanged
 	{
 		if (m_gridData != null)
 		{
-			int num = Row();
-			m_gridData.getAttrParams(DocID, num, type, dataType, min, max);
+			m_gridData.getAttrParams(DocID, Row(), type, dataType, min, max);
 		}
 		GC.KeepAlive(this);
 	}

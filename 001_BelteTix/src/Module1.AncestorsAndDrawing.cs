@@ -27,17 +27,13 @@ internal partial class Module1
         DrawingImage image;
         Pen pen;
         LineGeometry line;
-        Point lineStart, lineEnd;
         EllipseGeometry circle;
-        Point center = new Point(10, 10);
-        circle = new EllipseGeometry(center, 10, 10);
+        circle = new EllipseGeometry(new Point(10, 10), 10, 10);
         // Both variables refer to the same Children collection, so the circle and the line end up
         // in one group and are drawn with one pen.
         circleChildren.Add(circle);
         GeometryCollection lineChildren = geometryGroup.Children;
-        lineEnd = new Point(17, 17);
-        lineStart = new Point(3, 3);
-        line = new LineGeometry(lineStart, lineEnd);
+        line = new LineGeometry(new Point(3, 3), new Point(17, 17));
         lineChildren.Add(line);
         drawing = new GeometryDrawing();
         drawing.Geometry = geometryGroup;
@@ -1329,8 +1325,7 @@ internal partial class Module1
             {
                 // The caller owns the memory behind arrayData and must keep it valid for as long
                 // as the hosted control reads it.
-                IntPtr arrayPointer = (IntPtr)arrayData;
-                hostedControl.SetData(arrayPointer);
+                hostedControl.SetData((IntPtr)arrayData);
                 return true;
             }
         }

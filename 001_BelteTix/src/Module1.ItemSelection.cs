@@ -394,7 +394,7 @@ internal partial class Module1
 
 	internal static bool IsMaskeDialog(DormerioDialog u)
 	{
-		return (object)u is CNemMaskeWpfWindow;
+		return u is CNemMaskeWpfWindow;
 	}
 
 	internal static void CollectStandardDialogBars(DependencyObject elemToStartFrom, List<DormerioStandardDialogBar> extractedElements)

@@ -246,9 +246,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe int WaitForNextDialogAction(CWPFDialogsManager* manager, ALLWIN_TransferActionData* pGetData)
 	{
-		CWPFWindowHelper windowHelper = CWPFWindowHelper.instance();
-		uint threadId = GetCurrentThreadId();
-		CNemMaskeWpfWindow window = windowHelper.GetTopWindowOfThread(threadId);
+		CNemMaskeWpfWindow window = CWPFWindowHelper.instance().GetTopWindowOfThread(GetCurrentThreadId());
 		if (window != null)
 		{
 			return window.WaitForNextActionAllWinDialog(pGetData);
@@ -681,23 +679,23 @@ internal partial class Module1
 		{
 			return;
 		}
-		List<DormerioGridControl> list = new List<DormerioGridControl>();
-		CollectGridControlsRecursive(pMaskeWpfWindow, list);
+		List<DormerioGridControl> gridControls = new List<DormerioGridControl>();
+		CollectGridControlsRecursive(pMaskeWpfWindow, gridControls);
 		// For "a", "b" and "m.xaml" the uid is "a\b\m". The suffix is removed regardless of case.
-		string text = $"{leafUpperPath}\\{resourceAssembly}\\{mappingFileNameOut}";
-		string text2 = ".xaml";
-		if (text.EndsWith(text2, ignoreCase: true, null))
+		string containerUid = $"{leafUpperPath}\\{resourceAssembly}\\{mappingFileNameOut}";
+		string xamlSuffix = ".xaml";
+		if (containerUid.EndsWith(xamlSuffix, ignoreCase: true, null))
 		{
-			text = text.Substring(0, text.Length - text2.Length);
+			containerUid = containerUid.Substring(0, containerUid.Length - xamlSuffix.Length);
 		}
-		DormerioPersistence.SetContainerUid(pMaskeWpfWindow, text);
+		DormerioPersistence.SetContainerUid(pMaskeWpfWindow, containerUid);
 		DormerioPersistence.SetWindowPositioningMode(pMaskeWpfWindow, DormerioPersistence.WindowPositioningModes.Persistent);
 		// The container uid and positioning mode are set even when the dialog has no grids.
-		if (list.Count == 0)
+		if (gridControls.Count == 0)
 		{
 			return;
 		}
-		foreach (DormerioGridControl item in list)
+		foreach (DormerioGridControl item in gridControls)
 		{
 			int form_ablauf = CNemMaskeWpfWindow.GetAblaufNum(item);
 			int bereichNum = CNemMaskeWpfWindow.GetBereichNum(item);
@@ -718,8 +716,7 @@ internal partial class Module1
 		{
 			return 0;
 		}
-		IntPtr arrayData = (IntPtr)(void*)ptrArrayData;
-		return window.InitialiseWPFControls(arrayData);
+		return window.InitialiseWPFControls((IntPtr)(void*)ptrArrayData);
 	}
 
 	internal static unsafe int CloseWpfControls(CWPFDialogsManager* manager, ArrayData* ptrArrayData, int* klupe, bool bRemoveInternDB)
@@ -729,9 +726,7 @@ internal partial class Module1
 		{
 			return 0;
 		}
-		IntPtr arrayData = (IntPtr)(void*)ptrArrayData;
-		IntPtr klupeData = (IntPtr)(void*)klupe;
-		return window.CloseWPFControls(arrayData, klupeData, bRemoveInternDB);
+		return window.CloseWPFControls((IntPtr)(void*)ptrArrayData, (IntPtr)(void*)klupe, bRemoveInternDB);
 	}
 
 	internal static unsafe int RunBinaryDataTest(CWPFDialogsManager* manager, ArrayData* ptrArrayData, int iWPFBinaryDataTestType, int iWPFCheckButtonTextLength)
@@ -741,8 +736,7 @@ internal partial class Module1
 		{
 			return 0;
 		}
-		IntPtr arrayData = (IntPtr)(void*)ptrArrayData;
-		return window.RunArrayDatatestOfXaml(arrayData, iWPFBinaryDataTestType, iWPFCheckButtonTextLength);
+		return window.RunArrayDatatestOfXaml((IntPtr)(void*)ptrArrayData, iWPFBinaryDataTestType, iWPFCheckButtonTextLength);
 	}
 
 	internal static unsafe int SetFocusToDialogControl(CWPFDialogsManager* manager, int ablaufNr, int bereichNr)
@@ -762,7 +756,6 @@ internal partial class Module1
 		{
 			return 0;
 		}
-		IntPtr attribSet = (IntPtr)(void*)ptrAttribSet;
-		return window.InitialiseWPFControlsByAttributes(attribSet);
+		return window.InitialiseWPFControlsByAttributes((IntPtr)(void*)ptrAttribSet);
 	}
 }

@@ -274,15 +274,13 @@ internal partial class Module1
 	internal static int GetPrecisionPrescription(_MeasurementUnitTypeEnum _eUnitId)
 	{
 		PrecisionCollectionHandler.PrecisionCollectionManager instance = PrecisionCollectionHandler.PrecisionCollectionManager.GetInstance();
-		PrecisionCollectionHandler.PrecisionPrescription.MeasurementUnitTypeEnum measurementUnitTypeEnum = Module1.ToMeasurementUnitType(_eUnitId);
-		return instance.getPrecisionPrescription(measurementUnitTypeEnum);
+		return instance.getPrecisionPrescription(Module1.ToMeasurementUnitType(_eUnitId));
 	}
 
 	internal static int GetUnitTypeDescrTextID(_MeasurementUnitTypeEnum _eUnitId)
 	{
 		PrecisionCollectionHandler.PrecisionCollectionManager instance = PrecisionCollectionHandler.PrecisionCollectionManager.GetInstance();
-		PrecisionCollectionHandler.PrecisionPrescription.MeasurementUnitTypeEnum measurementUnitTypeEnum = Module1.ToMeasurementUnitType(_eUnitId);
-		return instance.getUnitTypeDescrTextID(measurementUnitTypeEnum);
+		return instance.getUnitTypeDescrTextID(Module1.ToMeasurementUnitType(_eUnitId));
 	}
 
 	internal static void PopulatePrecisionCollection()

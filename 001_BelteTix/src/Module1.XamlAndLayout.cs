@@ -14,26 +14,23 @@ internal partial class Module1
 		{
 			return lineFromXamlToProcess;
 		}
-		string left;
-		string str = "\" ";
-		left = "$1x:Class=\"" + compiledClassWithNamespace;
 		// Adds an x:Class attribute right after the window tag. The tag must be followed by a
 		// character other than a dot, so property-element tags like
 		// "<CNemMaskeWpfWindow.Resources" are left alone. The captured character is kept through
 		// $1.
-		return System.Text.RegularExpressions.Regex.Replace(lineFromXamlToProcess, "(<CNemMaskeWpfWindow[^\\.])", left + str);
+		return System.Text.RegularExpressions.Regex.Replace(lineFromXamlToProcess, "(<CNemMaskeWpfWindow[^\\.])", "$1x:Class=\"" + compiledClassWithNamespace + "\" ");
 	}
 
 	internal static bool isExactMatchingLine(string line, string regexToSearchFor)
 	{
-		bool flag = false;
+		bool isExactMatch = false;
 		if (System.Text.RegularExpressions.Regex.IsMatch(line, regexToSearchFor))
 		{
 			// A line matches only when nothing but whitespace remains once every match is removed.
 			// "  <Tag/>" matches the pattern "<Tag/>", but "<Tag/> x" does not.
-			flag = string.IsNullOrEmpty(System.Text.RegularExpressions.Regex.Replace(line, regexToSearchFor, "").Trim());
+			isExactMatch = string.IsNullOrEmpty(System.Text.RegularExpressions.Regex.Replace(line, regexToSearchFor, "").Trim());
 		}
-		return flag;
+		return isExactMatch;
 	}
 
 	/// <summary>
@@ -43,37 +40,37 @@ internal partial class Module1
 	/// </summary>
 	internal static List<string> removeLinesRange(string[] pAllLines, string regMatchFirstLineToRemove, string regMatchLastLineToRemove)
 	{
-		int num = default(int);
-		List<string> list = new List<string>();
-		bool flag = false;
-		num = 0;
+		int lineIndex = default(int);
+		List<string> keptLines = new List<string>();
+		bool isRangeOpen = false;
+		lineIndex = 0;
 		if (0 < (pAllLines.Length))
 		{
 			while (true)
 			{
-				string text = pAllLines[num];
-				if (isExactMatchingLine(text, regMatchFirstLineToRemove))
+				string line = pAllLines[lineIndex];
+				if (isExactMatchingLine(line, regMatchFirstLineToRemove))
 				{
-					flag = true;
+					isRangeOpen = true;
 				}
-				else if (!flag)
+				else if (!isRangeOpen)
 				{
-					list.Add(text);
+					keptLines.Add(line);
 				}
 				// The end check runs after the add decision, so the end marker line itself is also
 				// dropped while a range is open.
-				if (isExactMatchingLine(text, regMatchLastLineToRemove))
+				if (isExactMatchingLine(line, regMatchLastLineToRemove))
 				{
-					flag = false;
+					isRangeOpen = false;
 				}
-				if (num == (pAllLines.Length - 1))
+				if (lineIndex == (pAllLines.Length - 1))
 				{
 					break;
 				}
-				checked { ++num; }
+				++lineIndex;
 			}
 		}
-		return list;
+		return keptLines;
 	}
 
 	/// <summary>
@@ -145,8 +142,7 @@ internal partial class Module1
 		if (pDialogBar != null)
 		{
 			pDialogBar.ClearValue(FrameworkElement.WidthProperty);
-			Thickness thickness = new Thickness(0.0, 8.0, 0.0, 0.0);
-			pDialogBar.Margin = thickness;
+			pDialogBar.Margin = new Thickness(0.0, 8.0, 0.0, 0.0);
 			pSrcCanvas.Children.Remove(pDialogBar);
 			stackPanel.Children.Add(pDialogBar);
 			WpfGuiHelpers.LocalizeExtension localizeExtension = new WpfGuiHelpers.LocalizeExtension("3100089");
@@ -184,16 +180,14 @@ internal partial class Module1
 		{
 			pSrcCanvas.Children.Remove(pLabel);
 			pLabel.VerticalAlignment = VerticalAlignment.Center;
-			Thickness thickness = new Thickness(0.0, 0.0, 8.0, 0.0);
-			pLabel.Margin = thickness;
+			pLabel.Margin = new Thickness(0.0, 0.0, 8.0, 0.0);
 			dockPanel.Children.Add(pLabel);
 		}
 		if (pDialogBar != null)
 		{
 			pSrcCanvas.Children.Remove(pDialogBar);
 			pDialogBar.ClearValue(FrameworkElement.WidthProperty);
-			Thickness thickness = new Thickness(0.0, 8.0, 0.0, 0.0);
-			pDialogBar.Margin = thickness;
+			pDialogBar.Margin = new Thickness(0.0, 8.0, 0.0, 0.0);
 			stackPanel.Children.Add(pDialogBar);
 		}
 	}
@@ -227,14 +221,11 @@ internal partial class Module1
 					BelteTix.ControlProperty settingsOfControl = BelteTix.CNemMaskeWpfWindow.GetSettingsOfControl(allplanLabel);
 					if (settingsOfControl != null)
 					{
-						int bMK_FunctionRunTypeNr = settingsOfControl.BMK_FunctionRunTypeNr;
-						allplanImage.NemBitmapId = bMK_FunctionRunTypeNr;
+						allplanImage.NemBitmapId = settingsOfControl.BMK_FunctionRunTypeNr;
 						allplanImage.Width = 32.0;
 						allplanImage.Height = 32.0;
 						// The side margins are half the 32-pixel width, 16 pixels each.
-						double num2 = allplanImage.Width * 0.5;
-						double num3 = allplanImage.Width * 0.5;
-						thickness = new Thickness(num2, 0.0, num3, 0.0);
+						thickness = new Thickness(allplanImage.Width * 0.5, 0.0, allplanImage.Width * 0.5, 0.0);
 						allplanImage.Margin = thickness;
 						allplanLabel.Content = null;
 						dockPanel.Children.Add(allplanImage);
@@ -243,22 +234,21 @@ internal partial class Module1
 				// The remaining labels are added from last to first, so the stack shows them in
 				// reverse list order. Label 1, added last, gets a bottom gap before the option
 				// buttons. Lists with one label skip this loop.
-				int num4 = (pLabels.Count - 1);
-				if (num4 >= 1) {
+				int labelIndex = (pLabels.Count - 1);
+				if (labelIndex >= 1) {
 					while (true)
 					{
-						BelteTix.DormerioLabel allplanLabel2 = pLabels[num4];
+						BelteTix.DormerioLabel allplanLabel2 = pLabels[labelIndex];
 						pSrcCanvas.Children.Remove(allplanLabel2);
 						stackPanel2.Children.Add(allplanLabel2);
-						if (num4 == 1)
+						if (labelIndex == 1)
 						{
-							Thickness thickness2 = new Thickness(0.0, 0.0, 0.0, 10.0);
-							allplanLabel2.Margin = thickness2;
+							allplanLabel2.Margin = new Thickness(0.0, 0.0, 0.0, 10.0);
 						}
-						if (num4 == 1) {
+						if (labelIndex == 1) {
 							break;
 						}
-						checked { --num4; }
+						--labelIndex;
 					}
 				}
 			}
@@ -270,8 +260,7 @@ internal partial class Module1
 				foreach (BelteTix.DormerioRadioButton item in pRadioButtons)
 				{
 					pSrcCanvas.Children.Remove(item);
-					Thickness thickness3 = new Thickness(0.0, 0.0, 0.0, 6.0);
-					item.Margin = thickness3;
+					item.Margin = new Thickness(0.0, 0.0, 0.0, 6.0);
 					stackPanel2.Children.Add(item);
 				}
 			}
@@ -279,28 +268,26 @@ internal partial class Module1
 		if (pCheckBox != null)
 		{
 			pSrcCanvas.Children.Remove(pCheckBox);
-			Thickness thickness4 = new Thickness(0.0, 8.0, 0.0, 5.0);
-			pCheckBox.Margin = thickness4;
+			pCheckBox.Margin = new Thickness(0.0, 8.0, 0.0, 5.0);
 			stackPanel2.Children.Add(pCheckBox);
 		}
 		if (pDialogBar != null)
 		{
 			pSrcCanvas.Children.Remove(pDialogBar);
 			pDialogBar.ClearValue(FrameworkElement.WidthProperty);
-			Thickness thickness5 = new Thickness(0.0, 8.0, 0.0, 0.0);
-			pDialogBar.Margin = thickness5;
+			pDialogBar.Margin = new Thickness(0.0, 8.0, 0.0, 0.0);
 			stackPanel.Children.Add(pDialogBar);
 		}
 	}
 
 	internal static void ApplyInitObjectToControls(BelteTix.WpfControlInitObject pInitObject, BelteTix.CNemMaskeWpfWindow pTransformedWpfDialog)
 	{
-		List<IWpfControlInitObjectConsumer> list = new List<IWpfControlInitObjectConsumer>();
+		List<IWpfControlInitObjectConsumer> consumers = new List<IWpfControlInitObjectConsumer>();
 		// Every consumer in the dialog's tree receives the same setup object.
-		CollectWpfControlInitConsumers(pTransformedWpfDialog, list);
-		foreach (IWpfControlInitObjectConsumer item2 in list)
+		CollectWpfControlInitConsumers(pTransformedWpfDialog, consumers);
+		foreach (IWpfControlInitObjectConsumer consumer in consumers)
 		{
-			BelteTix.DormerioDialog.SetWpfControlInitObject((DependencyObject)item2, pInitObject);
+			BelteTix.DormerioDialog.SetWpfControlInitObject((DependencyObject)consumer, pInitObject);
 		}
 	}
 
@@ -308,10 +295,10 @@ internal partial class Module1
 	{
 		if (pMaskeWpfWindow != null)
 		{
-			List<int> list = new List<int>();
-			List<BelteTix.DormerioButton> list2 = new List<BelteTix.DormerioButton>();
-			CollectAllplanButtons(pMaskeWpfWindow, list2);
-			foreach (BelteTix.DormerioButton item in list2)
+			List<int> buttonIds = new List<int>();
+			List<BelteTix.DormerioButton> buttons = new List<BelteTix.DormerioButton>();
+			CollectAllplanButtons(pMaskeWpfWindow, buttons);
+			foreach (BelteTix.DormerioButton item in buttons)
 			{
 				int ablaufNum = BelteTix.CNemMaskeWpfWindow.GetAblaufNum(item);
 				// Only buttons whose area number, read as 16 bits, is 0xFFFF are taken off the
@@ -322,16 +309,16 @@ internal partial class Module1
 					pMaskeWpfWindow.MainCanvasForDialogItems.Children.Remove(item);
 					if ((item.Visibility == Visibility.Visible) && (item.Width > 0.0) && (item.Height > 0.0))
 					{
-						list.Add(ablaufNum);
+						buttonIds.Add(ablaufNum);
 					}
 				}
 			}
-			if (list.Count > 0)
+			if (buttonIds.Count > 0)
 			{
 				BelteTix.DormerioStandardDialogBar allplanStandardDialogBar = new BelteTix.DormerioStandardDialogBar();
-				foreach (int item2 in list)
+				foreach (int buttonId in buttonIds)
 				{
-					allplanStandardDialogBar.SetHasButtonId(item2, true);
+					allplanStandardDialogBar.SetHasButtonId(buttonId, true);
 				}
 				// The bar spans the canvas width less 8 pixels on each side. Its top is the canvas
 				// height less 21 for the bar and 8 for the margin, so on a 300-pixel canvas it
@@ -368,16 +355,7 @@ internal partial class Module1
 				}
 				if (objectValue != null)
 				{
-					int num;
-					if ((objectValue as DependencyObject) == null)
-					{
-						num = 0;
-					}
-					else
-					{
-						num = 1;
-					}
-					if ((num != 0))
+					if ((objectValue as DependencyObject) != null)
 					{
 						CollectLabels((DependencyObject)objectValue, extractedElements);
 					}
@@ -412,16 +390,7 @@ internal partial class Module1
 				}
 				if (objectValue != null)
 				{
-					int num;
-					if ((objectValue as DependencyObject) == null)
-					{
-						num = 0;
-					}
-					else
-					{
-						num = 1;
-					}
-					if ((num != 0))
+					if ((objectValue as DependencyObject) != null)
 					{
 						CollectRadioButtons((DependencyObject)objectValue, extractedElements);
 					}
@@ -440,16 +409,7 @@ internal partial class Module1
 
 	internal static bool IsAllplanImage(DependencyObject u)
 	{
-		int num;
-		if ((u as BelteTix.DormerioImage) == null)
-		{
-			num = 0;
-		}
-		else
-		{
-			num = 1;
-		}
-		return (num != 0);
+		return (u as BelteTix.DormerioImage) != null;
 	}
 
 	internal unsafe static char* AsCharPointer(char* p)

@@ -968,9 +968,7 @@ internal unsafe partial class Module1 {
             return _Last;
         }
 
-        int searched = (int)value;
-        int* found = (int*)__std_find_trivial_4((void*)_First, (void*)_Last, (uint)searched);
-        return found;
+        return (int*)__std_find_trivial_4((void*)_First, (void*)_Last, (uint)value);
     }
 
     internal static unsafe void AssignIntIteratorFromPointer(std2.SizedBlock76* _It, int** _UIt) {

@@ -964,7 +964,7 @@ using EvleVio;
             }
 
             var dormerioAdaptiveListBox = control as BelteTix.DormerioAdaptiveListBox;
-            if ((object)dormerioAdaptiveListBox != null)
+            if (dormerioAdaptiveListBox != null)
             {
                 // The range check is against the raw item count, separators included. A visible
                 // index that passes can still find no entry, and the loop below then runs off the
@@ -1036,15 +1036,15 @@ using EvleVio;
                 comboBox.SelectedIndex = -1;
                 return;
             }
-            var listIndex2 = -1;
+            var comboIndex = -1;
             var comboPosition = 0;
             for (; comboPosition < comboBox.Items.Count; comboPosition++)
             {
                 if (IsCountedItem(comboBox.Items[comboPosition]))
                 {
-                    listIndex2++;
+                    comboIndex++;
                 }
-                if (listIndex2 == index)
+                if (comboIndex == index)
                 {
                     break;
                 }
@@ -1209,8 +1209,7 @@ using EvleVio;
             var separatorIndex = marshallerClassLocation.IndexOf('!');
             var moduleName = marshallerClassLocation.Substring(0, separatorIndex);
             marshallerClassLocation = marshallerClassLocation.Substring(separatorIndex + 1);
-            var looselyCoupledCaller = new LooselyCoupledCaller(moduleName, marshallerClassLocation);
-            var pInstance = looselyCoupledCaller.GetInstanceCreated();
+            var pInstance = new LooselyCoupledCaller(moduleName, marshallerClassLocation).GetInstanceCreated();
             // A created instance that does not implement IElsatraNativeDataMarshaller makes this
             // cast throw InvalidCastException instead of returning null.
             return pInstance != null ? (IElsatraNativeDataMarshaller)pInstance : null;
@@ -1230,11 +1229,11 @@ using EvleVio;
             var elsatraNativeDataMarshaller = default(IElsatraNativeDataMarshaller);
             // inherit: false means an attribute on a base class is ignored, so a derived type must
             // declare its own location to override the fallback.
-            var array = pManagedData.GetType().GetCustomAttributes(typeof(MarshallerClassLocationAttribute), inherit: false);
-            if (array.Length != 0)
+            var attributes = pManagedData.GetType().GetCustomAttributes(typeof(MarshallerClassLocationAttribute), inherit: false);
+            if (attributes.Length != 0)
             {
                 // Only the first attribute instance is used if several are present.
-                elsatraNativeDataMarshaller = CreateMarshallerFromLocation(((MarshallerClassLocationAttribute)array[0]).GetClassLocationString());
+                elsatraNativeDataMarshaller = CreateMarshallerFromLocation(((MarshallerClassLocationAttribute)attributes[0]).GetClassLocationString());
             }
             // The fallback is also returned when the attribute exists but creation produced no
             // instance.

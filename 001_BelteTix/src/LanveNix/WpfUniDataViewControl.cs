@@ -97,8 +97,7 @@ namespace LanveNix
                         {
                                 // The pointer is handed on unchecked; the caller must pass a valid
                                 // ArrayData or zero.
-                                ArrayData* arrayData = (ArrayData*)ptrArrayData.ToPointer();
-                                Module1.SetData(control, arrayData);
+                                Module1.SetData(control, (ArrayData*)ptrArrayData.ToPointer());
                                 GC.KeepAlive(this);
                         }
                 }
