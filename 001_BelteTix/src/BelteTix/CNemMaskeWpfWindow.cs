@@ -483,7 +483,7 @@ namespace BelteTix
                 hostedWindow.RequireCommonControlInit += new EventHandler<EventArgs>(OnRequireCommonControlInit);
                 if (hostedWindow != null)
                 {
-                    m_ControlsCollection.Add((INemMaskeWpfControl)hostedWindow);
+                    m_ControlsCollection.Add(hostedWindow);
                 }
             }
             GC.KeepAlive(this);
@@ -545,26 +545,22 @@ namespace BelteTix
             // entries.
             if ((runtimeSettingsFlag & 1) != 0)            //1
             {
-                bool Bool = (Boolean)dialogRuntimeSettings.LeavingFlag;
-                RTP_settings[0] = Bool ? 1 : 0;
+                RTP_settings[0] = dialogRuntimeSettings.LeavingFlag ? 1 : 0;
             }
 
             if ((runtimeSettingsFlag & 2) != 0)            //2
             {
-                bool Bool = (Boolean)dialogRuntimeSettings.ExitFlag;
-                RTP_settings[1] = Bool ? 1 : 0;
+                RTP_settings[1] = dialogRuntimeSettings.ExitFlag ? 1 : 0;
             }
 
             if ((runtimeSettingsFlag & 4) != 0)            //4
             {
-                bool Bool = (Boolean)dialogRuntimeSettings.EvaluateFlag;
-                RTP_settings[2] = Bool ? 1 : 0;
+                RTP_settings[2] = dialogRuntimeSettings.EvaluateFlag ? 1 : 0;
             }
 
             if ((runtimeSettingsFlag & 8) != 0)            //8
             {
-                bool Bool = (Boolean)dialogRuntimeSettings.EventOrderFlag;
-                RTP_settings[3] = Bool ? 1 : 0;
+                RTP_settings[3] = dialogRuntimeSettings.EventOrderFlag ? 1 : 0;
             }
 
             if ((runtimeSettingsFlag & 16) != 0)            //16
@@ -623,22 +619,22 @@ namespace BelteTix
 
             if ((runtimeSettingsFlag & 16) != 0)          //16
             {
-                dialogRuntimeSettings.NextActionButtonID = (int)RTP_settings[4];
+                dialogRuntimeSettings.NextActionButtonID = RTP_settings[4];
             }
 
             if ((runtimeSettingsFlag & 64) != 0)          //64
             {
-                dialogRuntimeSettings.MaxButtonID = (int)RTP_settings[6];
+                dialogRuntimeSettings.MaxButtonID = RTP_settings[6];
             }
 
             if ((runtimeSettingsFlag & 32) != 0)          //32
             {
-                NemMaskenDialogRuntimeSettings.GroupID = (int)RTP_settings[5];
+                NemMaskenDialogRuntimeSettings.GroupID = RTP_settings[5];
             }
 
             if ((runtimeSettingsFlag & 128) != 0)          //128
             {
-                dialogRuntimeSettings.EnabledButtonID = (int)RTP_settings[7];
+                dialogRuntimeSettings.EnabledButtonID = RTP_settings[7];
             }
             SetValue(NemMaskenDialogRuntimeSettingsProperty, dialogRuntimeSettings);
 
@@ -699,8 +695,7 @@ namespace BelteTix
                 return iRet;
             }
 
-            IntPtr pTmpDlgItem = new IntPtr(pDlgItemTmp);
-            int iReturn = _GUI_callback_AddItemTmpAllWinDialog(pTmpDlgItem);
+            int iReturn = _GUI_callback_AddItemTmpAllWinDialog(new IntPtr(pDlgItemTmp));
             GC.KeepAlive(this);
             return iReturn;
         }
@@ -739,15 +734,13 @@ namespace BelteTix
         {
             if (!Dispatcher.CheckAccess())
             {
-                ValueType valueType = (IntPtr)pData;
                 ActionWithReturn<int, IntPtr> action = new ActionWithReturn<int, IntPtr>(_GUI_callback_SetStateItemAllWinDialog);
-                int iRet = (int)Dispatcher.Invoke(DispatcherPriority.Send, action, valueType);
+                int iRet = (int)Dispatcher.Invoke(DispatcherPriority.Send, action, (IntPtr)pData);
                 GC.KeepAlive(this);
                 return iRet;
             }
 
-            IntPtr pTmpDlgItem = new IntPtr(pData);
-            int iReturn = _GUI_callback_SetStateItemAllWinDialog(pTmpDlgItem);
+            int iReturn = _GUI_callback_SetStateItemAllWinDialog(new IntPtr(pData));
             GC.KeepAlive(this);
             return iReturn;
         }
@@ -776,8 +769,7 @@ namespace BelteTix
             }
             else
             {
-                IntPtr pSetItemStateParamsListPtr = new IntPtr(pSetItemStateParamsList);
-                _GUI_callback_FlushSetItemStateCallsCached(pSetItemStateParamsListPtr);
+                _GUI_callback_FlushSetItemStateCallsCached(new IntPtr(pSetItemStateParamsList));
             }
             GC.KeepAlive(this);
         }
@@ -857,9 +849,8 @@ namespace BelteTix
         {
             if (!Dispatcher.CheckAccess())
             {
-                ValueType valueType = buttonAttributeIn;
                 Action3WithReturn<List<OldDialogsControlID>, int, int, bool> action = new Action3WithReturn<List<OldDialogsControlID>, int, int, bool>(MapButtonAttributeToAblaufBereich);
-                List<OldDialogsControlID> OldIds = (List<OldDialogsControlID>)Dispatcher.Invoke(DispatcherPriority.Send, action, valueType, bereichNrIn, bConsiderBereichNr);
+                List<OldDialogsControlID> OldIds = (List<OldDialogsControlID>)Dispatcher.Invoke(DispatcherPriority.Send, action, buttonAttributeIn, bereichNrIn, bConsiderBereichNr);
                 GC.KeepAlive(this);
                 return OldIds;
             }
@@ -900,9 +891,8 @@ namespace BelteTix
         {
             if (!Dispatcher.CheckAccess())
             {
-                ValueType valueType = radiosBeriechNum;
                 ActionWithReturn<int, int> action = new ActionWithReturn<int, int>(GetActiveRadioAblaufNum);
-                int iAblaufNr = (int)Dispatcher.Invoke(DispatcherPriority.Send, action, valueType);
+                int iAblaufNr = (int)Dispatcher.Invoke(DispatcherPriority.Send, action, radiosBeriechNum);
                 GC.KeepAlive(this);
                 return iAblaufNr;
             }
@@ -927,9 +917,8 @@ namespace BelteTix
         {
             if (!Dispatcher.CheckAccess())
             {
-                ValueType valueType = arrayDataPointer;
                 ActionWithReturn<int, IntPtr> action = new ActionWithReturn<int, IntPtr>(InitialiseWPFControls);
-                int eRetVal = (int)Dispatcher.Invoke(DispatcherPriority.Send, action, valueType);
+                int eRetVal = (int)Dispatcher.Invoke(DispatcherPriority.Send, action, arrayDataPointer);
                 GC.KeepAlive(this);
                 return eRetVal;
             }
@@ -946,10 +935,9 @@ namespace BelteTix
                         ControlProperty controlProperty = GetSettingsOfControl(item);
                         if (controlProperty != null)
                         {
-                            bool bIsOn = true;
                             // Only controls with the custom method flag on get their native start
                             // methods run.
-                            if (controlProperty.IsCustomMethodOn() == bIsOn)
+                            if (controlProperty.IsCustomMethodOn())
                             {
                                 int iAblaufNr = GetAblaufNum(item);
                                 int iBereichNr = GetBereichNum(item);
@@ -968,9 +956,8 @@ namespace BelteTix
         {
             if (!Dispatcher.CheckAccess())
             {
-                ValueType valueType = arrayDataPointer;
                 Action3WithReturn<int, IntPtr, IntPtr, bool> action = new Action3WithReturn<int, IntPtr, IntPtr, bool>(CloseWPFControls);
-                int eRetVal = (int)Dispatcher.Invoke(DispatcherPriority.Send, action, valueType, klupePointer, bRemoveInternDB);
+                int eRetVal = (int)Dispatcher.Invoke(DispatcherPriority.Send, action, arrayDataPointer, klupePointer, bRemoveInternDB);
                 GC.KeepAlive(this);
                 return eRetVal;
             }
@@ -986,8 +973,7 @@ namespace BelteTix
                         ControlProperty controlProperty = GetSettingsOfControl(item);
                         if (controlProperty != null)
                         {
-                            bool bIsOn = true;
-                            if (controlProperty.IsCustomMethodOn() == bIsOn)
+                            if (controlProperty.IsCustomMethodOn())
                             {
                                 int iAblaufNr = GetAblaufNum(item);
                                 int iBereichNr = GetBereichNum(item);
@@ -1005,9 +991,8 @@ namespace BelteTix
         {
             if (!Dispatcher.CheckAccess())
             {
-                ValueType valueType = arrayDataPointer;
                 Action3WithReturn<int, IntPtr, int, int> action = new Action3WithReturn<int, IntPtr, int, int>(RunArrayDatatestOfXaml);
-                int iReturn = (int)Dispatcher.Invoke(DispatcherPriority.Send, action, valueType, iWPFBinaryDataTestType, iWPFCheckButtonTextLength);
+                int iReturn = (int)Dispatcher.Invoke(DispatcherPriority.Send, action, arrayDataPointer, iWPFBinaryDataTestType, iWPFCheckButtonTextLength);
                 GC.KeepAlive(this);
                 return iReturn;
             }
@@ -1060,7 +1045,7 @@ namespace BelteTix
                         {
                             int iAblaufNum = GetAblaufNum(control);
                             int iBereichNum = GetBereichNum(control);
-                            if (iAblaufNum == (int)ablaufNr && (int)iBereichNum == (int)bereichNr)
+                            if (iAblaufNum == ablaufNr && iBereichNum == bereichNr)
                             {
                                 if (element.Focusable == true && element.IsEnabled == true && System.Windows.Input.Keyboard.Focus(element) != null)
                                 {
@@ -1094,8 +1079,7 @@ namespace BelteTix
                                     // focus them.
                                     if (GetBereichNum(control) == DormerioStandardDialogBar.DialogBarBereichNum)
                                     {
-                                        ValueType valueType = (DormerioStandardDialogBar.SDBButtonType)iAblaufNum;
-                                        if (Enum.IsDefined(typeof(DormerioStandardDialogBar.SDBButtonType), valueType))
+                                        if (Enum.IsDefined(typeof(DormerioStandardDialogBar.SDBButtonType), (DormerioStandardDialogBar.SDBButtonType)iAblaufNum))
                                         {
                                             continue; // skip all SdbButton controls - shall only be addressed by internal logic
                                         }
@@ -1109,7 +1093,7 @@ namespace BelteTix
                                 int iBereichNum = GetBereichNum(control);
                                 // The last matching control in collection order is the one
                                 // focused.
-                                if (iAblaufNum == (int)ablaufNr && (int)iBereichNum == (int)bereichNr)
+                                if (iAblaufNum == ablaufNr && iBereichNum == bereichNr)
                                 {
                                     bTargetControlFoundToBeFocused = true;
                                     pTargetControlFoundToBeFocused = element;
@@ -1141,9 +1125,8 @@ namespace BelteTix
         {
             if (!Dispatcher.CheckAccess())
             {
-                ValueType valueType = ablaufNr;
                 Action2WithReturn<int, int, int> action = new Action2WithReturn<int, int, int>(SetFocusToControl);
-                int iReturn = (int)Dispatcher.Invoke(DispatcherPriority.Send, action, valueType, bereichNr);
+                int iReturn = (int)Dispatcher.Invoke(DispatcherPriority.Send, action, ablaufNr, bereichNr);
                 GC.KeepAlive(this);
                 return iReturn;
             }
@@ -1154,9 +1137,8 @@ namespace BelteTix
         {
             if (!Dispatcher.CheckAccess())
             {
-                ValueType valueType = attribDataPointer;
                 ActionWithReturn<int, IntPtr> action = new ActionWithReturn<int, IntPtr>(InitialiseWPFControlsByAttributes);
-                int iRetVal = (int)Dispatcher.Invoke(DispatcherPriority.Send, action, valueType);
+                int iRetVal = (int)Dispatcher.Invoke(DispatcherPriority.Send, action, attribDataPointer);
                 GC.KeepAlive(this);
                 return iRetVal;
             }
@@ -1208,9 +1190,8 @@ namespace BelteTix
         {
             if (!Dispatcher.CheckAccess())
             {
-                ValueType valueType = attribDataPointer;
                 Action2WithReturn<int, IntPtr, IntPtr> action = new Action2WithReturn<int, IntPtr, IntPtr>(GetAttributesFromWPFControls);
-                int iRetVal = (int)Dispatcher.Invoke(DispatcherPriority.Send, action, valueType, new object[1] { resBufferPointer });
+                int iRetVal = (int)Dispatcher.Invoke(DispatcherPriority.Send, action, attribDataPointer, new object[1] { resBufferPointer });
                 GC.KeepAlive(this);
                 return iRetVal;
             }
@@ -1286,8 +1267,8 @@ namespace BelteTix
 
                 dRectDataArray[0] = 0; // left
                 dRectDataArray[1] = 0; // top
-                dRectDataArray[2] = (int)(dRectDataArray[4] + dRectDataArray[0]); // right
-                dRectDataArray[3] = (int)(dRectDataArray[5] + dRectDataArray[1]); // bottom
+                dRectDataArray[2] = dRectDataArray[4] + dRectDataArray[0]; // right
+                dRectDataArray[3] = dRectDataArray[5] + dRectDataArray[1]; // bottom
 
                 GC.KeepAlive(this);
                 return 1;
@@ -1330,9 +1311,8 @@ namespace BelteTix
         {
             if (!Dispatcher.CheckAccess())
             {
-                ValueType valueType = menuDataPointer;
                 ActionWithReturn<bool, IntPtr> action = new ActionWithReturn<bool, IntPtr>(ShowContextMenu);
-                bool bRet = (bool)Dispatcher.Invoke(DispatcherPriority.Send, action, valueType);
+                bool bRet = (bool)Dispatcher.Invoke(DispatcherPriority.Send, action, menuDataPointer);
                 GC.KeepAlive(this);
                 return bRet;
             }
@@ -1469,8 +1449,7 @@ namespace BelteTix
                 {
                     if (section.Name == "Whole dialog time")
                     {
-                        int time = (int)section.Duration;
-                        startupTime = time;
+                        startupTime = (int)section.Duration;
                         break;
                     }
                 }
@@ -1634,8 +1613,7 @@ namespace BelteTix
                         && pAllplanSDB != null))
                 {
                     Grid grid = new Grid();
-                    Thickness margin = new Thickness(8.0);
-                    grid.Margin = margin;
+                    grid.Margin = new Thickness(8.0);
                     this.Content = grid;
                     if (pAdaptListBox != null)
                     {
@@ -1680,7 +1658,7 @@ namespace BelteTix
             if (dialogRuntimeSettings != null)
             {
                 int iAblaufNum = dialogRuntimeSettings.InitialFocusButtonID;
-                int iBereichNum = (int)dialogRuntimeSettings.GroupID;
+                int iBereichNum = dialogRuntimeSettings.GroupID;
                 // Initial focus from the runtime settings applies only when the id pair is not
                 // both zero and the control is enabled and focusable; otherwise the base behaviour
                 // runs.

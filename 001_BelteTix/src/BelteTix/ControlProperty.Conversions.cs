@@ -493,9 +493,7 @@ namespace BelteTix
         public unsafe bool UpdatePropertyOfControl(BUTTONTEXT* buttTextStruct, int ablaufNr, int bereichNr, int buttonProperty)
         {
             bool isUpdated = false;
-            IntPtr btnTxtStruct = (IntPtr)buttTextStruct;
-
-            ControlProperty buttonProperties = m_pControlPropertyForwarder.UpdatePropertyOfControl(btnTxtStruct, ablaufNr, bereichNr, buttonProperty);
+            ControlProperty buttonProperties = m_pControlPropertyForwarder.UpdatePropertyOfControl((IntPtr)buttTextStruct, ablaufNr, bereichNr, buttonProperty);
 
             // A null result leaves this instance unchanged and returns false.
             if (((buttonProperties != null)))
@@ -636,8 +634,7 @@ namespace BelteTix
         public bool IsAblaufNumValid()
         {
             // -1 or below marks an unset Ablauf number. 0 is valid.
-            bool isValid = (m_ablaufNum > -1);
-            return isValid;
+            return (m_ablaufNum > -1);
         }
 
         /// <summary>
@@ -666,8 +663,7 @@ namespace BelteTix
         public bool IsBereichNumValid()
         {
             // -1 or below marks an unset Bereich number. 0 is valid.
-            bool isValid = (m_bereichNum > -1);
-            return isValid;
+            return (m_bereichNum > -1);
         }
 
         /// <summary>
@@ -1089,8 +1085,7 @@ namespace BelteTix
         /// </summary>
         public static unsafe string CharToString(char* strg)
         {
-            string newString = new string(strg);
-            return (newString);
+            return new string(strg);
         }
 
         /// <summary>
@@ -1102,8 +1097,6 @@ namespace BelteTix
         /// <returns>the double value</returns>
         public double GetVariableFromString(string @string, [MarshalAs(UnmanagedType.U1)] bool isAutomaticUnitConversionRequired, ref bool isOk)
         {
-            bool unitConversion = true;
-
             double outValue;
             object outClass;
             object outLong;
@@ -1132,7 +1125,7 @@ namespace BelteTix
                         outValue = (double)outLong;
 
                         /// convert value back to dormerio conditions (mm to cm etc)
-                        if ((this.IsDimensionFactorOn) && (isAutomaticUnitConversionRequired == unitConversion))
+                        if ((this.IsDimensionFactorOn) && isAutomaticUnitConversionRequired)
                         {
                             double facL = this.m_pControlPropertyForwarder.GetActualUnitConverterForLength();
                             outValue = facL * outValue;
@@ -1148,7 +1141,7 @@ namespace BelteTix
                         outValue = (double)outClass;
 
                         /// convert value back to dormerio conditions (mm to cm etc)
-                        if ((this.IsDimensionFactorOn) && (isAutomaticUnitConversionRequired == unitConversion))
+                        if ((this.IsDimensionFactorOn) && isAutomaticUnitConversionRequired)
                         {
                             double facL = this.m_pControlPropertyForwarder.GetActualUnitConverterForLength();
                             outValue = facL * outValue;

@@ -482,8 +482,7 @@ namespace BelteTix
                     ControlProperty ctrlProps = new ControlProperty();
                     if (ctrlProps != null)
                     {
-                        ControlProperty.BMK_DataTypeEnum retVal = ctrlProps.ConvertBKMDataTypeFromDormerio(bMethodsKey[0]);
-                        d.SetValue(ControlProperty.BMK_DataTypeProperty, retVal);
+                        d.SetValue(ControlProperty.BMK_DataTypeProperty, ctrlProps.ConvertBKMDataTypeFromDormerio(bMethodsKey[0]));
                     }
                 }
 
@@ -769,8 +768,7 @@ namespace BelteTix
                     this.ButtonStyle = ControlProperty.ButtonStyleEnum.BStyle_Undefined;
                     // new String(char*) reads up to the first null character, so the report shows
                     // the whole code text and not just its first char.
-                    String buttonText = new String(buttonArt);
-                    this.ErrorMessage(buttonText, "ButtonStyleEnum", "ConvertButtonStyleFromDormerio()");
+                    this.ErrorMessage(new String(buttonArt), "ButtonStyleEnum", "ConvertButtonStyleFromDormerio()");
                     break;
             }
             return this.ButtonStyle;
@@ -830,8 +828,7 @@ namespace BelteTix
             else
             {
                 retVal = ControlProperty.ButtonAttrEnum.ATTRNR_INCORRECT;
-                String attributeText = System.Convert.ToString(intAsEnumObject);
-                this.ErrorMessage(attributeText, "ButtonAttrEnum", "ConvertButtonAttributeFromDormerio()");
+                this.ErrorMessage(System.Convert.ToString(intAsEnumObject), "ButtonAttrEnum", "ConvertButtonAttributeFromDormerio()");
             }
             // Keeps this instance reachable until the conversion has finished, because it may be
             // called from native code through a forwarder.
@@ -897,8 +894,7 @@ namespace BelteTix
                     break;
                 default:
                     retVal = ControlProperty.DisplayedDimensionTypeEnum.DimType_No;
-                    String dimensionText = System.Convert.ToString(ControlProperty.DisplayedDimensionTypeEnum.DimType_No);
-                    this.ErrorMessage(dimensionText, "DisplayedDimensionType", "ConvertDisplayedDimensionTypeFromDormerio()");
+                    this.ErrorMessage(System.Convert.ToString(ControlProperty.DisplayedDimensionTypeEnum.DimType_No), "DisplayedDimensionType", "ConvertDisplayedDimensionTypeFromDormerio()");
                     break;
             }
             // Keeps the instance alive for the length of the call, as in the button attribute

@@ -75,9 +75,8 @@ namespace BelteTix
 
             public AdaptiveComboDataItem()
             {
-                DoubleValue = (System.ValueType)0.0;
-                String temp_string = String.Empty;
-                labelString = temp_string;
+                DoubleValue = 0.0;
+                labelString = String.Empty;
                 this.ParentCombo = new DormerioAdaptiveComboBox();
             }
 
@@ -144,8 +143,7 @@ namespace BelteTix
             // the row it belongs to.
             AdaptiveComboDataItem pDataItem = (AdaptiveComboDataItem)((Grid)((FrameworkElement)sender).Parent).DataContext;
             DormerioAdaptiveComboBox pCombo = pDataItem.ParentCombo;
-            String theString = pDataItem.Text;
-            pCombo.RemoveItem(theString);
+            pCombo.RemoveItem(pDataItem.Text);
         }
         #endregion
 
@@ -397,10 +395,7 @@ namespace BelteTix
                 {
                     // The converted decimal is passed for every type; AddItem drops it unless the
                     // combo is in decimal mode and the dimension factor is not ignored.
-                    System.ValueType temp = (System.ValueType)converted_double_value;
-                    String tempString = (sender as ComboBox).Text;
-
-                    this.AddItem(tempString, temp);                                                        
+                    this.AddItem((sender as ComboBox).Text, converted_double_value);                                                        
                 }
 
                 // this is always true
@@ -414,8 +409,7 @@ namespace BelteTix
         {
             // Only works once the template is applied, which is why this runs on Loaded and not in
             // the constructor.
-            object pObject = GetTemplateChild("PART_EditableTextBox");
-            m_TextBox = pObject as TextBox;
+            m_TextBox = GetTemplateChild("PART_EditableTextBox") as TextBox;
             if (m_TextBox != null)
             {
                 m_TextBox.TextChanged -= DormerioAdaptiveComboBox_TextChanged;
@@ -497,7 +491,7 @@ namespace BelteTix
                 {
                     // In decimal mode each stored string must parse as a double, or this throws;
                     // it is then reformatted for display.
-                    System.ValueType theVar = (System.ValueType)System.Convert.ToDouble(item);              
+                    System.ValueType theVar = System.Convert.ToDouble(item);              
                   
                     String disp_string = m_pStringConvertForwarder.StringFormat("%f", (double)theVar, m_IgnoreDimFactor);
                     if (disp_string != null)

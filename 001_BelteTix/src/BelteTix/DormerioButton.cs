@@ -504,8 +504,7 @@ namespace BelteTix
         protected override bool ShouldSerializeProperty(DependencyProperty dp)
         {
             // Matched by registered name, so renaming the property requires changing this string.
-            string leftOver = "UsedAsFrameButton";
-            if (dp.Name == leftOver)
+            if (dp.Name == "UsedAsFrameButton")
             {
                 return false;
             }

@@ -314,8 +314,7 @@ namespace BelteTix
         {
           if(SelectedIndex == -1) // Notification of external mask logic only is active for VB forms only
           {
-            string emptyText = String.Empty;
-            if(Text != emptyText)
+            if(Text != String.Empty)
             {
               CNemMaskeWpfWindow pMaskWindow = CWPFWindowHelper.instance().GetTopWindow();
               if(pMaskWindow != null)

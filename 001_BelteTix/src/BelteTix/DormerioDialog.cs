@@ -212,8 +212,7 @@ namespace BelteTix
                 // is no source yet, is retried on the next access.
                 if (m_hWndWin32 == IntPtr.Zero)
                 {
-                    IntPtr hWnd = retrieveWin32Handle(this);
-                    m_hWndWin32 = hWnd;
+                    m_hWndWin32 = retrieveWin32Handle(this);
                 }
 
                 return m_hWndWin32;

@@ -18,7 +18,7 @@ namespace BelteTix
 	public class DormerioEditComboBox : WPFInPlaceList
 	{
 		public DormerioEditBox ComboEditPart;
-		public static DependencyProperty IsEditBoxPaletteKeyDownBehaviorProperty = DependencyProperty.Register ("IsEditBoxPaletteKeyDownBehavior", typeof (bool), typeof (DormerioEditComboBox), new FrameworkPropertyMetadata ((bool) false));
+		public static DependencyProperty IsEditBoxPaletteKeyDownBehaviorProperty = DependencyProperty.Register ("IsEditBoxPaletteKeyDownBehavior", typeof (bool), typeof (DormerioEditComboBox), new FrameworkPropertyMetadata (false));
 		public static DependencyProperty ControlContentStatusProperty = DependencyProperty.Register ("ControlContentStatus", typeof (DormerioEditBox.ControlContentStatusEnum), typeof (DormerioEditComboBox));
 		public static DependencyProperty EditBoxTypeProperty = DependencyProperty.Register ("EditBoxType", typeof (DormerioEditBox.EditBoxTypeEnum), typeof (DormerioEditComboBox));
 		public static DependencyProperty FormatStringProperty = DependencyProperty.Register ("FormatString", typeof (string), typeof (DormerioEditComboBox));
@@ -30,7 +30,7 @@ namespace BelteTix
 		/// reaches the edit part only through CopyPropertiesToEditPart, so changing it at run time
 		/// has no effect until that method runs again.
 		/// </summary>
-		public static DependencyProperty IsDimensionFactorOnProperty = DependencyProperty.Register ("IsDimensionFactorOn", typeof (bool), typeof (DormerioEditComboBox), new PropertyMetadata ((bool) false, new PropertyChangedCallback (OnPropertyChanged)));
+		public static DependencyProperty IsDimensionFactorOnProperty = DependencyProperty.Register ("IsDimensionFactorOn", typeof (bool), typeof (DormerioEditComboBox), new PropertyMetadata (false, new PropertyChangedCallback (OnPropertyChanged)));
 		public static DependencyProperty IsAutomaticUnitConversionRequiredProperty = DependencyProperty.Register ("IsAutomaticUnitConversionRequired", typeof (bool), typeof (DormerioEditComboBox));
 		public static DependencyProperty MinStringLengthProperty = DependencyProperty.Register ("MinStringLength", typeof (int), typeof (DormerioEditComboBox));
 		public static DependencyProperty MaxStringLengthProperty = DependencyProperty.Register ("MaxStringLength", typeof (int), typeof (DormerioEditComboBox));
@@ -57,8 +57,8 @@ namespace BelteTix
 		public static DependencyProperty CurrencyUnitTypeProperty = DependencyProperty.Register ("CurrencyUnitType", typeof (DormerioEditBox.Currency_UnitTypeEnum), typeof (DormerioEditComboBox));
 		public static DependencyProperty BoundaryRestrictionTypeProperty = DependencyProperty.Register ("BoundaryRestrictionType", typeof (DormerioEditBox.BoundaryRestrictionTypeEnum), typeof (DormerioEditComboBox));
 		public static DependencyProperty InputCheckTypeProperty = DependencyProperty.Register ("InputCheckType", typeof (DormerioEditBox.InputCheckTypeEnum), typeof (DormerioEditComboBox));
-		public static DependencyProperty IsTooltipExtensionRequiredProperty = DependencyProperty.Register ("IsTooltipExtensionRequired", typeof (bool), typeof (DormerioEditComboBox), new PropertyMetadata ((bool) true, new PropertyChangedCallback (OnPropertyChanged)));
-		public static DependencyProperty IsConfigReinitialisationRequiredProperty = DependencyProperty.Register ("IsConfigReinitialisationRequired", typeof (bool), typeof (DormerioEditComboBox), new PropertyMetadata ((bool) false, new PropertyChangedCallback (OnPropertyChanged)));
+		public static DependencyProperty IsTooltipExtensionRequiredProperty = DependencyProperty.Register ("IsTooltipExtensionRequired", typeof (bool), typeof (DormerioEditComboBox), new PropertyMetadata (true, new PropertyChangedCallback (OnPropertyChanged)));
+		public static DependencyProperty IsConfigReinitialisationRequiredProperty = DependencyProperty.Register ("IsConfigReinitialisationRequired", typeof (bool), typeof (DormerioEditComboBox), new PropertyMetadata (false, new PropertyChangedCallback (OnPropertyChanged)));
 		public static DependencyProperty IsExitFlagOnEnterProperty = DependencyProperty.Register ("IsExitFlagOnEnter", typeof (bool), typeof (DormerioEditComboBox));
 		public static DependencyProperty IsPreserveEmptySpacesOnProperty = DependencyProperty.Register ("IsPreserveEmptySpacesOn", typeof (bool), typeof (DormerioEditComboBox));
 		public static DependencyProperty ConverterGuidProperty = DependencyProperty.Register ("ConverterGuid", typeof (Guid), typeof (DormerioEditComboBox));
@@ -904,117 +904,88 @@ namespace BelteTix
 
 				FreezesUpdate (true);
 
-				DormerioEditBox tb = ComboEditPart;
-
-				DormerioEditBox.EditBoxTypeEnum value1 = EditBoxType;
-				tb.EditBoxType = value1;
+				ComboEditPart.EditBoxType = EditBoxType;
 
 				ComboEditPart.IsAutomaticUnitConversionRequired = IsAutomaticUnitConversionRequired;
 
-				DormerioEditBox.ControlContentStatusEnum value2 = ControlContentStatus;
-				ComboEditPart.ControlContentStatus = value2;
+				ComboEditPart.ControlContentStatus = ControlContentStatus;
 
-				DormerioEditBox.DisplayFormatTypeEnum value3 = DisplayFormatType;
-				ComboEditPart.DisplayFormatType = value3;
+				ComboEditPart.DisplayFormatType = DisplayFormatType;
 
-				DormerioEditBox.DimensionFactorTypeEnum value4 = DimensionFactorType;
-				ComboEditPart.DimensionFactorType = value4;
+				ComboEditPart.DimensionFactorType = DimensionFactorType;
 
 				ComboEditPart.IsAutomaticFocusOn = IsAutomaticFocusOn;
 
 				ComboEditPart.IsUnitDisplayedOn = IsUnitDisplayedOn;
 
-				DormerioEditBox.DisplayedUnitTypeEnum value5 = DisplayedUnitType;
-				ComboEditPart.DisplayedUnitType = value5;
+				ComboEditPart.DisplayedUnitType = DisplayedUnitType;
 
 				ComboEditPart.IsDimensionFactorOn = IsDimensionFactorOn;
 
-				DormerioEditBox.UnitConversionTypeEnum value6 = UnitConversionType;
-				ComboEditPart.UnitConversionType = value6;
+				ComboEditPart.UnitConversionType = UnitConversionType;
 
-				DormerioEditBox.Metrical_UnitTypeEnum value7 = MetricalUnitType;
-				ComboEditPart.MetricalUnitType = value7;
+				ComboEditPart.MetricalUnitType = MetricalUnitType;
 
-				DormerioEditBox.Royal_UnitTypeEnum value8 = RoyalUnitType;
-				ComboEditPart.RoyalUnitType = value8;
+				ComboEditPart.RoyalUnitType = RoyalUnitType;
 
-				DormerioEditBox.Royal_FractionTypeEnum value9 = RoyalFractionType;
-				ComboEditPart.RoyalFractionType = value9;
+				ComboEditPart.RoyalFractionType = RoyalFractionType;
 
-				DormerioEditBox.Angle_UnitTypeEnum value10 = AngleUnitType;
-				ComboEditPart.AngleUnitType = value10;
+				ComboEditPart.AngleUnitType = AngleUnitType;
 
-				DormerioEditBox.Currency_UnitTypeEnum value11 = CurrencyUnitType;
-				ComboEditPart.CurrencyUnitType = value11;
+				ComboEditPart.CurrencyUnitType = CurrencyUnitType;
 
-				DormerioEditBox.BoundaryRestrictionTypeEnum value12 = BoundaryRestrictionType;
-				ComboEditPart.BoundaryRestrictionType = value12;
+				ComboEditPart.BoundaryRestrictionType = BoundaryRestrictionType;
 
 				// Null strings are not copied, so the edit part keeps whatever text value it
 				// already had for these settings.
 				if (FormatString != null)
 				{
-					string value13 = FormatString;
-					ComboEditPart.FormatString = value13;
+					ComboEditPart.FormatString = FormatString;
 				}
 
-				object value14 = MinValue;
-				ComboEditPart.MinValue = value14;
+				ComboEditPart.MinValue = MinValue;
 
-				object value15 = MaxValue;
-				ComboEditPart.MaxValue = value15;
+				ComboEditPart.MaxValue = MaxValue;
 
-				int value16 = MinStringLength;
-				ComboEditPart.MinStringLength = value16;
+				ComboEditPart.MinStringLength = MinStringLength;
 
-				int value17 = MaxStringLength;
-				ComboEditPart.MaxStringLength = value17;
+				ComboEditPart.MaxStringLength = MaxStringLength;
 
-				DormerioEditBox.DisplayFormatTypeEnum value18 = DisplayFormatType;
-				ComboEditPart.DisplayFormatType = value18;
+				ComboEditPart.DisplayFormatType = DisplayFormatType;
 
 				ComboEditPart.IsSelectionOn = IsSelectionOn;
 
-				int value19 = Precision;
-				ComboEditPart.Precision = value19;
+				ComboEditPart.Precision = Precision;
 
-				int value20 = ImperialPrecision;
-				ComboEditPart.ImperialPrecision = value20;
+				ComboEditPart.ImperialPrecision = ImperialPrecision;
 
-				int value21 = InputPrecision;
-				ComboEditPart.InputPrecision = value21;
+				ComboEditPart.InputPrecision = InputPrecision;
 
 				ComboEditPart.IsDynamicPrecisionOn = IsDynamicPrecisionOn;
 
 				if (FrontTextSequence != null)
 				{
-					string value13 = FrontTextSequence;
-					ComboEditPart.FrontTextSequence = value13;
+					ComboEditPart.FrontTextSequence = FrontTextSequence;
 				}
 
 				if (EndTextSequence != null)
 				{
-					string value13 = EndTextSequence;
-					ComboEditPart.EndTextSequence = value13;
+					ComboEditPart.EndTextSequence = EndTextSequence;
 				}
 
 				if (TailText != null)
 				{
-					string value13 = TailText;
-					ComboEditPart.TailText = value13;
+					ComboEditPart.TailText = TailText;
 				}
 
 				if (IllegalCharacters != null)
 				{
-					string value13 = IllegalCharacters;
-					ComboEditPart.IllegalCharacters = value13;
+					ComboEditPart.IllegalCharacters = IllegalCharacters;
 				}
 
-				int value22 = BoundedAttribute;
-				ComboEditPart.BoundedAttribute = value22;
+				ComboEditPart.BoundedAttribute = BoundedAttribute;
 
-				DormerioEditBox.InputCheckTypeEnum value23 = InputCheckType;
-				ComboEditPart.InputCheckType = value23;
+				ComboEditPart.InputCheckType = InputCheckType;
 
 				ComboEditPart.IsTooltipExtensionRequired = IsTooltipExtensionRequired;
 
@@ -1026,25 +997,19 @@ namespace BelteTix
 
 				ComboEditPart.IsPaletteKeyDownBehavior = IsEditBoxPaletteKeyDownBehavior;
 
-				DormerioEditBox.ExternalValidationTypeEnum value24 = ExternalValidationType;
-				ComboEditPart.ExternalValidationType = value24;
+				ComboEditPart.ExternalValidationType = ExternalValidationType;
 
-				Guid value25 = ConverterGuid;
-				ComboEditPart.ConverterGuid = value25;
+				ComboEditPart.ConverterGuid = ConverterGuid;
 
-				Guid value26 = PropertyItemIdentificator;
-				ComboEditPart.PropertyItemIdentificator = value26;
+				ComboEditPart.PropertyItemIdentificator = PropertyItemIdentificator;
 
-				IEditBoxValidator value27 = EditBoxValidator;
-				ComboEditPart.EditBoxValidator = value27;
+				ComboEditPart.EditBoxValidator = EditBoxValidator;
 
 				// ContentIsVariable on the edit part comes from the DormerioStyles attached value
 				// on this control, not from this control's own ContentIsVariable property.
-				bool value28 = DormerioStyles.GetHasVariableValue (this);
-				ComboEditPart.ContentIsVariable = value28;
+				ComboEditPart.ContentIsVariable = DormerioStyles.GetHasVariableValue (this);
 
-				TextAlignment value29 = EditableTextAlignment;
-				ComboEditPart.TextAlignment = value29;
+				ComboEditPart.TextAlignment = EditableTextAlignment;
 
 				FreezesUpdate (false);
 

@@ -33,8 +33,7 @@ namespace BelteTix
         public IFontSelectorControlLogicBridge GetLogic()
         {
             IFontSelectorControlLogicBridge pLogic = null;
-            NativeCallForwarders.FontSelectorControlLogicForwarder pTemp = m_pFontSelectorLogicForwarder;
-            pLogic = pTemp;
+            pLogic = m_pFontSelectorLogicForwarder;
             return pLogic;
         }
 
@@ -118,9 +117,7 @@ namespace BelteTix
                         if (this.Items.Count > 0)
                         {
 
-                            String compare = this.SelectedValuePath;
-                            String text = "ID";
-                            if (compare.CompareTo(text) == 0)
+                            if (this.SelectedValuePath.CompareTo("ID") == 0)
                             {
                                 if (this.SelectedValue != null)
                                     init_value_id = Convert.ToInt32(this.SelectedValue);

@@ -973,8 +973,7 @@ namespace BelteTix
                     double maxColumnWidth = width - totalWidthWithoutThisColumn - BorderThickness.Left - BorderThickness.Right;
                     if (column.ActualWidth > maxColumnWidth)
                     {
-                        DataGridLength width2 = (DataGridLength)maxColumnWidth;
-                        column.Width = width2;
+                        column.Width = (DataGridLength)maxColumnWidth;
                     }
 
                     // When the last column changes, it is stretched to fill any gap left on the
@@ -996,9 +995,7 @@ namespace BelteTix
                         }
                        
 
-                        DataGridLength width3 = (DataGridLength)(column.ActualWidth + diff);
-
-                        column.Width = width3;
+                        column.Width = (DataGridLength)(column.ActualWidth + diff);
 
 
 

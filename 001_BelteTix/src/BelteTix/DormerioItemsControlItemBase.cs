@@ -52,8 +52,7 @@ namespace BelteTix
     {
         // Shows the ID as decimal text, e.g. ID 42 gives "42". Subclasses override this to show
         // their own text.
-        int id = ID;
-        string ret = id.ToString();
+        string ret = ID.ToString();
 
         GC.KeepAlive(this);
         return ret;

@@ -74,8 +74,7 @@ namespace BelteTix
           m_DocID = initObject.DormerioDocID;
           onVisualAspectsChanged();
         }
-        IntPtr tmpPtr = initObject.DormerioStwPointer;
-        if (m_StwPointer != tmpPtr)
+        if (m_StwPointer != initObject.DormerioStwPointer)
         {
           m_StwPointer = initObject.DormerioStwPointer;
           onVisualAspectsChanged();

@@ -146,7 +146,7 @@ namespace BelteTix
                             // Without a macro value, an out-of-range number is replaced by the
                             // active layer. With a macro value it is kept and the selection is
                             // frozen instead.
-                            SelectedLayerNumber = (int) m_pLooselyCoupledCaller.GetActiveLayerNumber();
+                            SelectedLayerNumber = m_pLooselyCoupledCaller.GetActiveLayerNumber();
                         }
                         else
                         {
@@ -409,7 +409,7 @@ namespace BelteTix
                 {
                     if (!bValueSetByMacro)
                     {
-                        layerComboBox.SelectedLayerNumber = (int) layerComboBox.m_pLooselyCoupledCaller.GetActiveLayerNumber();
+                        layerComboBox.SelectedLayerNumber = layerComboBox.m_pLooselyCoupledCaller.GetActiveLayerNumber();
                     }
                 }
 

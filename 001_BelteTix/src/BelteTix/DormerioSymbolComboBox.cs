@@ -306,7 +306,7 @@ namespace BelteTix
 
         public object SelectedItemDescription
         {
-            get { return (object)GetValue(SelectedItemDescriptionProperty); }
+            get { return GetValue(SelectedItemDescriptionProperty); }
             set { SetValue(SelectedItemDescriptionProperty, value); }
         }
 
@@ -410,8 +410,6 @@ namespace BelteTix
 
         protected sealed override unsafe void OnSelectionChanged(SelectionChangedEventArgs e)
         {
-            bool controlCtrlDelete = true;
-
             base.OnSelectionChanged(e);
             
             int i;
@@ -491,7 +489,7 @@ namespace BelteTix
             bool doNotify =
                 !this.IsReadOnly && // must not be readonly
                 this.SelectedIndex == -1 && //index must not be -1
-                this.ShowSymbolOff == controlCtrlDelete && //"<<off>>" must be inside the combobox entrys
+                this.ShowSymbolOff && //"<<off>>" must be inside the combobox entrys
                 this.shouldNotifyOldMasksLogicOnSelectionChanged();
 
             if (doNotify)

@@ -28,9 +28,9 @@ namespace BelteTix
             // Each bound is first given a plain object and then immediately replaced with a boxed
             // double. Only the double stays as the bound.
             this.MinValue = new System.Object();
-            this.MinValue = (double)0.01;
+            this.MinValue = 0.01;
             this.MaxValue = new System.Object();
-            this.MaxValue = (double)100.0;
+            this.MaxValue = 100.0;
             this.Precision = 2;
             // The unit conversion, dimension factor and unit suffix settings below make the box
             // show and read lengths in the document's metric or imperial units.
@@ -130,9 +130,9 @@ namespace BelteTix
         {
             // An empty string from the converter means the value could not be formatted, and no
             // item is added for it.
-            string text = this.m_pStringConvertForwarder.GetStringFromDouble_MmOrInch(value);
-            if (text != string.Empty)
-                this.Items.Add(text);
+            string itemText = this.m_pStringConvertForwarder.GetStringFromDouble_MmOrInch(value);
+            if (itemText != string.Empty)
+                this.Items.Add(itemText);
             GC.KeepAlive(this);
         }
 

@@ -33,11 +33,10 @@ namespace BelteTix
 		{
 			// Searches for the first TabItem whose IsSelected is true; every item must be a
 			// TabItem or the cast yields null and the loop throws.
-			bool bIsSelected = true;
 			int iCurrentIndex = 0;
 			// With no items the loop is skipped and 0 is returned.
 			if (Items.Count > 0) {
-				while ((Items[iCurrentIndex] as TabItem).IsSelected != bIsSelected)
+				while (!(Items[iCurrentIndex] as TabItem).IsSelected)
 				{
 					iCurrentIndex++;
 					// If no tab is selected the loop stops at Items.Count, so the result equals

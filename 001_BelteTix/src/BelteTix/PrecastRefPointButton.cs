@@ -225,10 +225,7 @@ namespace BelteTix
                         int new_pos = i2 * 5 + i1 + 1;// add 1 due to MFC constants. The 0 value (Undefined) is no longer available in the UI
                         // Keys 1 to 25 are all present, so any cell that passes the range check
                         // finds its entry.
-                        ValueType value = m_textRefPoints[new_pos];
-                        DependencyProperty property = PrecastRefPointButton.RefPointPositionProperty;
-
-                        SetCurrentValue(property, value);
+                        SetCurrentValue(PrecastRefPointButton.RefPointPositionProperty, m_textRefPoints[new_pos]);
                         m_MouseDownInside = false;
                     }
                 }

@@ -122,32 +122,27 @@ using System.Reflection;                       //LateBinding
         public double GetActualUnitConverterForWeight()
             {
             // This factor and the four below are always 1.0 and never ask the host.
-            double f = 1.0;
-            return f;
+            return 1.0;
             }
         //---------------------------------------------------------------------------------------
         public double GetActualUnitConverterForLengthArea()
             {
-            double f = 1.0;
-            return f;
+            return 1.0;
             }
         //---------------------------------------------------------------------------------------
         public double GetActualUnitConverterForLoad()
             {
-            double f = 1.0;
-            return f;
+            return 1.0;
             }
         //---------------------------------------------------------------------------------------
         public double GetActualUnitConverterForDensity()
             {
-            double f = 1.0;
-            return f;
+            return 1.0;
             }
         //---------------------------------------------------------------------------------------
         public double GetActualUnitConverterForCountPerLength()
             {
-            double f = 1.0;
-            return f;
+            return 1.0;
             }
         //---------------------------------------------------------------------------------------
         public unsafe string GetActualCurrencyCode()

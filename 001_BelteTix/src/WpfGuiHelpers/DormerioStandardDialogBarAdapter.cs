@@ -264,11 +264,11 @@ namespace WpfGuiHelpers
         // ButtonsToMakeVisible is hidden, not merely left as it was.
         foreach (DormerioStandardDialogBar.SDBButtonType key in Enum.GetValues(typeof(DormerioStandardDialogBar.SDBButtonType)))
         {
-          bool flag = allplanStandardDialogBarAdapterArgs.ButtonsToMakeVisible.Contains(key);
-          m_DialogBarWrapped.SetHasButtonId(key, flag);
+          bool isVisible = allplanStandardDialogBarAdapterArgs.ButtonsToMakeVisible.Contains(key);
+          m_DialogBarWrapped.SetHasButtonId(key, isVisible);
           // Renames are applied only to buttons that are also made visible; a rename request for a
           // hidden button is ignored and its caption is not recorded.
-          if ((flag == true) && allplanStandardDialogBarAdapterArgs.ButtonsToRename.ContainsKey(key))
+          if ((isVisible == true) && allplanStandardDialogBarAdapterArgs.ButtonsToRename.ContainsKey(key))
           {
             // Captions can be replaced only on text buttons; a button whose Content is not a
             // string makes the whole requery throw, and buttons earlier in the enum order have by
@@ -279,8 +279,8 @@ namespace WpfGuiHelpers
             // before a reset still keeps the true original for later restoring.
             if (!m_OriginalButtonTextsMap.ContainsKey(key))
               m_OriginalButtonTextsMap[key] = (m_DialogBarWrapped[key].Content as string);
-            string str = allplanStandardDialogBarAdapterArgs.ButtonsToRename[key];
-            m_DialogBarWrapped[key].Content = str;
+            string newCaption = allplanStandardDialogBarAdapterArgs.ButtonsToRename[key];
+            m_DialogBarWrapped[key].Content = newCaption;
           }
         }
         // Icon and tooltip of a custom icon button are set only when that button is shown; hidden

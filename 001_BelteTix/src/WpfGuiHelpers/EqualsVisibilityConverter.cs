@@ -97,7 +97,7 @@ namespace WpfGuiHelpers
 			b = (bool?)value;
             
             if (b.HasValue)
-                return (Boolean)b.Value;
+                return b.Value;
             else
                 return false;
         }
@@ -107,7 +107,7 @@ namespace WpfGuiHelpers
             bool? b = (bool?)value;
 
             if (b.HasValue)
-                return (Boolean)b.Value;
+                return b.Value;
             else
                 return false;
         }
@@ -209,14 +209,12 @@ namespace WpfGuiHelpers
 		/// </summary>
 		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
 		{
-            bool b = (bool)value;
-            return !b;
+            return !(bool)value;
         }
 
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
 		{
-            bool b = (bool)value;
-            return !b;
+            return !(bool)value;
         }
     }
 }

@@ -29,10 +29,7 @@ namespace WpfGuiHelpers
             };
 
             // The null service provider means the text is resolved without any target object.
-            object obj = localizeExtension.ProvideValue(null);
-
-
-            string     objStr = obj as string;
+            string     objStr = localizeExtension.ProvideValue(null) as string;
 
             GC.KeepAlive(this);
             return objStr;

@@ -118,12 +118,12 @@ namespace WpfGuiHelpers
                 this._currentParameter = parameter;
 
                 // With no native can-execute callback, the command counts as executable.
-                bool flag = m_pCanExecuteNativeCallback.GetPointer() == null ||
+                bool canExecute = m_pCanExecuteNativeCallback.GetPointer() == null ||
                             DormerioMVVM.DormerioExport.CommandsManagedHelper.InvokeNonVoidDelegate(m_pCanExecuteNativeCallback.GetPointer());
 
                 this._currentParameter = null;
 
-                return flag;
+                return canExecute;
             }
             
             bool ret2;

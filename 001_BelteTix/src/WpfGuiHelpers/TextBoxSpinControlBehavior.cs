@@ -111,7 +111,7 @@ namespace WpfGuiHelpers
             UIPropertyMetadata pUIPropertyMetadataIncrementStep = new UIPropertyMetadata(1d, new PropertyChangedCallback(IncrementalStepAttachedChanged));
             IncrementalStepAttachedProperty = DependencyProperty.RegisterAttached("IncrementalStepAttached", typeof(double), typeof(TextBoxSpinControlBehavior), pUIPropertyMetadataIncrementStep);
             // Validation and notification are off by default; callers must opt in.
-            UIPropertyMetadata pInvalidationAndNotificationOn = new UIPropertyMetadata((bool)false);
+            UIPropertyMetadata pInvalidationAndNotificationOn = new UIPropertyMetadata(false);
             IsValidationAndNotificationOnProperty = DependencyProperty.RegisterAttached("IsValidationAndNotificationOn", typeof(bool), typeof(TextBoxSpinControlBehavior), pInvalidationAndNotificationOn);
         }
 

@@ -22,9 +22,7 @@ namespace WpfGuiHelpers
             // bool. Null and non-bool values give false, not null.
             if (value is Nullable<bool>)
             {
-                bool value_as_bool = (bool)value;
-                bool result = !value_as_bool;
-                return result;
+                return !(bool)value;
             }
             else
             {
@@ -39,9 +37,7 @@ namespace WpfGuiHelpers
             // bool converts back to false.
             if (value is Nullable<bool>)
             {
-                bool value_as_bool = (bool)value;
-                bool result = !value_as_bool;
-                return result;
+                return !(bool)value;
             }
             else
             {

@@ -58,10 +58,10 @@ namespace WpfCustomControls
         private void onBreadCrumbItemClickedCommand(object param)
         {
             int index = -1;
-            DependencyObject obj = this.ItemContainerGenerator.ContainerFromItem(param);
-            if (obj != null)
+            DependencyObject container = this.ItemContainerGenerator.ContainerFromItem(param);
+            if (container != null)
             {
-                index = this.ItemContainerGenerator.IndexFromContainer(obj);
+                index = this.ItemContainerGenerator.IndexFromContainer(container);
             }
 
             // The click is silently dropped when nothing is subscribed.

@@ -63,8 +63,7 @@ namespace WpfCustomControls
             // command gets no parameter.
             if (m_NonValueResetButton != null && m_NonValueResetButton.ResetCommand != null)
             {
-                bool buttonEnabled = (bool)m_NonValueResetButton.IsSetCommandButtonEnabled;
-                if (buttonEnabled)
+                if (m_NonValueResetButton.IsSetCommandButtonEnabled)
                     m_NonValueResetButton.ResetCommand.Execute(null);
             }
         }

@@ -60,9 +60,7 @@ namespace WpfCustomControls
             // parameter.
             if (m_NonValueSetButton != null && m_NonValueSetButton.SetCommand != null)
             {
-                bool buttonEnabled = (bool)m_NonValueSetButton.IsSetCommandButtonEnabled;
-
-                if (buttonEnabled)
+                if (m_NonValueSetButton.IsSetCommandButtonEnabled)
                     m_NonValueSetButton.SetCommand.Execute(null);
             }
         }

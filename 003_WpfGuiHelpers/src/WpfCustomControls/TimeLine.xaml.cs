@@ -314,13 +314,13 @@ namespace WpfCustomControls
             if (thumb == null)
                 return;
 
-            TextBlock text = thumb.Template.FindName("ThumbIndex", thumb) as TextBlock;
-            if (text == null)
+            TextBlock thumbIndexText = thumb.Template.FindName("ThumbIndex", thumb) as TextBlock;
+            if (thumbIndexText == null)
                 return;
 
             Binding binding = new Binding();
             binding.Source = slider.ItemNr;
-            text.SetBinding(TextBlock.TextProperty, binding);
+            thumbIndexText.SetBinding(TextBlock.TextProperty, binding);
         }
 
         private void interval_KeyDown(object sender, KeyEventArgs e)

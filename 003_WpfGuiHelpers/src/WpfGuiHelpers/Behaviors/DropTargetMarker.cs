@@ -194,7 +194,7 @@ namespace WpfGuiHelpers.Behaviors
       {
         _markersAgent.RemoveFromNearestScope (markedElement);
 
-        var myAdornerLayer = AdornerLayer.GetAdornerLayer (markedElement) as AdornerLayer;
+        var myAdornerLayer = AdornerLayer.GetAdornerLayer (markedElement);
         if (myAdornerLayer != null)
         {
           Adorner[] adorners = myAdornerLayer.GetAdorners (markedElement);

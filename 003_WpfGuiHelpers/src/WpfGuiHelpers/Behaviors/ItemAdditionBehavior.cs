@@ -112,7 +112,7 @@ namespace WpfGuiHelpers.Behaviors
 
             // There is no layer when the element has no AdornerDecorator above it; in that case no
             // button is shown.
-            var layer = AdornerLayer.GetAdornerLayer(adornedElement as Visual);
+            var layer = AdornerLayer.GetAdornerLayer(adornedElement);
             if (layer != null)
             {
                 var alreadyAdorned = false;
