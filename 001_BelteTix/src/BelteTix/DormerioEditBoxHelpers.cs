@@ -156,17 +156,6 @@ namespace BelteTix
                     d1 -= 2 * Math.PI;
                     --lDelta;
                 } while (minimum <= d1);
-                
-                if (lDelta != 0 && minimum <= d1)
-                {
-                    double d2 = Module1.apln(d1, useMin, minEqual, minimum, useMax, maxEqual, maximum, dimSettings);
-                    
-                    if (d2 != d1)
-                    {
-                        value = d2;
-                        return true;
-                    }
-                }
             }
 
             while (minimum > d1)
