@@ -243,8 +243,6 @@ namespace WpfGuiHelpers
                     // A new adorner is added only when the box has none in this layer yet, so a box
                     // that is unloaded and loaded again keeps its existing one.
                     layer.Add(adorner);
-                    // Ensure that visibility of adorner is always the same as the adorned TextBox
-                    adorner.UpdateVisibility();
 
                     // Stop the empty behavior - add adorner have to be within the Adorners collection for normal behavior
                     adorner.SetBinding(UIElement.IsEnabledProperty, new Binding("IsEnabled") { Source = pTarget });
