@@ -544,11 +544,6 @@ namespace BelteTix
             {
                 storedMinValue = System.Convert.ToDouble(minValue);
                 storedMaxValue = System.Convert.ToDouble(maxValue);
-                if (defaultValue != null)
-                {
-                    storedDefaultValue = System.Convert.ToDouble(defaultValue);
-                }
-                ;
                 {
                     // Limits are divided by the dimension factor only when the box does not
                     // convert units itself. For example, with factor 1000, the range 0..5000
