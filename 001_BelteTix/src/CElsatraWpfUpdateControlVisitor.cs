@@ -197,7 +197,7 @@ internal sealed unsafe partial class CElsatraWpfUpdateControlVisitor : INemMaske
 
 	/// <summary>
 	/// Destructs before freeing, which mirrors the construction in the constructor. The pointer is
-	/// not reset afterwards.
+	/// reset afterwards, so a second call does nothing.
 	/// </summary>
 	private void releaseUnmanagedObjects()
 	{
@@ -207,6 +207,7 @@ internal sealed unsafe partial class CElsatraWpfUpdateControlVisitor : INemMaske
 			Module1.DestructDlgItemTemplate(pItem);
 			Module1.delete(pItem, 312);
 		}
+		m_pItemToProcess = null;
 		GC.KeepAlive(this);
 	}
 
