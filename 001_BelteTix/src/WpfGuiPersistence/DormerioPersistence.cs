@@ -671,70 +671,70 @@ namespace WpfGuiPersistence
                 }
               }
             }
-
-            usedWindowSetting.Left = windowWithPersistence.Left;
-            usedWindowSetting.Top = windowWithPersistence.Top;
-            usedWindowSetting.Width = windowWithPersistence.Width;
-            usedWindowSetting.Height = windowWithPersistence.Height;
-
-            // When a pixel rectangle was recorded at closing, it replaces the WPF units. With
-            // scaling 1.25 and a pixel width of 1000, the stored width is 800.
-            if(!m_SizeInPixelsOnClosing.IsEmpty)
-            {
-              // Try to apply window dimensions as actual pixel values without the effect of a DPI setting
-              double dDPIscaling = 1.0;
-              usedWindowSetting.Dpi = 96.0;
-              if(WpfGuiHelpers.DialogFrameworkServices.Instance != null)
-              {
-                usedWindowSetting.Dpi = WpfGuiHelpers.DialogFrameworkServices.Instance.GetCurrentDPISetting();
-                dDPIscaling = WpfGuiHelpers.DialogFrameworkServices.Instance.GetCurrentDPIScaling();
-              }
-
-              usedWindowSetting.Left = m_SizeInPixelsOnClosing.Left/dDPIscaling;
-              usedWindowSetting.Top = m_SizeInPixelsOnClosing.Top/dDPIscaling;
-              usedWindowSetting.Width = m_SizeInPixelsOnClosing.Width/dDPIscaling;
-              usedWindowSetting.Height = m_SizeInPixelsOnClosing.Height/dDPIscaling;
-            }
-
-            // A window that was never positioned has NaN coordinates; in that case no file is
-            // written, but the map entry is still removed.
-            if(!Double.IsNaN(usedWindowSetting.Left) && !Double.IsNaN(usedWindowSetting.Top))
-            {
-              string savingFilePath = getPersistenceXmlFullPath(containerUid);
-              ensureContainingDirectoryCreated(savingFilePath);
-              System.Exception processingException = null;
-
-              System.IO.Stream fileStreamToGo = null;
-
-              XmlSerializer serializer = null;
-              try
-              {
-                // FileMode.Create truncates any earlier file. Failures are only written to the
-                // debug output, so a failed save loses the settings without notice.
-                fileStreamToGo = File.Open(savingFilePath, System.IO.FileMode.Create,
-                                           System.IO.FileAccess.Write, System.IO.FileShare.None);
-                serializer = m_pPersistenceDataTypesCache.Serializer;
-                serializer.Serialize(fileStreamToGo, usedWindowSetting);
-                fileStreamToGo.Close();
-              }
-              catch(System.Exception ex)
-              {
-                processingException = ex;
-                Debug.WriteLine(processingException.Message);
-              }
-            }
-
-            // m_WindowSettingsMap is map of [string, WindowSetting]
-            m_WindowSettingsMap.Remove(containerUid);
-            //
-            // Dispose the removed setting explicitly, if it supports this
-            IDisposable pValToRemove_as_Dtorable = usedWindowSetting as IDisposable;
-            if(pValToRemove_as_Dtorable != null)
-              pValToRemove_as_Dtorable.Dispose();
-
-            GC.KeepAlive(this);
-            return;
           }
+
+          usedWindowSetting.Left = windowWithPersistence.Left;
+          usedWindowSetting.Top = windowWithPersistence.Top;
+          usedWindowSetting.Width = windowWithPersistence.Width;
+          usedWindowSetting.Height = windowWithPersistence.Height;
+
+          // When a pixel rectangle was recorded at closing, it replaces the WPF units. With
+          // scaling 1.25 and a pixel width of 1000, the stored width is 800.
+          if(!m_SizeInPixelsOnClosing.IsEmpty)
+          {
+            // Try to apply window dimensions as actual pixel values without the effect of a DPI setting
+            double dDPIscaling = 1.0;
+            usedWindowSetting.Dpi = 96.0;
+            if(WpfGuiHelpers.DialogFrameworkServices.Instance != null)
+            {
+              usedWindowSetting.Dpi = WpfGuiHelpers.DialogFrameworkServices.Instance.GetCurrentDPISetting();
+              dDPIscaling = WpfGuiHelpers.DialogFrameworkServices.Instance.GetCurrentDPIScaling();
+            }
+
+            usedWindowSetting.Left = m_SizeInPixelsOnClosing.Left/dDPIscaling;
+            usedWindowSetting.Top = m_SizeInPixelsOnClosing.Top/dDPIscaling;
+            usedWindowSetting.Width = m_SizeInPixelsOnClosing.Width/dDPIscaling;
+            usedWindowSetting.Height = m_SizeInPixelsOnClosing.Height/dDPIscaling;
+          }
+
+          // A window that was never positioned has NaN coordinates; in that case no file is
+          // written, but the map entry is still removed.
+          if(!Double.IsNaN(usedWindowSetting.Left) && !Double.IsNaN(usedWindowSetting.Top))
+          {
+            string savingFilePath = getPersistenceXmlFullPath(containerUid);
+            ensureContainingDirectoryCreated(savingFilePath);
+            System.Exception processingException = null;
+
+            System.IO.Stream fileStreamToGo = null;
+
+            XmlSerializer serializer = null;
+            try
+            {
+              // FileMode.Create truncates any earlier file. Failures are only written to the
+              // debug output, so a failed save loses the settings without notice.
+              fileStreamToGo = File.Open(savingFilePath, System.IO.FileMode.Create,
+                                         System.IO.FileAccess.Write, System.IO.FileShare.None);
+              serializer = m_pPersistenceDataTypesCache.Serializer;
+              serializer.Serialize(fileStreamToGo, usedWindowSetting);
+              fileStreamToGo.Close();
+            }
+            catch(System.Exception ex)
+            {
+              processingException = ex;
+              Debug.WriteLine(processingException.Message);
+            }
+          }
+
+          // m_WindowSettingsMap is map of [string, WindowSetting]
+          m_WindowSettingsMap.Remove(containerUid);
+          //
+          // Dispose the removed setting explicitly, if it supports this
+          IDisposable pValToRemove_as_Dtorable = usedWindowSetting as IDisposable;
+          if(pValToRemove_as_Dtorable != null)
+            pValToRemove_as_Dtorable.Dispose();
+
+          GC.KeepAlive(this);
+          return;
         }
         GC.KeepAlive(this);
       }
