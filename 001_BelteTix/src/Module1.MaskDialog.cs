@@ -59,14 +59,9 @@ internal partial class Module1
 			{
 				return -1;
 			}
-			// Here the index is range-checked and separator-checked against the raw item list,
-			// while the loop below compares it with the separator-free counter.
+			// The index is separator-free, so it can never name a separator; the raw item count
+			// bounds it from above.
 			if (index < 0 || index >= listBox.Items.Count)
-			{
-				return -1;
-			}
-			DormerioItemsControlItemBase indexedItem = listBox.Items[index] as DormerioItemsControlItemBase;
-			if (indexedItem != null && indexedItem.SeparatorType != 0)
 			{
 				return -1;
 			}
