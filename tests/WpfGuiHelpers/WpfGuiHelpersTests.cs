@@ -93,6 +93,14 @@ namespace Tests.WpfGuiHelpers
             Assert.True(box.IsVariable);
             Assert.Null(box.Value);
             Assert.Single(executed);
+
+            // Either constructor gives a visible, enabled box; enabling notifies IsEnabled.
+            Assert.True(box.IsVisible && box.IsEnabled);
+            Assert.True(new CheckBoxProperties().IsVisible);
+            var raised = new List<string>();
+            box.PropertyChanged += (_, e) => raised.Add(e.PropertyName);
+            box.IsEnabled = false;
+            Assert.Equal(new[] { "IsEnabled" }, raised);
         }
 
         [Fact]

@@ -8,8 +8,8 @@ namespace WpfGuiHelpers {
   public class CheckBoxProperties : ControlProperties {
     private bool _isChecked;
     private bool _isVariable;
-    private bool _isVisible;
-    private bool _isEnabled;
+    private bool _isVisible = true;
+    private bool _isEnabled = true;
 
     public CheckBoxProperties() {
       _isEnabled = true;
@@ -84,7 +84,7 @@ namespace WpfGuiHelpers {
       set {
         if (_isEnabled != value) {
           _isEnabled = value;
-          NotifyPropertyChanged(ValuePropertyName);
+          NotifyPropertyChanged(IsEnabledPropertyName);
         }
       }
     }
