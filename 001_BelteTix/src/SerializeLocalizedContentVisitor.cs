@@ -575,12 +575,12 @@ internal sealed class SerializeLocalizedContentVisitor : INemMaskeWpfVisitor, ID
             SerializeLocalizedContentVisitor.XamlSyntaxToUse_t.UseXamlPropertySyntax, typeof(String));
 
         // The element-syntax marker becomes a self-closing element, e.g. "[opener|Localize Id=5
-        // ...]" becomes "<Localize Id=5 .../>". The greedy ".*" reaches to the last ']' on the
-        // line, so two markers on one line are merged into one match.
-        String newLine = Regex.Replace(lineFromXaml, @"\[" + opener + @"\|(Localize\s+.*)\]", @"<$1/>");
+        // ...]" becomes "<Localize Id=5 .../>". The lazy ".*? " ends at the marker's own " ]" (a
+        // hint holds no spaces), so two markers on one line are replaced one by one.
+        String newLine = Regex.Replace(lineFromXaml, @"\[" + opener + @"\|(Localize\s+.*? )\]", @"<$1/>");
         // The property-syntax marker becomes a markup extension in braces, using the second opener
-        // text. The greedy-match rule above applies here too.
-        newLine = Regex.Replace(newLine, @"\[" + opener2 + @"\|(Localize\s+.*)\]", @"{$1}");
+        // text. The same lazy match applies here too.
+        newLine = Regex.Replace(newLine, @"\[" + opener2 + @"\|(Localize\s+.*? )\]", @"{$1}");
 
         String restoreLine;
 
