@@ -105,12 +105,9 @@ internal partial class Module1
 			// out of range.
 			if (listBox.SelectedItems.Count < 1)
 				return -1;
-			// Here index is treated as a visible index, yet it is range-checked and read against
-			// the raw Items list.
+			// index is a visible index, so it can never name a separator; the raw item count
+			// bounds it from above.
 			if (index < 0 || index >= listBox.Items.Count)
-				return -1;
-			DormerioItemsControlItemBase indexedItem = listBox.Items[index] as DormerioItemsControlItemBase;
-			if (indexedItem != null && indexedItem.SeparatorType != SeparatorType.None)
 				return -1;
 			int counter = -1;
 			for (int i = 0; i < listBox.Items.Count; i++)
@@ -302,12 +299,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Zeroes target before the other pointer is read, so the old value of target is never
-	/// released. If target and other are the same, otherRep is read as null and the result is null.
+	/// Releases the old value of target after the other pointer is add-referenced, so assigning a
+	/// slot to itself keeps its object.
 	/// </summary>
 	internal static unsafe RefCountedPointer* AssignRefCountedPointer(RefCountedPointer* target, RefCountedPointer* other)
 	{
-		*(ulong*)target = 0UL;
 		// The new pointer is add-referenced before any release, so a shared representation never
 		// drops to zero in between.
 		CNOI_BasisPointSymbol2D* otherRep = *(CNOI_BasisPointSymbol2D**)other;
