@@ -33,6 +33,12 @@ namespace Tests.BelteTix
 
                 Assert.Equal(@"C:\Icons\Old.h", setting.CurrentPath);
                 Assert.Equal(new[] { @"C:\Icons\Old.h", @"C:\Icons\New.h" }, setting.PathsHistory);
+
+                // A history stored meanwhile, as by another instance, keeps its entries behind a newly set path.
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(KeyPath))
+                    key.SetValue("IconsHeaderPathHistory", new[] { @"C:\Icons\Other.h" }, RegistryValueKind.MultiString);
+                setting.CurrentPath = @"C:\Icons\Old.h";
+                Assert.Equal(new[] { @"C:\Icons\Old.h", @"C:\Icons\Other.h" }, setting.PathsHistory);
             }
             finally
             {

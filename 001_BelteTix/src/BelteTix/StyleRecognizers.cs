@@ -158,7 +158,7 @@ namespace BelteTix
 
     unsafe public virtual void UpdateToolbarProperties(ViewFrames.IVFrame * containingVFrame)
     {
-      if (m_HwndSource.IsValid()) {
+      if (m_HwndSource != null && m_HwndSource.IsValid()) {
         WindowHandle * hwnd = m_HwndSource.GetHwnd();
         if (hwnd != null && 0 != Module1.IsWindowVisible(hwnd))
           Module1.InvalidateRect(hwnd, null, 0);
@@ -883,6 +883,8 @@ namespace BelteTix
         }
         set
         {
+          // The stored history is read first, so the new path is put in front of all its entries.
+          reReadHistory();
           if(!String.IsNullOrEmpty(value) && m_PathsHistory != null)
           {
             while ( m_PathsHistory.Remove(value) ); //remove all possible duplicated
