@@ -94,7 +94,7 @@ namespace Tests.WpfGuiHelpers
             Assert.Null(box.Value);
             Assert.Single(executed);
 
-            // Either constructor gives a visible, enabled box; enabling notifies IsEnabled.
+            // Either constructor gives a visible, enabled box; a change of IsEnabled notifies IsEnabled.
             Assert.True(box.IsVisible && box.IsEnabled);
             Assert.True(new CheckBoxProperties().IsVisible);
             var raised = new List<string>();

@@ -8,16 +8,18 @@ namespace WpfGuiHelpers {
   public class CheckBoxProperties : ControlProperties {
     private bool _isChecked;
     private bool _isVariable;
-    private bool _isVisible = true;
-    private bool _isEnabled = true;
+    private bool _isVisible;
+    private bool _isEnabled;
 
     public CheckBoxProperties() {
       _isEnabled = true;
+      _isVisible = true;
     }
 
     public CheckBoxProperties(bool bIsChecked) {
       _isChecked = bIsChecked;
       _isVisible = true;
+      _isEnabled = true;
     }
 
     public ICommand Command { get; set; }
