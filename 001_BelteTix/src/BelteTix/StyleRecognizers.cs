@@ -883,10 +883,10 @@ namespace BelteTix
         }
         set
         {
-          // The stored history is read first, so the new path is put in front of all its entries.
-          reReadHistory();
           if(!String.IsNullOrEmpty(value) && m_PathsHistory != null)
           {
+            // The stored history is read first, so the new path is put in front of all its entries.
+            reReadHistory();
             while ( m_PathsHistory.Remove(value) ); //remove all possible duplicated
             m_PathsHistory.Insert(0, value);
             int i = 0;
